@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using EvvoDex.Core.Common;
+using Color = System.Drawing.Color;
 using EvvoDex.Template.Parts;
 
 namespace EvvoDex.Template

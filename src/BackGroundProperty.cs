@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Design;
 
 using EvvoDex.Core.Common;
+using Color = System.Drawing.Color;
 using EvvoDex.Core.Parts;
 using EvvoDex.Template.Parts;
 

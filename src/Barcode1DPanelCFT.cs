@@ -89,10 +89,10 @@ namespace EvvoDex.Template
         {
             // フォントサイズ取得
             _fontSizeMinimum = UnitTypeConverter.ToValue(
-                UnitType.Pix, ConfigSettings.TextFont.DefaultUnit, ConfigSettings.TextFont.MinimumSize);
+                UnitType.Pixel, ConfigSettings.TextFont.DefaultUnit, ConfigSettings.TextFont.MinimumSize);
             // Both limits are converted to pixels, the unit fontSize_Changed stores sizes in.
             _fontSizeMaximum = UnitTypeConverter.ToValue(
-                UnitType.Pix, ConfigSettings.TextFont.DefaultUnit, ConfigSettings.TextFont.MaximumSize);
+                UnitType.Pixel, ConfigSettings.TextFont.DefaultUnit, ConfigSettings.TextFont.MaximumSize);
 
             // コンポーネントを初期化
             InitializeComponent();
@@ -177,7 +177,7 @@ namespace EvvoDex.Template
 
                 //フォント
                 TextFont font = _parts.Font;
-                double size = font.GetFontSize(UnitType.Pix);
+                double size = font.GetFontSize(UnitType.Pixel);
 
                 this.fontName.SelectedItem = font.Name;
                 // fontSize_Changed sets this flag. The next Initialize call then leaves the size
@@ -571,11 +571,11 @@ namespace EvvoDex.Template
             }
 
             // ピクセル単位にする。
-            if (font.Unit != UnitType.Pix)
+            if (font.Unit != UnitType.Pixel)
             {
                 // The size is stored in pixels, the same unit as the limits computed in the
                 // constructor.
-                font.Unit = UnitType.Pix;
+                font.Unit = UnitType.Pixel;
             }
 
             // フォントサイズの数値を取得する。
@@ -627,7 +627,7 @@ namespace EvvoDex.Template
             // On leaving the box, the text is reset from the stored size. Unparsable or corrected
             // input then shows the size actually in use.
             TextFont font = _parts.Font;
-            double size = font.GetFontSize(UnitType.Pix);
+            double size = font.GetFontSize(UnitType.Pixel);
             String sizeString = size.ToString();
             if (this.fontSize.Items.Contains(sizeString))
             {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Template.Common;
+using ConfigSettings = EvvoDex.Core.Parts.Frames.ConfigSettings;
 
 namespace EvvoDex.Template {
 	/// <summary>
@@ -32,37 +33,37 @@ namespace EvvoDex.Template {
 		/// QRコード、Maxi、PDF417、DataMatrixのリストコード
 		/// </summary>
 		static protected internal ReadOnlyCollection<QrMakerCodeList> CodeList = new ReadOnlyCollection<QrMakerCodeList>(new QrMakerCodeList[] {
-			new QrMakerCodeList(QRMAKERADLib.enumCodeType.codeQR, "QR Code"),
-			new QrMakerCodeList(QRMAKERADLib.enumCodeType.codeMaxiCode, "MaxiCode"),
-			new QrMakerCodeList(QRMAKERADLib.enumCodeType.codePDF417, "PDF417"),
-			new QrMakerCodeList(QRMAKERADLib.enumCodeType.code2DMatrix, "DataMatrix"),
+			new QrMakerCodeList(QRMAKERADLib.enumCodeType.QR, "QR Code"),
+			new QrMakerCodeList(QRMAKERADLib.enumCodeType.MaxiCode, "MaxiCode"),
+			new QrMakerCodeList(QRMAKERADLib.enumCodeType.PDF417, "PDF417"),
+			new QrMakerCodeList(QRMAKERADLib.enumCodeType.DataMatrix, "DataMatrix"),
 		});
 		/// <summary>
 		/// GS1コード一覧
 		/// </summary>
 		static protected internal ReadOnlyCollection<GS1CodeType> gs1CodeList = new ReadOnlyCollection<GS1CodeType>(new GS1CodeType[] {
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeRSS, 1, "Omnidirectional"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeRSS, 2, "Truncated"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeRSS, 3, "Stacked"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeRSS, 4, "StackedOmni"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeRSS, 5, "Limited"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeRSS, 6, "Expanded"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeRSS, 7, "ExpandedStk"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.RSS, 1, "Omnidirectional"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.RSS, 2, "Truncated"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.RSS, 3, "Stacked"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.RSS, 4, "StackedOmni"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.RSS, 5, "Limited"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.RSS, 6, "Expanded"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.RSS, 7, "ExpandedStk"),
 
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 1, "Composite CCA"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 2, "Composite CCB"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 3, "TrncCmpCCA"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 4, "TrncCmpCCB"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 5, "StkCmpCCA"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 6, "StkCmpCCB"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 7, "StkOmniCmpCCA"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 8, "StkOmniCmpCCB"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 9, "LmtCmpCCA"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 10, "LmtCmpCCB"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 11, "ExpCmpCCA"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 12, "ExpCmpCCB"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 13, "ExpStkCmpCCA"),
-			new GS1CodeType(QRMAKERADLib.enumCodeType.codeComnsite, 14, "ExpStkCmpCCB"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 1, "Composite CCA"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 2, "Composite CCB"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 3, "TrncCmpCCA"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 4, "TrncCmpCCB"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 5, "StkCmpCCA"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 6, "StkCmpCCB"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 7, "StkOmniCmpCCA"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 8, "StkOmniCmpCCB"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 9, "LmtCmpCCA"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 10, "LmtCmpCCB"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 11, "ExpCmpCCA"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 12, "ExpCmpCCB"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 13, "ExpStkCmpCCA"),
+			new GS1CodeType(QRMAKERADLib.enumCodeType.Composite, 14, "ExpStkCmpCCB"),
 		});
 		/// <summary>
 		/// QRコードモデルナンバーリスト
@@ -235,7 +236,7 @@ namespace EvvoDex.Template {
 			int listIndex = 0;
 
 			switch(barcode.CodeType){
-				case QRMAKERADLib.enumCodeType.codeRSS :
+				case QRMAKERADLib.enumCodeType.RSS :
 					this.comboCodeType.Visible = false;
 					this.comboGS1Model.Visible = true;
 					this.comboQRModel.Visible = false;
@@ -253,7 +254,7 @@ namespace EvvoDex.Template {
 						this.comboGS1Model.SelectedIndex = listIndex;
 					}
 					break;
-				case QRMAKERADLib.enumCodeType.codeComnsite :
+				case QRMAKERADLib.enumCodeType.Composite :
 					this.comboCodeType.Visible = false;
 					this.comboGS1Model.Visible = true;
 					this.comboQRModel.Visible = false;
@@ -626,10 +627,10 @@ namespace EvvoDex.Template {
 			// Acts only while the barcode already has an RSS or Composite type; otherwise the
 			// selection is ignored. The old subtype is read before the new one is written.
 			switch(barcode.CodeType){
-				case QRMAKERADLib.enumCodeType.codeRSS :
+				case QRMAKERADLib.enumCodeType.RSS :
 					oldCodeSuType = (uint)barcode.RssModel;
 					break;
-				case QRMAKERADLib.enumCodeType.codeComnsite :
+				case QRMAKERADLib.enumCodeType.Composite :
 					oldCodeSuType = (uint)barcode.CompositeModel;
 					break;
 				default : 
@@ -641,10 +642,10 @@ namespace EvvoDex.Template {
 
 			barcode.CodeType = selGS1CodeType.CodeType;
 			switch(barcode.CodeType){
-				case QRMAKERADLib.enumCodeType.codeRSS :
+				case QRMAKERADLib.enumCodeType.RSS :
 					barcode.RssModel = (QRMAKERADLib.enumRSSModel)selectCodeSubType;
 					break;
-				case QRMAKERADLib.enumCodeType.codeComnsite :
+				case QRMAKERADLib.enumCodeType.Composite :
 					barcode.CompositeModel = (QRMAKERADLib.enumCompositeModel)selectCodeSubType;
 					break;
 				default : 
@@ -1088,7 +1089,7 @@ namespace EvvoDex.Template {
 			cellPitch_mm.ValueChanged -= new EventHandler(cellPitch_mm_ValueChanged);
 
 			//mmの最小値は1dot分の長さ
-			cellPitch_mm.Minimum = Math.Round(((decimal)1 / (decimal)barcode.CellPitchRes) * 0.254M, 2, MidpointRounding.ToEven);
+			cellPitch_mm.Minimum = Math.Round(((decimal)1 / (decimal)barcode.CellPitchRes) * 25.4M, 2, MidpointRounding.ToEven);
 
 			// newMax is the largest dot count whose value newMax * 0.254 / CellPitchRes stays at
 			// or below 0.2, and the cast truncates. With CellPitchRes 1200: 0.2 * 1200 / 0.254 =

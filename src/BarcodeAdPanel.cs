@@ -8,6 +8,7 @@ namespace EvvoDex.Template
     using EvvoDex.Core.Common;
 
     using EvvoDex.Core.Parts.Barcode;
+    using Color = System.Drawing.Color;
 
     public class BarcodeAdPanel : UserControl
     {
@@ -75,8 +76,8 @@ namespace EvvoDex.Template
             Control.ControlCollection controls = this.Controls;
             switch (_parts.CodeType)
             {
-                case QRMAKERADLib.enumCodeType.ecCODE128:
-                case QRMAKERADLib.enumCodeType.ecILLUMINATIONQR:
+                case QRMAKERADLib.enumCodeType.QR:
+                case QRMAKERADLib.enumCodeType.PDF417:
                     // _initializing was set just above, so this test always passes and the page is
                     // always cleared and re-added. The short-circuit also means controls[0] is
                     // never read, even when the collection is empty.
@@ -90,10 +91,10 @@ namespace EvvoDex.Template
                     _barcodeAdPanel2.Initialize(_parts);
                     break;
 
-                case QRMAKERADLib.enumCodeType.ecPDF417:
-                case QRMAKERADLib.enumCodeType.ecMICROPDF417:
-                case QRMAKERADLib.enumCodeType.ecMAXICODE:
-                case QRMAKERADLib.enumCodeType.ecRSS:
+                case QRMAKERADLib.enumCodeType.MaxiCode:
+                case QRMAKERADLib.enumCodeType.DataMatrix:
+                case QRMAKERADLib.enumCodeType.RSS:
+                case QRMAKERADLib.enumCodeType.Composite:
                     if (_initializing || _barcodeAdPanel3 != controls[0])
                     {
                         controls.Clear();
@@ -104,11 +105,6 @@ namespace EvvoDex.Template
                     _barcodeAdPanel3.Initialize(_parts);
                     break;
 
-                case QRMAKERADLib.enumCodeType.ecQRCODE:
-                case QRMAKERADLib.enumCodeType.ecMICROQR:
-                case QRMAKERADLib.enumCodeType.ecDataMatrix:
-                case QRMAKERADLib.enumCodeType.ecGS1DataMatrix:
-                case QRMAKERADLib.enumCodeType.ecGS1QRCODE:
                 // Any code type not listed above also gets the first page.
                 default:
                     if (_initializing || _barcodeAdPanel1 != controls[0])

@@ -9,11 +9,9 @@ using EvvoDex.Core.Parts;
 using EvvoDex.Library.Barcode;
 using EvvoDex.Library.Controls;
 using EvvoDex.Library.Image;
-using EvvoDex.Library.BarcodeAd;
 using EvvoDex.Core.Parts.Barcode;
 using QRMAKERADLib;
 using EvvoDex.Core.Parts.CFTBarcode;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Core.Parts.Tables;
 using EvvoDex.Library.Barcode.Fx20;
@@ -95,7 +93,7 @@ namespace EvvoDex.Template
 
             // BarHeight is stored in the part's CellUnit but shown in mm. The spinner allows 1 to
             // 100 with no decimals, and setting a value outside that range throws.
-            double val = Convert.ToDouble(UnitTypeConverter.ToValue(UnitType.mm, _parts.CellUnit, _parts.BarHeight));
+            double val = Convert.ToDouble(UnitTypeConverter.ToValue(UnitType.Mm, _parts.CellUnit, _parts.BarHeight));
             this.barHeight.Value = Convert.ToDecimal(val);
             this.chrDisplay.SelectedItem = _parts.ChrDisplay;
 
@@ -130,7 +128,7 @@ namespace EvvoDex.Template
                 double height = Convert.ToDouble( barHeight.Value );
                 // This is the reverse of the conversion in Initialize: the spinner is read as mm
                 // and stored in CellUnit.
-                _parts.BarHeight = UnitTypeConverter.ToValue(_parts.CellUnit, UnitType.mm, height);
+                _parts.BarHeight = UnitTypeConverter.ToValue(_parts.CellUnit, UnitType.Mm, height);
             }
             else if ( (NumericUpDown)sender == nwRatio )
             {

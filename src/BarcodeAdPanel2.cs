@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using EvvoDex.Core.Drawing.Fx20;
 using QRMAKERADLib;
-using DBAccess;
 using EvvoDex.Template.Parts;
-using EvvoDex.Core.Parts.Printer;
 
 namespace EvvoDex.Template
 {
@@ -118,7 +116,7 @@ namespace EvvoDex.Template
 
             switch (_parts.CodeType)
             {
-                case enumCodeType.QRCODE:
+                case enumCodeType.QR:
                     qrGroupBox.Visible = true;
                     pdf417GroupBox.Visible = false;
                     break;
@@ -127,7 +125,7 @@ namespace EvvoDex.Template
                     pdf417GroupBox.Visible = true;
                     pdf417GroupBox.Location = grouBoxDefLoc;
                     break;
-                case enumCodeType.DATAMATRIX:
+                case enumCodeType.DataMatrix:
                 default:
                     qrGroupBox.Visible = false;
                     pdf417GroupBox.Visible = false;
@@ -325,7 +323,7 @@ namespace EvvoDex.Template
 		// QRCode設定値から動的にコンボボックスを制御する
 		private void setQrControls()
 		{
-			if (_parts.CodeType != enumCodeType.QRCODE)
+			if (_parts.CodeType != enumCodeType.QR)
 			{
 				return;
 			}
@@ -334,9 +332,9 @@ namespace EvvoDex.Template
 			decimal maxVersion = 40;
 			switch (_parts.ModelNo)
 			{
-				case enumModelNo.MODEL1: maxVersion = 14; break;
-				case enumModelNo.MODEL2: maxVersion = 40; break;
-				case enumModelNo.MicroQRCode: maxVersion = 4; break;
+				case enumModelNo.modelNo1: maxVersion = 14; break;
+				case enumModelNo.modelNo2: maxVersion = 40; break;
+				case enumModelNo.modelNo3: maxVersion = 4; break;
 			}
 			// If the current value is above the new maximum, the control clamps it and raises
 			// ValueChanged. Outside initialization that stores the clamped version and re-enters
@@ -348,7 +346,7 @@ namespace EvvoDex.Template
 			enumEccLevel nowEccLevel = (enumEccLevel)eccLevel.SelectedItem;
 
 			eccLevel.Items.Clear();
-			if (_parts.ModelNo != enumModelNo.MicroQRCode)
+			if (_parts.ModelNo != enumModelNo.modelNo3)
 			{
 				eccLevel.Items.Add(displayEccLevels[0]);
 				eccLevel.Items.Add(displayEccLevels[1]);
@@ -403,7 +401,7 @@ namespace EvvoDex.Template
 
 			switch (_parts.CodeType)
 			{
-				case enumCodeType.QRCODE:
+				case enumCodeType.QR:
 					// バージョン
 					// バージョン 自動
 					qrVersion.Enabled = !qrVersionAuto.Checked;

@@ -338,12 +338,12 @@ namespace EvvoDex.Template
 
 			switch (_parts.CodeType)
 			{
-				case enumCodeType.eCTmaxicode:
+				case enumCodeType.MaxiCode:
 					maxiGroupBox.Visible = true;
 					dataMatrixGroupBox.Visible = false;
 					gs1GroupBox.Visible = false;
 					break;
-				case enumCodeType.eCTdatamatrix:
+				case enumCodeType.DataMatrix:
 					maxiGroupBox.Visible = false;
 					dataMatrixGroupBox.Visible = true;
 					// The shown group is moved to the top-left so no gap is left where the hidden
@@ -351,8 +351,8 @@ namespace EvvoDex.Template
 					dataMatrixGroupBox.Location = grouBoxDefLoc;
 					gs1GroupBox.Visible = false;
 					break;
-				case enumCodeType.eCTCompositeCCA:
-				case enumCodeType.eCTCompositeCCB:
+				case enumCodeType.Composite:
+				case enumCodeType.RSS:
 					maxiGroupBox.Visible = false;
 					dataMatrixGroupBox.Visible = false;
 					gs1GroupBox.Visible = true;
@@ -476,7 +476,7 @@ namespace EvvoDex.Template
 		/// <summary>Set maximum value of DataMatrix Version</summary>
 		private void setDataMatrixControls()
 		{
-			if (_parts.CodeType != enumCodeType.eCTdatamatrix)
+			if (_parts.CodeType != enumCodeType.DataMatrix)
 				return;
 
 			decimal limitVersion = 24;
@@ -509,17 +509,17 @@ namespace EvvoDex.Template
 			// the tags set.
 			switch (_parts.CodeType)
 			{
-				case enumCodeType.eCTdatamatrix:				// DataMatrix
+				case enumCodeType.DataMatrix:				// DataMatrix
 					this.qrVersion.Enabled = !qrVersionAuto.Checked;
 					this.label3.Enabled = qrVersion.Enabled;
 					break;
 
-				case enumCodeType.eCTCompositeCCB:				// Compoxit CC-B
+				case enumCodeType.RSS:				// GS1 データバー
 					comboBoxRssExpColumn.Enabled = _parts.RssModel == enumRSSModel.eRSSExpanded;
 					label8.Enabled = comboBoxRssExpColumn.Enabled;
 					break;
 
-				case enumCodeType.eCTCompositeCCA:				// Compoxit CC-A
+				case enumCodeType.Composite:				// 合成シンボル
 					switch (_parts.CompositeModel)
 					{
 						case enumCompositeModel.eCompositeRSSExpanded:			// RSS-Expanded

@@ -35,11 +35,11 @@ namespace EvvoDex.Template
 		/// </summary>
 		protected internal static readonly QrMakerCodeList[] CodeList = new QrMakerCodeList[]
 		{
-			new QrMakerCodeList(enumCodeType.enumCodeType_Auto,"QR Code"),
-			new QrMakerCodeList(enumCodeType.enumCodeType_MaxiCode,"MaxiCode"),
-			new QrMakerCodeList(enumCodeType.enumCodeType_PDF417,"PDF417"),
-			new QrMakerCodeList(enumCodeType.enumCodeType_DataMatrix,"DataMatrix"),
-			new QrMakerCodeList(enumCodeType.enumCodeType_GS1_DataBar,"RSS(GS1 Databar)"),
+			new QrMakerCodeList(enumCodeType.QR,"QR Code"),
+			new QrMakerCodeList(enumCodeType.MaxiCode,"MaxiCode"),
+			new QrMakerCodeList(enumCodeType.PDF417,"PDF417"),
+			new QrMakerCodeList(enumCodeType.DataMatrix,"DataMatrix"),
+			new QrMakerCodeList(enumCodeType.RSS,"RSS(GS1 Databar)"),
 		};
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace EvvoDex.Template
 			// The part stores the pitch in its own CellUnit, while the control shows millimetres
 			// with two decimals in the range 0.01 to 2. A stored pitch outside that range makes
 			// the Value setter throw ArgumentOutOfRangeException.
-			this.cellPitch.Value = Convert.ToDecimal(UnitTypeConverter.ToValue(UnitType.mm,_parts.CellUnit,_parts.CellPitch));
+			this.cellPitch.Value = Convert.ToDecimal(UnitTypeConverter.ToValue(UnitType.Mm,_parts.CellUnit,_parts.CellPitch));
 
 			// The control accepts -5 to 5 and the quiet zone control accepts 0 to 10. A stored
 			// value outside these ranges throws here.
@@ -137,7 +137,7 @@ namespace EvvoDex.Template
 				// This is the reverse of the conversion in Initialize: millimetres back to the
 				// part's CellUnit.
 				_parts.CellPitch = 
-					Convert.ToDouble(UnitTypeConverter.ToValue(_parts.CellUnit,UnitType.mm,value));
+					Convert.ToDouble(UnitTypeConverter.ToValue(_parts.CellUnit,UnitType.Mm,value));
 			}
 			else if (sender == this.cellAdjust)
 			{

@@ -9,6 +9,7 @@ using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
 using EvvoDex.Library.Barcode;
 using EvvoDex.Template.Parts;
+using Color = System.Drawing.Color;
 
 
 namespace EvvoDex.Template
@@ -229,6 +230,14 @@ namespace EvvoDex.Template
         internal void TargetGroupEnable(bool state)
         {
             _blockPanel.TagretGroupEnable(state);
+        }
+
+        /// <summary>
+        /// 種類ページ (データ種類、コード種類、入力データ) を、部品を内部要素に持つ枠で初期化します。
+        /// </summary>
+        public void InitializeCommon(EvvoDex.Core.Parts.Frames.DataFrame frame, string[] columnNames)
+        {
+            _commonPanel.Initialize(frame, columnNames);
         }
 
     }

@@ -5,11 +5,9 @@ using System.ComponentModel;
 
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts.Frames;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Core.Parts.Barcode;
 
 using EvvoDex.Template.Common;
-using EvvoDex.Template.Renderers;
 using EvvoDex.Template.Parts;
 using EvvoDex.Template.Dialogs;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts.Barcode;
 
 using EvvoDex.Template;
+using Color = System.Drawing.Color;
 
 namespace EvvoDex.Template
 {
@@ -96,6 +97,14 @@ namespace EvvoDex.Template
 				_settingsPanel.Initialize( _parts );
 				_blockPanel.Initialize( _parts , DeskBounds );
 			}
+		}
+
+		/// <summary>
+		/// 種類ページ (データ種類、コード種類、入力データ) を、部品を内部要素に持つ枠で初期化します。
+		/// </summary>
+		public void InitializeCommon( EvvoDex.Core.Parts.Frames.DataFrame frame, string[] columnNames )
+		{
+			_commonPanel.Initialize( frame, columnNames );
 		}
 
 

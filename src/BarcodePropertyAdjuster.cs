@@ -1,11 +1,9 @@
 using System;
 using EvvoDex.Core.Parts.CFTBarcode;
-using BarCodeAdjust2;
 using EvvoDex.Core.Drawing;
 using EvvoDex.Template;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
-using NormalDLL.ND_Lib;
 
 namespace EvvoDex.Template
 {
@@ -21,6 +19,15 @@ namespace EvvoDex.Template
         private const uint CFPN_MEDIAOPTION_ON = 2147483648;
         private const uint CFPN_PRINTERTYPE_LABEL = 0;
         private const uint CFPN_PRINTERTYPE_CARD = 0x00000100;
+
+        /// <summary>
+        /// プリンタのバー幅調整の対応状態 (ISupportBarAdujstValue と比べる値)
+        /// </summary>
+        public static class BarcodePropertyAdjusterAbilityStyle
+        {
+            /// <summary>プリンタの調整用 DLL でバー幅を調整できる</summary>
+            public const int Support = -1;
+        }
 
         internal enum QR_BARCODE_TYPE
         {
@@ -491,12 +498,12 @@ namespace EvvoDex.Template
             // zeros.
             switch (barTypeID)
             {
-                case BarcodeTypes.CODE39:
+                case BarcodeTypes.Barcode_Code39:
                 case BarcodeTypes.NW7:
-                case BarcodeTypes.ITF:
-                case BarcodeTypes.CODE128:
+                case BarcodeTypes.Barcode_Itf:
+                case BarcodeTypes.Barcode128:
                 case BarcodeTypes.CODE39_FULL:
-                case BarcodeTypes.EAN128:
+                case BarcodeTypes.Barcode_GS1_128:
                     blacks[0] = black1;
                     // Bars are integer multiples of the narrow width. With black1 = 3 they are 3,
                     // 6, 9 and 12. Each space is the matching bar plus adj.
@@ -510,7 +517,8 @@ namespace EvvoDex.Template
                     break;
                 case BarcodeTypes.UPCA:
                 case BarcodeTypes.UPCE:
-                case BarcodeTypes.EAN13:
+                case BarcodeTypes.Barcode_EAN13:
+                case BarcodeTypes.Barcode_EAN8:
                     blacks[0] = black1;
                     // The cast truncates toward zero, so an odd narrow width loses the half dot.
                     // For example, black1 = 3 gives 7, not 7.5.

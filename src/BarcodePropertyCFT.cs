@@ -90,6 +90,14 @@ namespace EvvoDex.Template
 			_blockPanel.TagretGroupEnable(state);
 		}
 
+		/// <summary>
+		/// 種類ページ (データ種類、コード種類、入力データ) を、部品を内部要素に持つ枠で初期化します。
+		/// </summary>
+		public void InitializeCommon(EvvoDex.Core.Parts.Frames.DataFrame frame, string[] columnNames)
+		{
+			_commonPanel.Initialize(frame, columnNames);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (components != null))

@@ -4,7 +4,6 @@ namespace EvvoDex.Template
 	using System.Windows.Forms;
 
 	using EvvoDex.Core.Parts.Barcode;
-	using EvvoDex.Core.Parts.Frames.Barcode;
 
 	/// <summary>
 	/// バーコードの属性を設定するパネル
@@ -47,15 +46,15 @@ namespace EvvoDex.Template
 			// Barcode1D系ならBarcode1D系のパネルを表示する
 			switch(parts.BarcodeType)
 			{
-				case BarcodeTypes.JAN8:					
-				case BarcodeTypes.JAN13:
+				case BarcodeTypes.Jan8:					
+				case BarcodeTypes.Jan13:
 				case BarcodeTypes.Code39:
 				case BarcodeTypes.Code128:
-				case BarcodeTypes.ITF:
-				case BarcodeTypes.NW7:
-				case BarcodeTypes.MSI:
-				case BarcodeTypes.POST:
-				case BarcodeTypes.FIM:
+				case BarcodeTypes.Itf:
+				case BarcodeTypes.Nw7:
+				case BarcodeTypes.UpcA:
+				case BarcodeTypes.UpcE:
+				case BarcodeTypes.EAN128:
 				
 					// Clear removes the children without disposing them, so the same panel
 					// instance can be added again on every call and stays the only fill-docked
@@ -72,15 +71,15 @@ namespace EvvoDex.Template
 				// controls are not reloaded.
 				switch(_parts.BarcodeType)
 				{
-					case BarcodeTypes.JAN8:					
-					case BarcodeTypes.JAN13:
+					case BarcodeTypes.Jan8:					
+					case BarcodeTypes.Jan13:
 					case BarcodeTypes.Code39:
 					case BarcodeTypes.Code128:
-					case BarcodeTypes.ITF:
-					case BarcodeTypes.NW7:
-					case BarcodeTypes.MSI:
-					case BarcodeTypes.POST:
-					case BarcodeTypes.FIM:
+					case BarcodeTypes.Itf:
+					case BarcodeTypes.Nw7:
+					case BarcodeTypes.UpcA:
+					case BarcodeTypes.UpcE:
+					case BarcodeTypes.EAN128:
 						_barcode1DPanel.Initialize(_parts);
 						break;
 				}

@@ -116,9 +116,9 @@ namespace EvvoDex.Template
                 case BarcodeTypes.Barcode_Code39:
                 case BarcodeTypes.Barcode_Itf:
                 case BarcodeTypes.Barcode_GS1_128:
-                case BarcodeTypes.Barcode_CODABAR:
-                case BarcodeTypes.Barcode_COOP25:
-                case BarcodeTypes.Barcode_IND25:
+                case BarcodeTypes.NW7:
+                case BarcodeTypes.UPCA:
+                case BarcodeTypes.UPCE:
                 case BarcodeTypes.Barcode_EAN8:
                 case BarcodeTypes.Barcode_EAN13:
                 case BarcodeTypes.Barcode128:
@@ -139,9 +139,9 @@ namespace EvvoDex.Template
                     case BarcodeTypes.Barcode_Code39:
                     case BarcodeTypes.Barcode_Itf:
                     case BarcodeTypes.Barcode_GS1_128:
-                    case BarcodeTypes.Barcode_CODABAR:
-                    case BarcodeTypes.Barcode_COOP25:
-                    case BarcodeTypes.Barcode_IND25:
+                    case BarcodeTypes.NW7:
+                    case BarcodeTypes.UPCA:
+                    case BarcodeTypes.UPCE:
                     case BarcodeTypes.Barcode_EAN8:
                     case BarcodeTypes.Barcode_EAN13:
                     case BarcodeTypes.Barcode128:

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using EvvoDex.Template.Printing;
-using EvvoDex.Template.Printing.Barcode;
 namespace EvvoDex.Template
 {
 	/// <summary>

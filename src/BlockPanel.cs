@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using EvvoDex.Core.Common;
+using ConfigSettings = EvvoDex.Core.Common.ConfigSettings;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Core.Parts.Figures;
@@ -141,7 +142,7 @@ namespace EvvoDex.Template
                 visible.Checked = _parts.Visible;
                 // Only a DataFrame whose frame type is FieldText carries the lite-editable flag,
                 // so the checkbox keeps its previous state for every other part.
-                if(_parts is DataFrame && ((FrameBase)_parts).FrameType == FrameTypes.FieldText)
+                if(_parts is DataFrame && ((FrameBase)_parts).FrameType == FrameTypes.Text)
 	            {
 	                FieldText ftParts = (FieldText)((FrameBase)_parts).InternalParts;
 	                this.liteEditableCheckBox.Checked = ftParts.BLiteEditable;
@@ -159,7 +160,7 @@ namespace EvvoDex.Template
 					DataFrame dtf = _parts as DataFrame;
 					// These barcode types hide the skew group and shift the groups below it up by
 					// the skew group's height.
-					if( dtf.FrameType == FrameTypes.FieldBarcodeQr||
+					if( dtf.FrameType == FrameTypes.FieldBarcodeAd||
 					   dtf.FrameType == FrameTypes.FieldBarcodeCft || 
 					   dtf.FrameType == FrameTypes.FieldBarcodeAd )
 					{
@@ -231,7 +232,7 @@ namespace EvvoDex.Template
 
 					switch (dataFrame.FrameType)
 					{
-						case FrameTypes.FieldText:
+						case FrameTypes.Text:
 							{
 								FieldText fieldText = (FieldText)dataFrame.InternalParts;
 								if (fieldText.DataType == DataTypes.Fix)
@@ -485,7 +486,7 @@ namespace EvvoDex.Template
                 if (dataFrame.InternalParts is FieldImage)
                 {
                     FieldImage fieldImage = dataFrame.InternalParts as FieldImage;
-                    if (fieldImage.FitFrame != FitFrameMode.none) ret = true;
+                    if (fieldImage.FitFrame != FitFrameMode.off) ret = true;
                 }
             }
             return ret;
@@ -499,7 +500,7 @@ namespace EvvoDex.Template
             if (Mode == FitFrameMode.horizontally)
             {
                 bounds.Width = Convert.ToDouble(size);
-                if (fieldImage.FitFrame != FitFrameMode.none)
+                if (fieldImage.FitFrame != FitFrameMode.off)
                 {
                     // FitFrame で bounds の縦幅を設定
                     float ratio = (float)fieldImage.Source.Height / (float)fieldImage.Source.Width;
@@ -509,7 +510,7 @@ namespace EvvoDex.Template
             else
             {
                 bounds.Height = Convert.ToDouble(size);
-                if (fieldImage.FitFrame != FitFrameMode.none)
+                if (fieldImage.FitFrame != FitFrameMode.off)
                 {
                     // FitFrame で bounds の横幅を設定
                     float ratio = (float)fieldImage.Source.Width / (float)fieldImage.Source.Height;
@@ -526,7 +527,7 @@ namespace EvvoDex.Template
                 if (dataFrame.InternalParts is FieldImage)
                 {
                     FieldImage fieldImage = dataFrame.InternalParts as FieldImage;
-                    if (fieldImage.FitFrame != FitFrameMode.none)
+                    if (fieldImage.FitFrame != FitFrameMode.off)
                     {
                         if (sender == sizeWidth)
                         {
@@ -597,22 +598,22 @@ namespace EvvoDex.Template
 			{
 				if (flipHorizontal.Checked)
 				{
-					_parts.FlipType |= FlipType.Horizontal;
+					_parts.FlipType |= FlipType.FlipX;
 				}
 				else
 				{
-					_parts.FlipType &= ~(FlipType.Horizontal);
+					_parts.FlipType &= ~(FlipType.FlipX);
 				}
 			}
 			else if (sender == flipVertical)
 			{
 				if (flipVertical.Checked)
 				{
-					_parts.FlipType |= FlipType.Vertical;
+					_parts.FlipType |= FlipType.FlipY;
 				}
 				else
 				{
-					_parts.FlipType &= ~(FlipType.Vertical);
+					_parts.FlipType &= ~(FlipType.FlipY);
 				}
 			}
 		}
@@ -649,7 +650,7 @@ namespace EvvoDex.Template
                     // Only FieldText frames take the lite-editable flag.
                     switch (((FrameBase)dataFrame).FrameType)
                     {
-                        case FrameTypes.FieldText:
+                        case FrameTypes.Text:
                             {
                                 FieldText fieldText = (FieldText)dataFrame.InternalParts;
                                 fieldText.BLiteEditable = liteEditableCheckBox.Checked;
@@ -761,7 +762,7 @@ namespace EvvoDex.Template
 
             if (dtf != null)
             {
-                if ((((FrameBase)dtf).FrameType == FrameTypes.FieldText))
+                if ((((FrameBase)dtf).FrameType == FrameTypes.Text))
                 {
                     ftp = ((FrameBase)dtf).InternalParts as FieldText;
                 }

@@ -24,7 +24,7 @@ namespace EvvoDex.Template {
       List<string> repUserList = document.RCollection.GetRepList(document.Authority.LoginUser);
       // Narrowing applies only to a non-admin user in management mode with assigned people, and
       // only when printing from the current UI view; otherwise the record list stays as it was.
-      if (repUserList.Count != 0 && document.Authority.ManagementMode && !document.Authority.IsAuthorityManagement && material.From == PrintMaterialForm.UICurrent) {
+      if (repUserList.Count != 0 && document.Authority.ManagementMode && !document.Authority.IsAuthorityManagement && material.From == PreviewFrom.DesignPreview) {
         List<int> recordList = new List<int>();
         for (int i = 0; i < repUserList.Count; i++) {
           int temp = document.Authority.GetRowIndex(repUserList[i]);
@@ -51,7 +51,7 @@ namespace EvvoDex.Template {
     }
 
     private void LimitUserUISetting(PrintMaterial material) {
-      if (material.From == PrintMaterialForm.UICurrent && (material.Mode & PrintMaterialMode.Batch) > 0) {
+      if (material.From == PreviewFrom.DesignPreview && (material.Mode & AppMode.AuthorityLimit) > 0) {
         if (material.RecordIndex.Count > 1) {
           ppEX.ArrowButtonAdd  = true;
           ppEX.PageSpinVisible = true;

@@ -3,7 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using EvvoDex.Core.Common;
+using Color = System.Drawing.Color;
 using EvvoDex.Core.Parts.Tables;
+using FrameStyle = EvvoDex.Core.Parts.Tables.FrameStyle;
 using EvvoDex.Core.Parts;
 
 using EvvoDex.Template.Parts;

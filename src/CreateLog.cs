@@ -66,10 +66,10 @@ namespace EvvoDex.Template
 
             // Every call to Initilize adds logListener to Trace.Listeners again, even when the
             // listener already exists.
-            Trace.Listeners.Add(logListener);
+            System.Diagnostics.Trace.Listeners.Add(logListener);
             // With AutoFlush, every Trace.WriteLine reaches the file at once. Lines are therefore
             // kept even if the process ends without closing the listener.
-            Trace.AutoFlush = true;
+            System.Diagnostics.Trace.AutoFlush = true;
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace EvvoDex.Template
             {
                 // Trace.WriteLine writes to every registered listener, not only this file.
                 // Exceptions are swallowed so that logging never interrupts the caller.
-                Trace.WriteLine(log);
+                System.Diagnostics.Trace.WriteLine(log);
             }
             catch(Exception)
             {

@@ -7,12 +7,12 @@ using System.Windows.Forms;
 using EvvoDex.Core.Common;
 using EvvoDex.Template.Documents;
 using EvvoDex.Template.Printing;
-using EvvoDex.Template.Windows;
 using EvvoDex.Template.Common;
 
 using EvvoDex.Template.CustomPaper;
 using System.Diagnostics;
 using EvvoDex.Library.Controls;
+using Matrix = System.Drawing.Drawing2D.Matrix;
 
 namespace EvvoDex.Template
 {
@@ -417,8 +417,8 @@ namespace EvvoDex.Template
 
 			// The offset is computed in pixels and converted before it goes into the matrix,
 			// because it must be in the same units the paper renders in.
-			tx = UnitTypeConverter.ToValue(UnitType.Pixcel, g.DpiX, tx);
-			ty = UnitTypeConverter.ToValue(UnitType.Pixcel, g.DpiY, ty);
+			tx = UnitTypeConverter.ToValue(UnitType.Pixel, g.DpiX, tx);
+			ty = UnitTypeConverter.ToValue(UnitType.Pixel, g.DpiY, ty);
 
 			Matrix matrix = new Matrix(
 				Convert.ToSingle(scale),

@@ -306,8 +306,8 @@ namespace EvvoDex.Template
 			this.SetControlsMinMax();
 			if (this._editPaper.SurfacesType == 0)
 			{
-				double defaultWidth = (this._editPaper.Unit == UnitType.Millimeter) ? Settings.Default.LabelWidth_Default : Settings.Default.LabelWidth_Default_Inch;
-				double defaultLength = (this._editPaper.Unit == UnitType.Millimeter) ? Settings.Default.LabelLength_Default : Settings.Default.LabelLength_Default_Inch;
+				double defaultWidth = (this._editPaper.Unit == UnitType.Mm) ? Settings.Default.LabelWidth_Default : Settings.Default.LabelWidth_Default_Inch;
+				double defaultLength = (this._editPaper.Unit == UnitType.Mm) ? Settings.Default.LabelLength_Default : Settings.Default.LabelLength_Default_Inch;
 				this.labelWidth.Value = Convert.ToDecimal(defaultWidth);
 				this.labelHeight.Value = Convert.ToDecimal(defaultLength);
 				this.leftMargin.Value = Convert.ToDecimal(0);
@@ -353,8 +353,8 @@ namespace EvvoDex.Template
 				this._editPaper.SurfacesType = (this.typeFixed.Checked ? 1 : 2);
 				this._editPaper.Dispose();
 				SheetLabel sheetLabel = new SheetLabel();
-				sheetLabel.Width = ((this._editPaper.Unit == UnitType.Millimeter) ? Settings.Default.LabelWidth_Default : Settings.Default.LabelWidth_Default_Inch);
-				sheetLabel.Length = ((this._editPaper.Unit == UnitType.Millimeter) ? Settings.Default.LabelLength_Default : Settings.Default.LabelLength_Default_Inch);
+				sheetLabel.Width = ((this._editPaper.Unit == UnitType.Mm) ? Settings.Default.LabelWidth_Default : Settings.Default.LabelWidth_Default_Inch);
+				sheetLabel.Length = ((this._editPaper.Unit == UnitType.Mm) ? Settings.Default.LabelLength_Default : Settings.Default.LabelLength_Default_Inch);
 				PointD location = PointD.Empty;
 				sheetLabel.Locations.Add(location);
 				this._editPaper.LabelList.Add(sheetLabel);
@@ -459,8 +459,8 @@ namespace EvvoDex.Template
 				this.SetControlsMinMax();
 				if (this._editPaper.SurfacesType == 0)
 				{
-					double defaultWidth = (this._editPaper.Unit == UnitType.Millimeter) ? Settings.Default.LabelWidth_Default : Settings.Default.LabelWidth_Default_Inch;
-					double defaultLength = (this._editPaper.Unit == UnitType.Millimeter) ? Settings.Default.LabelLength_Default : Settings.Default.LabelLength_Default_Inch;
+					double defaultWidth = (this._editPaper.Unit == UnitType.Mm) ? Settings.Default.LabelWidth_Default : Settings.Default.LabelWidth_Default_Inch;
+					double defaultLength = (this._editPaper.Unit == UnitType.Mm) ? Settings.Default.LabelLength_Default : Settings.Default.LabelLength_Default_Inch;
 					this.labelWidth.Value = Convert.ToDecimal(defaultWidth);
 					this.labelHeight.Value = Convert.ToDecimal(defaultLength);
 					this.leftMargin.Value = Convert.ToDecimal(0);
@@ -1420,8 +1420,8 @@ namespace EvvoDex.Template
 			paperHeight *= scale;
 			double offsetX = ((double)clientRectangle.Width - paperWidth) / 2.0;
 			double offsetY = ((double)clientRectangle.Height - paperHeight) / 2.0;
-			offsetX = UnitTypeConverter.ToValue(UnitType.Millimeter, (double)graphics.DpiX, offsetX);
-			offsetY = UnitTypeConverter.ToValue(UnitType.Millimeter, (double)graphics.DpiY, offsetY);
+			offsetX = UnitTypeConverter.ToValue(UnitType.Mm, (double)graphics.DpiX, offsetX);
+			offsetY = UnitTypeConverter.ToValue(UnitType.Mm, (double)graphics.DpiY, offsetY);
 			System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix(Convert.ToSingle(scale), 0f, 0f, Convert.ToSingle(scale), Convert.ToSingle(offsetX), Convert.ToSingle(offsetY));
 			graphics.Transform = matrix;
 			// In free layout the selected label is passed to Render and then outlined in red with

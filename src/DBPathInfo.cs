@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using EvvoDex.Core.Parts.Barcode;
 using EvvoDex.Core.Parts.CFTBarcode;
-using EvvoDex.Library.BarcodeAd;
 using EvvoDex.Library.Barcode;
 using EvvoDex.Library.Database;
 using EvvoDex.Library.Image;

@@ -721,7 +721,7 @@ namespace EvvoDex.Template
                         // that folder itself, not its parent. The appended name contains a dot, so
                         // later calls do not append it again. The change stays on the shared
                         // dbPathInfo after the dialog closes.
-                        dbPathInfo.CurrentPath += "\\dummy.txt";
+                        dbPathInfo.CurrentPath += Path.DirectorySeparatorChar + "dummy.txt";
                     }
                 }
                 string cdir = Path.GetDirectoryName(dbPathInfo.CurrentPath);
@@ -886,7 +886,7 @@ namespace EvvoDex.Template
                 // MakeRelativeUri escapes characters such as spaces (%20) and separates with '/'.
                 // The result is decoded and converted back to a Windows path.
                 relativePath = HttpUtility.UrlDecode(
-                    relativePath).Replace('/', '\\');
+                    relativePath).Replace('/', Path.DirectorySeparatorChar);
             }
             catch
             {

@@ -10,6 +10,7 @@ namespace EvvoDex.Template {
 	using EvvoDex.Core.Parts.Frames;
 	using EvvoDex.Template.Parts;
 	using EvvoDex.Core.Common;
+	using Color = System.Drawing.Color;
 	using EvvoDex.Core.Drawing;
 
 	public partial class DateProperty : UserControl {

@@ -2,13 +2,10 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using EvvoDex.Core.Common;
+using Color = System.Drawing.Color;
 using EvvoDex.Core.Parts;
 using EvvoDex.Template.Parts;
 using EvvoDex.Core.Parts.Figures;
-using EvvoDex.Core.Parts.TableParts;
-using EvvoDex.Core.Parts.Frame;
-using EvvoDex.Core.Parts.Barcodes;
-using EvvoDex.Core.Parts.ArtTexts;
 
 namespace EvvoDex.Template
 {

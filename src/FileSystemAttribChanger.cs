@@ -32,7 +32,7 @@ namespace EvvoDex.Template
             {
                 FileAttributes fileAttributes = File.GetAttributes(this.PathName);
 
-                if (attrib == DOC_ATTRIB.READ_ONLY)
+                if (attrib == DOC_ATTRIB.READ)
                 {
                     //  読み取り専用にする
                     File.SetAttributes(this.PathName, fileAttributes | FileAttributes.ReadOnly);

@@ -6,6 +6,7 @@ using SysColor = System.Drawing.Color;
 using SolidBrush = EvvoDex.Core.Common.SolidBrush;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
+using HatchBrush = EvvoDex.Core.Common.HatchBrush;
 
 namespace EvvoDex.Template
 {

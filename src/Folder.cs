@@ -3,7 +3,6 @@ using System.IO;
 using EvvoDex.Template.Tools;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Documents;
-using EvvoDex.Template.Objects;
 
 namespace EvvoDex.Template
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using EvvoDex.Core.Common;
+using ConfigSettings = EvvoDex.Core.Common.ConfigSettings;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Library.Controls;
@@ -216,7 +217,7 @@ namespace EvvoDex.Template
 
             //テキストの方向
             textDirectionHorizontal.Checked = _frame.Direction == TextDirection.Horizontal;
-            textDirectionVertical.Checked = _frame.Direction == TextDirection.Vertical;
+            textDirectionVertical.Checked = _frame.Direction == TextDirection.VerticalLeft;
 
             //位置合わせ
             textAlignmentLeft.Checked = _frame.TextAlignment == TextAlignment.Left;
@@ -281,7 +282,7 @@ namespace EvvoDex.Template
             if (_config.FrameSizeToCharaSize)
             {
                 wrapping.Checked = false;
-                _frame.Wrapping = TextWrapping.Off;
+                _frame.Wrapping = TextWrapping.None;
 
                 normalShape.Checked = false;
                 _config.NormalShape = NormalShape.No;
@@ -561,7 +562,7 @@ namespace EvvoDex.Template
             }
             else if (sender == textDirectionVertical && textDirectionVertical.Checked)
             {
-                _frame.Direction = TextDirection.Vertical;
+                _frame.Direction = TextDirection.VerticalLeft;
             }
         }
 
@@ -667,7 +668,7 @@ namespace EvvoDex.Template
                         {
                             ToolManager.UndoFontFlag = false;
                             wrapping.Checked = false;
-                            _frame.Wrapping = TextWrapping.Off;
+                            _frame.Wrapping = TextWrapping.None;
                         }
                         finally
                         {
@@ -765,7 +766,7 @@ namespace EvvoDex.Template
                 return;
             }
 
-            _frame.Wrapping = wrapping.Checked ? TextWrapping.On : TextWrapping.Off;
+            _frame.Wrapping = wrapping.Checked ? TextWrapping.On : TextWrapping.None;
             // Wrapping and auto-reduce are kept opposite: turning wrapping on switches auto-reduce
             // off, and turning it off switches auto-reduce on. The undo flag is cleared for this
             // implied change and restored in finally.
@@ -1012,7 +1013,7 @@ namespace EvvoDex.Template
 
             // The data kind is switched, and the refresh makes the name-related controls follow
             // it.
-            _parts.DataKind = nameText.Checked ? DataKinds.Name : DataKinds.None;
+            _parts.DataKind = nameText.Checked ? DataKinds.Name : DataKinds.Normal;
             UpdateControlState();
         }
 

@@ -16,7 +16,6 @@ using EvvoDex.Core.Parts.CFTBarcode;
 using EvvoDex.Core.Drawing.Fx20;
 using EvvoDex.Library.Barcode.Fx20;
 using EvvoDex.Library.CFTBarcode.Fx20;
-using EvvoDex.Library.BarcodeAd;
 using EvvoDex.Library.ExpressionParser;
 using EvvoDex.Library.Controls;
 using EvvoDex.Library.Database;
@@ -27,7 +26,9 @@ using EvvoDex.Template.Documents;
 using EvvoDex.Template.Tools;
 using EvvoDex.Template.Database;
 using EvvoDex.Template.Properties;
-using DBAccess;
+using FontStyle = System.Drawing.FontStyle;
+using Brushes = System.Drawing.Brushes;
+using Brush = System.Drawing.Brush;
 
 namespace EvvoDex.Template
 {

@@ -11,28 +11,19 @@ using System.IO;
 
 using EvvoDex.Core;
 using EvvoDex.Core.Common;
-using EvvoDex.Core.Collections;
 using EvvoDex.Core.Drawing;
-using EvvoDex.Core.FileIO;
 using EvvoDex.Core.Parts;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Core.Parts.Barcode;
 using EvvoDex.Core.Parts.CFTBarcode;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Core.Parts.Tables;
-using EvvoDex.Core.Parts.TextParts;
-using EvvoDex.Library.BarcodeAd;
-using EvvoDex.Library.Common;
-using EvvoDex.Template.Aids;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Database;
 using EvvoDex.Template.Documents;
-using EvvoDex.Template.Packaging;
 using EvvoDex.Template.Printing;
 using EvvoDex.Template.Properties;
 using EvvoDex.Template.Tools;
 using EvvoDex.Core.Data;
-using Pop = EvvoDex.Template.Printing.PopUpMessageWindow;
 using Macro = EvvoDex.Template.Documents.SampleMacro;
 
 namespace EvvoDex.Template
@@ -545,7 +536,7 @@ namespace EvvoDex.Template
                 this._dataWindow.PrintInfo = this.basePrintSetting;
                 this._printManager.PrintCustomInfo = this.basePrintSetting;
                 this._document.FrameTable = (FrameTable)this._dataWindow.Table.Clone();
-                this._document.PrintInfoTemp = (BasePrintSetting)this.basePrintSetting.Clone();
+                this._document.PrintInfoTemp = (CustomSettingInfo)this.basePrintSetting.Clone();
                 this.SetDBSetting();
                 this._document.DocState.FormIndex = this.tabControl.SelectedIndex;
                 this._document.DocState.RecordIndex = AppShareCommand.realIndex;
@@ -628,13 +619,20 @@ namespace EvvoDex.Template
             foreach (Process process in processAll)
             {
                 // Only these four process names are counted, this process included, so a count of
-                // 1 means no other such application is running.
-                if (process.ProcessName == Resources.LabelSEProcess
-                    || process.ProcessName == Resources.LabelLITEProcess
-                    || process.ProcessName == Resources.ImageSEProcess
-                    || process.ProcessName == Resources.ImageLITEProcess)
+                // 1 means no other such application is running. Mono reads the name only when asked,
+                // and a process that has ended since the list was taken throws; it is not counted.
+                try
                 {
-                    processCount++;
+                    if (process.ProcessName == Resources.LabelSEProcess
+                        || process.ProcessName == Resources.LabelLITEProcess
+                        || process.ProcessName == Resources.ImageSEProcess
+                        || process.ProcessName == Resources.ImageLITEProcess)
+                    {
+                        processCount++;
+                    }
+                }
+                catch (InvalidOperationException)
+                {
                 }
             }
             return processCount;
@@ -756,7 +754,7 @@ namespace EvvoDex.Template
                 double zoomRatio = ZoomRatio;
                 // For a fixed zoom, the menu item whose Tag text equals the ratio's string form is
                 // checked. For the fit modes every ratio item is unchecked.
-                if (zoomType == ZoomType.NonFit)
+                if (zoomType == ZoomType.Ratio)
                 {
                     string zoomText = Convert.ToString(zoomRatio);
                     foreach (ToolStripItem itemObj in this.menuViewZoom.DropDownItems)
@@ -1005,11 +1003,11 @@ namespace EvvoDex.Template
                     this.toolStripNumeric.Value = 1;
                     if (caller)
                     {
-                        AppShareCommand.thEndMessage = this.dbImportFinishViewForm;
+                        AppShareCommand.thEndMessage = dbImportFinishViewForm;
                     }
                     else
                     {
-                        AppShareCommand.thEndMessage = this.dbImportFinish;
+                        AppShareCommand.thEndMessage = dbImportFinish;
                     }
                 }
                 

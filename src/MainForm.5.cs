@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DBAccess;
-using General;
 
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Drawing;
@@ -16,29 +14,22 @@ using EvvoDex.Core.Parts.Tables;
 using EvvoDex.Core.Parts.CFTBarcode;
 
 using EvvoDex.Library.Barcode;
-using EvvoDex.Library.BarcodeAd;
 using EvvoDex.Library.CFTBarcode;
 using EvvoDex.Library.Controls;
 using EvvoDex.Library.Database;
 using EvvoDex.Library.ExpressionParser;
 using EvvoDex.Library.Image;
 
-using EvvoDex.Template.Library;
-using EvvoDex.Template.Library.IO;
 using EvvoDex.Template.Documents;
 using EvvoDex.Template.Tools;
 using EvvoDex.Template.Parts;
-using EvvoDex.Template.Expression;
 
 using EvvoDex.Template.Common;
-using EvvoDex.Template.Common.Resources;
 using EvvoDex.Template.Printing;
 using EvvoDex.Template.Properties;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Web;
 using System.Linq;
-using EvvoDex.Template.Common.BrowserDlg;
-using EvvoDex.Template.Common.ListUp;
 
 
 namespace EvvoDex.Template
@@ -195,7 +186,7 @@ namespace EvvoDex.Template
                         }
                         // The reference DB type is chosen before ContextChange so the context is
                         // rebuilt against it.
-                        _dataWindow.SelectRefrectionDBType(General.UserSettings.Current.ReferenceDBSetting);
+                        _dataWindow.SelectRefrectionDBType(UserSettings.Current.ReferenceDBSetting);
                         _dataWindow.ContextChange();
                         if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE)
                         {
@@ -683,8 +674,8 @@ namespace EvvoDex.Template
                     BarcodeAd ft = df.InternalParts as BarcodeAd;
                     try
                     {
-                        if (ft.CodeType == QRMAKERADLib.enumCodeType.ENUM_AD_CODE_EAN13 ||
-                            ft.CodeType == QRMAKERADLib.enumCodeType.ENUM_AD_CODE_UPCA)
+                        if (ft.CodeType == QRMAKERADLib.enumCodeType.EAN13 ||
+                            ft.CodeType == QRMAKERADLib.enumCodeType.UPCA)
                         {
                             switch (Program.pType)
                             {
@@ -865,7 +856,7 @@ namespace EvvoDex.Template
                 {
                     // Sheet view is offered only when the paper is not a single label. On label
                     // paper the view is forced back out of sheet mode.
-                    bool isEnabled = (this.ActiveViewHost.Page.Paper.SurfacesType != PaperSurfacesType.Label);
+                    bool isEnabled = (this.ActiveViewHost.Page.Paper.SurfacesType != SurfacesType.Label);
                     this.menuViewSheetView.Enabled = isEnabled;
                     this.toolViewSheetView.Enabled = isEnabled;
                     if (isEnabled == false)

@@ -19,7 +19,6 @@ using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Core.Parts.Tables;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Core.Parts.Barcode;
 
 namespace EvvoDex.Template
@@ -1056,10 +1055,12 @@ namespace EvvoDex.Template
 		private void FormTabInsert()
 		{
 			int tabCount = this.tabControl.TabCount;
-			int tabIndex = this.tabControl.SelectedIndex;
-			TabPage tabPage = this.tabControl.SelectedTab;
-			// The new page goes right after the selected tab. With no tabs, SelectedIndex is -1,
-			// so it is inserted at 0.
+			// Mono's TabControl reports SelectedIndex 0 with no pages until it has a handle, so an
+			// empty control is read as -1 here.
+			int tabIndex = (tabCount > 0) ? this.tabControl.SelectedIndex : -1;
+			TabPage tabPage = (tabCount > 0) ? this.tabControl.SelectedTab : null;
+			// The new page goes right after the selected tab. With no tabs the index is -1, so it
+			// is inserted at 0.
 			int creatId = tabIndex + 1;
 
 			Documents.Page page = new Documents.Page();

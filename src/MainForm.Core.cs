@@ -8,20 +8,14 @@ using System.Windows.Forms;
 
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Core.Parts.Barcode;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Core.Parts.Tables;
 using EvvoDex.Library.Barcode.Fx20;
 using EvvoDex.Template.Common;
-using EvvoDex.Template.Data;
 using EvvoDex.Template.Documents;
-using EvvoDex.Template.IO;
-using EvvoDex.Template.Library.Controls;
 using EvvoDex.Template.Properties;
 using EvvoDex.Template.Printing;
-using EvvoDex.Template.Rendering;
-using EvvoDex.Template.State;
 using EvvoDex.Template.Tools;
 using EvvoDex.Library.ExpressionParser;
 using EvvoDex.Template.CftDrawing.Fx20;
@@ -41,7 +35,7 @@ namespace EvvoDex.Template
         /// </summary>
         void SetPreviewMaterial(PrintMaterial material)
         {
-            material.From = PreviewFrom.Main; //メインから
+            material.From = PreviewFrom.DesignPreview; //メインから
             material.TargetPages = new List<Int32>(new Int32[] { tabControl.SelectedIndex }); //面の配列
             material.PrintTurn = Document.PRINT_TURN_TYPE.PER_FORM; //プリント順番（面単位と一色単位）
             // The numeric box counts records from 1 and RecordIndex from 0, so a box value of 5
@@ -950,7 +944,7 @@ namespace EvvoDex.Template
             //paperUnitは用紙の単位
             if (ActiveViewHost.Page.PaperUnit == EvvoDex.Core.Common.UnitType.Inch)
             {
-                if (ActiveViewHost.Page.Paper.SurfacesType == Surfaces.LabelExist) //ラベルかどうか
+                if (ActiveViewHost.Page.Paper.SurfacesType == SurfacesType.Label) //ラベルかどうか
                 {
                     //インチからミリメートルに変換
                     List<SheetLabel> labelList = ActiveViewHost.Page.Paper.LabelList;
@@ -969,7 +963,7 @@ namespace EvvoDex.Template
             RectD paperRect = RectD.Empty;
 
             //ラベルのサイズを取得
-            if (ActiveViewHost.Page.Paper.SurfacesType == Surfaces.LabelExist) //ラベルかどうか
+            if (ActiveViewHost.Page.Paper.SurfacesType == SurfacesType.Label) //ラベルかどうか
             {
                 List<SheetLabel> labelList = ActiveViewHost.Page.Paper.LabelList;
                 // For label sheets the size is taken from the first label as stored, replacing the
@@ -1055,7 +1049,7 @@ namespace EvvoDex.Template
                 }
                 _document.ColorTables = insertionDialog.InsertColorTable;
                 // Drawing code receives the same table instance the document holds.
-                Drawing.InsertColortable = _document.ColorTables;
+                CftDrawing.Fx20.Drawing.InsertColortable = _document.ColorTables;
                 ActiveViewHost.ViewControl.Refresh();
             }
         }

@@ -7,10 +7,7 @@ using System.Linq;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Windows.Forms;
-using EvvoDex.Core.Icx;
-using EvvoDex.Core.Logging;
 using EvvoDex.Core.Parts.Frames;
-using EvvoDex.Core.Printing;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Database;
 using EvvoDex.Template.Documents;
@@ -712,7 +709,7 @@ namespace EvvoDex.Template
 
             framePages = _framePages.Clone();
             // Whatever table was cloned, the data comes from the grid's current source.
-            frameTable.DataTable = (DataTable)_dataWindow.GridView.DataSource;
+            frameTable.DataTable = _dataWindow.GridView.Table;
 
             // データウィンドウ上にあるチェックボックスを確認し、印刷ボタン実行前に印刷要否情報を作成する
             printReqList = this.MakePrintReqList(material);
@@ -849,7 +846,7 @@ namespace EvvoDex.Template
             try
             {
                 // 通常プレビュー
-                if (material.From == PreviewFrom.ToolStrip)
+                if (material.From == PreviewFrom.DesignPreview)
                 {
                     // A new manager is made only for toolbar previews; from the print dialog the
                     // existing one is reused.
@@ -889,7 +886,7 @@ namespace EvvoDex.Template
 
                 // Copies are released here only for toolbar previews; other sources keep them
                 // after the call.
-                if (material.Type == PrintType.Preview && material.From == PreviewFrom.ToolStrip)
+                if (material.Type == PrintType.Preview && material.From == PreviewFrom.DesignPreview)
                 {
                     frameTable.Dispose();
 
@@ -1007,7 +1004,7 @@ namespace EvvoDex.Template
             int realIndex = AppShareCommand.currentPreviewIndex;
 
             // For a duplex toolbar preview's first pass, every page of the design is a target.
-            if (material.From == PreviewFrom.ToolStrip && material.CardSelect == CARD_FORM_SELECT.DUPLEX
+            if (material.From == PreviewFrom.DesignPreview && material.CardSelect == CARD_FORM_SELECT.DUPLEX
                 && material.EndType == PreviewEnd.End)
             {
                 List<int> num = new List<int>();
@@ -1016,7 +1013,7 @@ namespace EvvoDex.Template
             }
 
             // ツールストリップから呼ばれたとき
-            if (material.From == PreviewFrom.ToolStrip)
+            if (material.From == PreviewFrom.DesignPreview)
             {
                 // ページ数の取得
                 int pages = _document.Pages[0].Paper.GetLabelCount(false);
@@ -1044,12 +1041,12 @@ namespace EvvoDex.Template
                 // The last two conditions are in one parenthesis; the operator && binds first, so
                 // this is: dialog, or toolbar duplex, or toolbar with several records.
                 if (material.From == PreviewFrom.PrintDlg ||
-                    (material.From == PreviewFrom.ToolStrip && material.CardSelect == CARD_FORM_SELECT.DUPLEX ||
-                    (material.From == PreviewFrom.ToolStrip && material.RecordIndex.Count > 1)))
+                    (material.From == PreviewFrom.DesignPreview && material.CardSelect == CARD_FORM_SELECT.DUPLEX ||
+                    (material.From == PreviewFrom.DesignPreview && material.RecordIndex.Count > 1)))
                 {
                     SelectedRecordsDBReset(previewFrame, material.RecordIndex);
                 }
-                else if (material.From == PreviewFrom.ToolStrip)
+                else if (material.From == PreviewFrom.DesignPreview)
                 {
                     _printManager.RemakeNowRecordDB(previewFrame, realIndex);
                 }
@@ -1079,7 +1076,7 @@ namespace EvvoDex.Template
                 }
                 // ツールストリップから呼ばれたとき
                 // 特定の条件分岐で使う、加工前のインデックスを記録するために逃げ道を作っておく
-                if (material.From == PreviewFrom.ToolStrip)
+                if (material.From == PreviewFrom.DesignPreview)
                 {
                     int realIndex = (int)toolStripNumeric.Value - 1;  // ユーザへの表記に戻して、利用者にとって次にプレビューするレコード
 
@@ -1181,10 +1178,10 @@ namespace EvvoDex.Template
             // 印刷形態判定（単票or連続）
             if (_document.Pages[0].Paper.SurfacesType != PaperType.Normal)
             {
-                material.Mode = AppMode.FixPaper;
+                material.Mode = AppMode.MultiPaper;
 
                 // 連続タイプのプレビューはビューのユーザーが切り替えても各面ごとにプレビューするわけにはいかない
-                if (material.From == PreviewFrom.ToolStrip && material.CurrentFirstPreview)
+                if (material.From == PreviewFrom.DesignPreview && material.CurrentFirstPreview)
                 {
                     // 現在プレビューする面を判要
                     CARD_FORM_SELECT cardState = CARD_FORM_SELECT.SURFACE;

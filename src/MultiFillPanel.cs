@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using EvvoDex.Core.Common;
+using Color = System.Drawing.Color;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Template.Parts;
 using Brush = EvvoDex.Core.Common.Brush;
 using SolidBrush = EvvoDex.Core.Common.SolidBrush;
+using HatchBrush = EvvoDex.Core.Common.HatchBrush;
 
 namespace EvvoDex.Template
 {

@@ -5,6 +5,7 @@ namespace EvvoDex.Template
   using System.Drawing;
   using System.Windows.Forms;
   using EvvoDex.Core.Common;
+  using Color = System.Drawing.Color;
   using EvvoDex.Core.Parts.Frames;
   using PropertyPages = EvvoDex.Template.Properties.Resources;
 
@@ -177,7 +178,7 @@ namespace EvvoDex.Template
             break;
           case EvvoDex.Core.Parts.Frames.FrameTypes.Image:
           case EvvoDex.Core.Parts.Frames.FrameTypes.Barcode:
-          case EvvoDex.Core.Parts.Frames.FrameTypes.CFTBarcode:
+          case EvvoDex.Core.Parts.Frames.FrameTypes.FieldBarcodeCft:
 
           default:
             // Only text frames are supported; any other frame type throws.

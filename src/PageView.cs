@@ -427,8 +427,8 @@ namespace EvvoDex.Template
             this._scrollTimer.Enabled = false;
 
             // The defaults are given in millimetres and converted to output units here.
-            _pageSize = Drawing.ToOutputUnit(UnitType.Millimeter, _pageSize);
-            _deskSize = Drawing.ToOutputUnit(UnitType.Millimeter, _deskSize);
+            _pageSize = Drawing.ToOutputUnit(UnitType.Mm, _pageSize);
+            _deskSize = Drawing.ToOutputUnit(UnitType.Mm, _deskSize);
         }
 
         private void PageView_Disposed(object sender, EventArgs e)

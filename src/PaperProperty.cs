@@ -1,6 +1,7 @@
 namespace EvvoDex.Template
 {
     using EvvoDex.Core.Common;
+    using Color = System.Drawing.Color;
     using EvvoDex.Template.Common;
     using EvvoDex.Template.CustomPaper;
     using EvvoDex.Template.Documents;
@@ -16,6 +17,7 @@ namespace EvvoDex.Template
     using System.Drawing.Drawing2D;
     using System.IO;
     using System.Windows.Forms;
+    using Matrix = System.Drawing.Drawing2D.Matrix;
 
     public class PaperProperty : UserControl
     {
@@ -360,7 +362,7 @@ namespace EvvoDex.Template
                     // Multi-label sheets are refused in management mode or when a merge colour
                     // table is set. SelectPaperBack then restores the earlier selection, and the
                     // steps below run against the unchanged page paper.
-                    if (paper.SurfacesType != EvvoDex.Template.Documents.SheetGenre.Default_Sheet)
+                    if (paper.SurfacesType != EvvoDex.Template.Documents.SurfacesType.Ordinary)
                     {
                         AppShareCommand.activeDoc = this.ActiveDoc;
                         if (this.ActiveDoc.Authority.ManagementMode)
@@ -416,7 +418,7 @@ namespace EvvoDex.Template
             if (this.GetPaperName(this._oldpaperGroupSelectIndex, this._oldpaperSelectIndex, ref groupName, ref paperName))
             {
                 Paper paper2 = this.FindPaper(groupName, null, paperName).Clone();
-                if (paper2.SurfacesType != EvvoDex.Template.Documents.SheetGenre.Default_Sheet)
+                if (paper2.SurfacesType != EvvoDex.Template.Documents.SurfacesType.Ordinary)
                 {
                     this.groupCollection.SelectedIndex = 0;
                     this.paperList.SelectedIndex = 0;
@@ -513,15 +515,15 @@ namespace EvvoDex.Template
             num2 *= num5;
             double num6 = (((double) clientRectangle.Width) - num) / 2.0;
             double num7 = (((double) clientRectangle.Height) - num2) / 2.0;
-            num6 = UnitTypeConverter.ToValue(UnitType.MILLIMETER, (double) graphics.DpiX, num6);
-            num7 = UnitTypeConverter.ToValue(UnitType.MILLIMETER, (double) graphics.DpiY, num7);
+            num6 = UnitTypeConverter.ToValue(UnitType.Mm, (double) graphics.DpiX, num6);
+            num7 = UnitTypeConverter.ToValue(UnitType.Mm, (double) graphics.DpiY, num7);
             Matrix matrix = new Matrix(Convert.ToSingle(num5), 0f, 0f, Convert.ToSingle(num5), Convert.ToSingle(num6), Convert.ToSingle(num7));
             // Landscape rotates about the sheet centre; the direction, 270 or 90 degrees, follows
             // the LandscapeCCW setting.
             if (this.Page.Landscape)
             {
-                double x = UnitTypeConverter.ToValue(UnitType.MILLIMETER, unit, (double) (Page.Paper.SheetWidth / 2.0));
-                double y = UnitTypeConverter.ToValue(UnitType.MILLIMETER, unit, (double) (Page.Paper.SheetLength / 2.0));
+                double x = UnitTypeConverter.ToValue(UnitType.Mm, unit, (double) (Page.Paper.SheetWidth / 2.0));
+                double y = UnitTypeConverter.ToValue(UnitType.Mm, unit, (double) (Page.Paper.SheetLength / 2.0));
                 float angle = UserSettings.Current.LandscapeCCW ? 270f : 90f;
                 matrix.RotateAt(angle, new PointF(Convert.ToSingle(x), Convert.ToSingle(y)));
             }
@@ -596,10 +598,10 @@ namespace EvvoDex.Template
         private void UpdateSizeControl()
         {
             Paper paper = this.Page.Paper;
-            string formatStr = (paper.Unit == UnitType.MILLIMETER) ? "{0:F1} mm" : "{0:F3} inch";
+            string formatStr = (paper.Unit == UnitType.Mm) ? "{0:F1} mm" : "{0:F3} inch";
             this.labelWidth.Text = string.Format(formatStr, paper.Width);
             this.labelHeight.Text = string.Format(formatStr, paper.Length);
-            if (paper.SurfacesType == EvvoDex.Template.Documents.SheetGenre.Default_Sheet)
+            if (paper.SurfacesType == EvvoDex.Template.Documents.SurfacesType.Ordinary)
             {
                 // Margins are passed as strings, so the F1/F3 part of the format has no effect on
                 // them; only the unit suffix is added to the value's default text.
@@ -697,7 +699,7 @@ namespace EvvoDex.Template
                 // for the extra design-area line.
                 this.UnderMarginpanel.Location = new Point(0, 240);
                 this.groupBox2.Size = new Size(this.groupBox2.Size.Width, 0x42);
-                string format = (paper.Unit == UnitType.MILLIMETER) ? "{0:F1} mm" : "{0:F3} inch";
+                string format = (paper.Unit == UnitType.Mm) ? "{0:F1} mm" : "{0:F3} inch";
                 // The design area grows by the offset on both sides. For example, with an offset
                 // of 1.5 a 100.0 mm width shows as 103.0 mm. Long sheets add dLongPapOffset to the
                 // vertical offset as well.

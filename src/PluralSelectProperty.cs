@@ -631,22 +631,22 @@ namespace EvvoDex.Template
 
 					if (SenderCtrl == ChangeDataEvent.FONT_SIZE)
 					{
-						fieldText.Font.SetFontSize(UnitType.POINT, _MulfontPanel._font.Size);
+						fieldText.Font.SetFontSize(UnitType.Point, _MulfontPanel._font.Size);
 					}
 					else if (SenderCtrl == ChangeDataEvent.FONT_HEIGHTSIZE)
 					{
 						// The element's own width is written back so only the height follows the
 						// panel. For example, an element 4 mm wide and 3 mm high, with the panel
 						// height at 5 mm, ends up 4 mm wide and 5 mm high.
-						fontConfig.SetFontWidth(UnitType.MILLIMETER, Convert.ToDouble(fieldText.Config.FontWidth));
-						fontConfig.SetFontHeight(UnitType.MILLIMETER, Convert.ToDouble(_MulfontPanel._config.FontHeight));
+						fontConfig.SetFontWidth(UnitType.Mm, Convert.ToDouble(fieldText.Config.FontWidth));
+						fontConfig.SetFontHeight(UnitType.Mm, Convert.ToDouble(_MulfontPanel._config.FontHeight));
 					}
 					else if (SenderCtrl == ChangeDataEvent.FONT_WIDTHSIZE)
 					{
 						// This mirrors the height case: the element's height is kept and only the
 						// width comes from the panel.
-						fontConfig.SetFontHeight(UnitType.MILLIMETER, Convert.ToDouble(fieldText.Config.FontHeight));
-						fontConfig.SetFontWidth(UnitType.MILLIMETER, Convert.ToDouble(_MulfontPanel._config.FontWidth));
+						fontConfig.SetFontHeight(UnitType.Mm, Convert.ToDouble(fieldText.Config.FontHeight));
+						fontConfig.SetFontWidth(UnitType.Mm, Convert.ToDouble(_MulfontPanel._config.FontWidth));
 					}
 					// For FONT_SIZE, and for any other event reaching this branch, the config is
 					// still replaced by the panel's clone, apart from the three fields kept above.

@@ -79,7 +79,7 @@ namespace EvvoDex.Template
 		private System.Windows.Forms.ToolStripButton foreButton = new System.Windows.Forms.ToolStripButton();
 
 		private MainForm mainForm = null;
-		private LabelPrintManager pManager = null;
+		private PrintManager pManager = null;
 
 		private PageCollection pageCollection = null;
 
@@ -117,8 +117,12 @@ namespace EvvoDex.Template
 		// --------------------------
 		// コンストラクタ	
 		// --------------------------
-		public PrintPreviewDialogEX(LabelPrintManager _pManager,PageCollection _pageCollection,MainForm _mainForm,PrintMaterial _material) {
+		public PrintPreviewDialogEX(PrintManager _pManager,PageCollection _pageCollection,MainForm _mainForm,PrintMaterial _material) {
 			InitializeComponent();
+			// Mono's dialog has a ToolBar at Controls[0]; this class works on the ToolStrip at Controls[1].
+			if (!(this.Controls[1] is ToolStrip)) {
+				ReplaceToolBar();
+			}
 			pageValueText.TextChanged   += new EventHandler(tstext_TextChanged);
 			pageValueText.LostFocus     += new EventHandler(tstext_LostFocus);
 			pageValueText.KeyDown       += new KeyEventHandler(tstext_KeyDown);
@@ -158,6 +162,59 @@ namespace EvvoDex.Template
 			this.ShowIcon = false;
 			this.Text = "PrintPreviewDialogEX";
 			this.ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// Builds the toolbar of .NET's PrintPreviewDialog (print, zoom, separator, 1/2/3/4/6 pages,
+		/// separator, close, page counter, page label) in place of Mono's ToolBar, so that the
+		/// index constants above hold.
+		/// </summary>
+		private void ReplaceToolBar() {
+			PrintPreviewControl preview = this.PrintPreviewControl;
+			this.Controls.Clear();
+			this.Controls.Add(preview);
+			ToolStrip tstrip = new ToolStrip();
+			tstrip.GripStyle = ToolStripGripStyle.Hidden;
+			Bitmap printImage = new Bitmap(16, 16);
+			using (Graphics g = Graphics.FromImage(printImage)) {
+				g.FillRectangle(Brushes.White, 4, 1, 8, 6);
+				g.DrawRectangle(Pens.Black, 4, 1, 8, 6);
+				g.FillRectangle(Brushes.Gray, 1, 7, 14, 6);
+				g.DrawRectangle(Pens.Black, 1, 7, 14, 6);
+			}
+			ToolStripButton print = new ToolStripButton(null, printImage, delegate { if (Document != null) Document.Print(); });
+			print.ToolTipText = "印刷";
+			ToolStripSplitButton zoom = new ToolStripSplitButton("拡大");
+			zoom.ToolTipText = "拡大";
+			zoom.ButtonClick += delegate { preview.AutoZoom = true; };
+			zoom.DropDownItems.Add("自動", null, delegate { preview.AutoZoom = true; });
+			foreach (int ratio in new int[] { 500, 200, 150, 100, 75, 50, 25, 10 }) {
+				double value = ratio / 100.0;
+				zoom.DropDownItems.Add(ratio + "%", null, delegate { preview.Zoom = value; });
+			}
+			tstrip.Items.Add(print);
+			tstrip.Items.Add(zoom);
+			tstrip.Items.Add(new ToolStripSeparator());
+			foreach (int pages in new int[] { 1, 2, 3, 4, 6 }) {
+				int rows = pages >= 4 ? 2 : 1;
+				int columns = pages / rows;
+				tstrip.Items.Add(new ToolStripButton(pages + "ページ", null, delegate { preview.Rows = rows; preview.Columns = columns; }));
+			}
+			tstrip.Items.Add(new ToolStripSeparator());
+			tstrip.Items.Add(new ToolStripButton("閉じる", null, delegate { Close(); }));
+			NumericUpDown counter = new NumericUpDown();
+			counter.Minimum = 1;
+			counter.Maximum = 1000;
+			counter.Width = 50;
+			counter.ValueChanged += delegate { preview.StartPage = (int)counter.Value - 1; };
+			preview.StartPageChanged += delegate { counter.Value = Math.Min(counter.Maximum, preview.StartPage + 1); };
+			ToolStripControlHost counterHost = new ToolStripControlHost(counter);
+			counterHost.Alignment = ToolStripItemAlignment.Right;
+			ToolStripLabel pageLabel = new ToolStripLabel("ページ");
+			pageLabel.Alignment = ToolStripItemAlignment.Right;
+			tstrip.Items.Add(counterHost);
+			tstrip.Items.Add(pageLabel);
+			this.Controls.Add(tstrip);
 		}
 
 		#region "プロパティ"
@@ -304,7 +361,7 @@ namespace EvvoDex.Template
 			if(Material.From == PreviewFrom.DesignPreview) {
 				// 固定の印刷レイアウトボタンのページ番号で不整合が生じていたのを修正
 				// Material.Modeで判断するように変更
-				if((Material.Mode & PrintMaterial.Type.FIXED_PAPER) > 0) {
+				if((Material.Mode & AppMode.MultiPaper) > 0) {
 					// 固定紙選択時の表示値の変更
 					pageValueText.Text = (AppShareCommand.fixedPaperIndex + 1).ToString();
 				} else {
@@ -332,7 +389,7 @@ namespace EvvoDex.Template
 			if(!result) {
 				// 固定の印刷レイアウトボタンのページ番号で不整合が生じていたのを修正
 				// Material.Modeで判断するように変更
-				if((Material.Mode & PrintMaterial.Type.FIXED_PAPER) > 0) {
+				if((Material.Mode & AppMode.MultiPaper) > 0) {
 					// 固定紙選択時の表示値の変更
 					pageValueText.Text = (AppShareCommand.fixedPaperIndex + 1).ToString();
 				} else {
@@ -419,7 +476,7 @@ namespace EvvoDex.Template
 				// labels on one sheet. Otherwise ArrowButtonAdd is cleared too.
 				if (Material.DbRecordMax > 1 || Material.TargetPages.Count > 1) {
 					// 複数台紙がデータ件数以下にならなければ矢印を隠す
-					if((Material.Mode & PrintMaterial.Type.FIXED_PAPER) > 0) {
+					if((Material.Mode & AppMode.MultiPaper) > 0) {
 						int pageMax = mainForm.GetLabelCount();
 						if(Material.DbRecordMax > pageMax) {
 							range = true;
@@ -471,7 +528,7 @@ namespace EvvoDex.Template
 		/// count its separator. base.OnLoad runs last, after the toolbar has been rearranged.
 		/// </summary>
 		protected override void OnLoad (EventArgs e) {
-			if ((Material.Mode & PrintMaterial.Type.RECORD_INDEX) > 0 && Material.From == PreviewFrom.DesignPreview) {
+			if ((Material.Mode & AppMode.AuthorityLimit) > 0 && Material.From == PreviewFrom.DesignPreview) {
 				GetLimitUserRecord();
 			}
 
@@ -550,7 +607,7 @@ namespace EvvoDex.Template
 			ToolStrip tstrip = this.Controls[1] as ToolStrip;
 			int count = tstrip.Items.Count;
 
-			if ((Material.Mode & PrintMaterial.Type.RECORD_INDEX) > 0) {
+			if ((Material.Mode & AppMode.AuthorityLimit) > 0) {
 				LimitUserButtonEnable();
 			} else {
 				NormalUserButtonEnable();
@@ -576,7 +633,7 @@ namespace EvvoDex.Template
 				if (!Material.BackPreview) {				// 戻りプレビューかどうか
 					int Current = GetNumber(NumberFrom.End);
 					if(Material.From == PreviewFrom.DesignPreview) {
-						if((Material.Mode & PrintMaterial.Type.FIXED_PAPER) > 0) {
+						if((Material.Mode & AppMode.MultiPaper) > 0) {
 							// For example, 10 per sheet × 1 page × current 3 = 30. That is more
 							// than a DbRecordMax of 25, so forward is disabled.
 							foreButton.Enabled		= (Material.RecordIndex.Count * Material.TargetPages.Count * Current > Material.DbRecordMax)? false : true;
@@ -671,7 +728,7 @@ namespace EvvoDex.Template
 				}
 			} else if (Material.From == PreviewFrom.DesignPreview) {
 				// 固定用紙指定の場合はインクリメンタルを行わないにする
-				if((Material.Mode & PrintMaterial.Type.FIXED_PAPER) > 0) {
+				if((Material.Mode & AppMode.MultiPaper) > 0) {
 					// 固定紙選択時の表示値の変更
 					rangeString = (AppShareCommand.fixedPaperIndex + 1).ToString();
 				} else {
@@ -784,14 +841,14 @@ namespace EvvoDex.Template
 				return;
 			}
 
-			if ((Material.Mode & PrintMaterial.Type.RECORD_INDEX) > 0) {
+			if ((Material.Mode & AppMode.AuthorityLimit) > 0) {
 				//jumper：ユーザーID限定印刷実行
 				bool keepGoingFlag = LimitUserGetNextIndex(page);
 				if (!keepGoingFlag) {
 					return;
 				}
 			} else {
-				if ((Material.Mode & PrintMaterial.Type.FIXED_PAPER) > 0) {
+				if ((Material.Mode & AppMode.MultiPaper) > 0) {
 					bool keepGoingFlag = FixPaperJump(page);
 					if(!keepGoingFlag) {
 						return;
@@ -892,12 +949,12 @@ namespace EvvoDex.Template
 		// --次プレビューボタン--
 		private void NextPreview(object sender ,EventArgs e) {
 			if (Material.From == PreviewFrom.DesignPreview) {
-				if ((Material.Mode & PrintMaterial.Type.RECORD_INDEX) > 0) {
+				if ((Material.Mode & AppMode.AuthorityLimit) > 0) {
 					// limitUserRecord is a position in RecordIndex, not a record number. It stays
 					// in range only while the forward and back buttons are disabled at the ends.
 					limitUserRecord++;	//jumper：限定印刷時の実行
 					NowStartIndex = Material.RecordIndex[limitUserRecord];
-				} else if((Material.Mode & PrintMaterial.Type.FIXED_PAPER) > 0) {
+				} else if((Material.Mode & AppMode.MultiPaper) > 0) {
 					// Advance one sheet while the next start stays within DbRecordMax. Otherwise
 					// mark the end, which disables forward.
 					if(NowStartIndex + Material.RecordIndex.Count <= Material.DbRecordMax) {
@@ -919,11 +976,11 @@ namespace EvvoDex.Template
 		// --戻るプレビューボタン--
 		private void BackPreview(object sender ,EventArgs e) {
 			if (Material.From == PreviewFrom.DesignPreview) {
-				if ((Material.Mode & PrintMaterial.Type.RECORD_INDEX) > 0) {
+				if ((Material.Mode & AppMode.AuthorityLimit) > 0) {
 					//jumper：限定印刷時の実行
 					limitUserRecord--;
 					NowStartIndex = Material.RecordIndex[limitUserRecord];
-				} else if((Material.Mode & PrintMaterial.Type.FIXED_PAPER) > 0) {
+				} else if((Material.Mode & AppMode.MultiPaper) > 0) {
 					// Going back from the first sheet clamps to sheet 0.
 					if(NowStartIndex - Material.RecordIndex.Count >= 0) {
 						NowStartIndex -= Material.RecordIndex.Count;

@@ -401,11 +401,11 @@ namespace EvvoDex.Template
 
                 if (dmOrientation)
                 {
-                    resolution = Printing.Win32Print.GetDeviceCaps(pHdc, EvvoDex.Template.Printing.Win32Print.LOGPIXELSX);
+                    resolution = Printing.Win32Print.GetDeviceCaps(pHdc, (int)EvvoDex.Template.Printing.Win32Print.DeviceCapsCommands.LOGPIXELSX);
                 }
                 else
                 {
-                    resolution = Printing.Win32Print.GetDeviceCaps(pHdc, EvvoDex.Template.Printing.Win32Print.LOGPIXELSY);
+                    resolution = Printing.Win32Print.GetDeviceCaps(pHdc, (int)EvvoDex.Template.Printing.Win32Print.DeviceCapsCommands.LOGPIXELSY);
                 }
 
                 retRes = true;

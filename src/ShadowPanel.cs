@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Common;
+using ConfigSettings = EvvoDex.Core.Common.ConfigSettings;
+using Color = System.Drawing.Color;
 using EvvoDex.Core.Parts.Frames;
 
 namespace EvvoDex.Template

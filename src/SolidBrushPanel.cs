@@ -6,7 +6,6 @@ using CColor = EvvoDex.Core.Common.Color;
 using EvvoDex.Core.Common;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Documents;
-using EvvoDex.Template.Commands;
 
 namespace EvvoDex.Template
 {
@@ -69,7 +68,7 @@ namespace EvvoDex.Template
                     // Colour tables are refused when the first page's paper has multiple surfaces.
                     // In that case the picker is reset to the brush's values and the brush is left
                     // untouched.
-                    if (AppShareCommand.nowDoc != null && AppShareCommand.nowDoc.Pages[0].Paper.SurfacesType != FACET_TYPE.NON && solidColor.IsColorTable)
+                    if (AppShareCommand.nowDoc != null && AppShareCommand.nowDoc.Pages[0].Paper.SurfacesType != SurfacesType.Ordinary && solidColor.IsColorTable)
                     {
                         MessageBox.Show("多面割り付け用紙を選択している場合、差し込みカラーテーブルの設定ができません。",
                             "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -4,7 +4,11 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using EvvoDex.Core.Common;
+using Color = System.Drawing.Color;
 using EvvoDex.Core.Parts;
+using DashStyle = EvvoDex.Core.Common.DashStyle;
+using LineCap = EvvoDex.Core.Common.LineCap;
+using LineJoin = EvvoDex.Core.Common.LineJoin;
 
 namespace EvvoDex.Template
 {
@@ -16,7 +20,7 @@ namespace EvvoDex.Template
 		/// <summary>
 		/// 単位を表します。
 		/// </summary>
-		private const UnitType _defaultUnit = UnitType.Millimeters;
+		private const UnitType _defaultUnit = UnitType.Mm;
 		/// <summary>
 		/// 必要なデザイナ変数です。
 		/// </summary>

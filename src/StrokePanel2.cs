@@ -13,7 +13,7 @@ namespace EvvoDex.Template
         /// <summary>
         /// 種類を変更した時に単位を指定しない場合に使う単位。
         /// </summary>
-        const UnitType _defaultUnit = UnitType.MilliMeter;
+        const UnitType _defaultUnit = UnitType.Mm;
 
         /// <summary>
         /// 初期化中を判別するフラグ
@@ -84,7 +84,7 @@ namespace EvvoDex.Template
             // The combo items are listed in the DashStyle enum's order, so the enum value is used
             // directly as the index and must be 0 to 4.
             this.dashStyle.SelectedIndex = (int)_stroke.DashStyle;
-            this.width.Text = Convert.ToDecimal(_stroke.GetPenWidth(UnitType.MilliMeter)).ToString();
+            this.width.Text = Convert.ToDecimal(_stroke.GetPenWidth(UnitType.Mm)).ToString();
             _fillPanel.Initialize(_stroke.Brush, parts, ImageTarget.Line);
             _initializing = false;
             return;
@@ -121,7 +121,7 @@ namespace EvvoDex.Template
                 return;
             }
             // The designer limits the width to 0.1 to 50 mm in 0.1 steps.
-            _stroke.SetPenWidth(UnitType.MilliMeter, Convert.ToDouble(width.Value));
+            _stroke.SetPenWidth(UnitType.Mm, Convert.ToDouble(width.Value));
         }
 
         private void strokeWidth_Enter(object sender, EventArgs e)

@@ -7,6 +7,7 @@ namespace EvvoDex.Template {
     using System.Windows.Forms;
     using System.Windows.Forms.Design;
     using EvvoDex.Core.Common;
+    using Color = System.Drawing.Color;
     using EvvoDex.Core.Drawing;
     using EvvoDex.Core.Parts;
     using EvvoDex.Core.Parts.Figures;
@@ -15,11 +16,7 @@ namespace EvvoDex.Template {
     using EvvoDex.Library.Image;
     using EvvoDex.Template.Common;
     using EvvoDex.Template.Database;
-    using EvvoDex.Template.Database.FixUtil;
-    using EvvoDex.Template.Designer;
     using EvvoDex.Template.Parts;
-    using EvvoDex.Template.Parts.Environments;
-    using EvvoDex.Template.Parts.Figures;
     using EvvoDex.Core.Parts.Tables;
     using Pen = EvvoDex.Core.Common.Pen;
 

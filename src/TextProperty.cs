@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EvvoDex.Core.Common;
+using Color = System.Drawing.Color;
 using EvvoDex.Core.Parts;
 
 namespace EvvoDex.Template
@@ -268,7 +269,9 @@ namespace EvvoDex.Template
 
 		private void InitializeTextPage()
 		{
-			textBox1.Text = _parts.Text;
+			// A frame's text field draws its fixed text (FixText), not Text.
+			Parts.FieldText field = _parts as Parts.FieldText;
+			textBox1.Text = (field != null) ? field.FixText : _parts.Text;
 		}
 
 		// Private methods
@@ -278,7 +281,11 @@ namespace EvvoDex.Template
 			if(_initializing)
 				return;
 
-			_parts.Text   = textBox1.Text;
+			Parts.FieldText field = _parts as Parts.FieldText;
+			if (field != null)
+				field.FixText = textBox1.Text;
+			else
+				_parts.Text   = textBox1.Text;
 		}
 
 		private void _fillPanel_Changed(object sender, System.EventArgs e)

@@ -4,9 +4,12 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Common;
+using ConfigSettings = EvvoDex.Core.Common.ConfigSettings;
+using Color = System.Drawing.Color;
 using EvvoDex.Core.Parts.Text;
 using System.Globalization;
 using FontStyle = EvvoDex.Core.Common.FontStyle;
+using Pen = System.Drawing.Pen;
 
 namespace EvvoDex.Template {
     public partial class TypeAlignPanel : UserControl {
@@ -85,9 +88,9 @@ namespace EvvoDex.Template {
 
 
             _fontSizeMinimum = 
-                UnitTypeConverter.ToValue(UnitType.Units, ConfigSettings.TextFont.DefaultUnit, ConfigSettings.TextFont.MinimumSize);
+                UnitTypeConverter.ToValue(UnitType.Point, ConfigSettings.TextFont.DefaultUnit, ConfigSettings.TextFont.MinimumSize);
             _fontSizeMaximum =
-                UnitTypeConverter.ToValue(UnitType.Units, ConfigSettings.TextFont.DefaultUnit, ConfigSettings.TextFont.MaximumSize);
+                UnitTypeConverter.ToValue(UnitType.Point, ConfigSettings.TextFont.DefaultUnit, ConfigSettings.TextFont.MaximumSize);
 
             _fontHeightMinimum =
                 UnitTypeConverter.ToValue(UnitType.Dot, ConfigSettings.TextFont.DefaultUnit, ConfigSettings.TextFont.MinimumSize);
@@ -132,7 +135,7 @@ namespace EvvoDex.Template {
             pictureBox1.Refresh();
 
             comboBoxFontName.FontName = _font.Name;
-            comboBoxFontSize.FontSize = _font.GetFontSize(UnitType.Units);
+            comboBoxFontSize.FontSize = _font.GetFontSize(UnitType.Point);
 
             // Bold and Italic are tested as separate bit flags of the style.
             fontStyleBold.Checked = (((int)_font.Style & (int)FontStyle.Bold) > 0);
@@ -264,7 +267,7 @@ namespace EvvoDex.Template {
             } else if (value > _fontSizeMaximum) {
                 comboBoxFontSize.FontSize = _fontSizeMaximum;
             }
-            _font.SetFontSize(UnitType.Units, comboBoxFontSize.FontSize);
+            _font.SetFontSize(UnitType.Point, comboBoxFontSize.FontSize);
 
             OnChanged();
         }

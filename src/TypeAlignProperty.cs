@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using EvvoDex.Core;
 
 using EvvoDex.Core.Common;
+using Color = System.Drawing.Color;
 using EvvoDex.Core.Parts.Text;
 
 namespace EvvoDex.Template
@@ -284,7 +285,7 @@ namespace EvvoDex.Template
 						int count = 0;
 						EvvoDex.Core.Common.SizeD diff = baseRect.Size - this._parts.Bounds.Size;
 						// Stop tolerance is 0.25 in mm, otherwise 0.01.
-						double pitch = ( _parts.Unit==UnitType.mm ? 0.25 : 0.01 );
+						double pitch = ( _parts.Unit==UnitType.Mm ? 0.25 : 0.01 );
 						while( Math.Abs( diff.Width ) > pitch || Math.Abs( diff.Height ) > pitch )
 						{
 							_parts.Resize( 65552u , _parts , baseRect ,

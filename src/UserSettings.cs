@@ -13,6 +13,7 @@ using EvvoDex.Template.Documents;
 using EvvoDex.Template.Tools;
 using ptp = EvvoDex.Template.Properties.Settings;
 using Color = EvvoDex.Core.Common.Color;
+using DashStyle = EvvoDex.Core.Common.DashStyle;
 
 namespace EvvoDex.Template
 {
@@ -245,7 +246,10 @@ namespace EvvoDex.Template
             if (version >= new Version(1, 0))
             {
                 // ツールバー、ステータスバー
-                WindowState = (FormWindowState)info.GetValue("WindowState", typeof(FormWindowState));
+                // The four enum values are written as numbers: Mono's SoapFormatter reads an enum
+                // added to SerializationInfo back as its first member. Reading them as int also
+                // takes the enum values files written earlier hold.
+                WindowState = (FormWindowState)(int)info.GetValue("WindowState", typeof(int));
                 WindowBounds = (Rectangle)info.GetValue("WindowBounds", typeof(System.Drawing.Rectangle));
                 SplitterDistance = (int)info.GetValue("SplitterDistance", typeof(int));
                 ToolbarMainVisible = (bool)info.GetValue("ToolbarMainVisible", typeof(bool));
@@ -265,12 +269,12 @@ namespace EvvoDex.Template
                 //  印刷可能エリアやグリッドの表示に関係するプロパティ
                 GridVisible = (bool)info.GetValue("GridVisible", typeof(bool)) ;
                 GridSnap = (bool)info.GetValue("GridSnap", typeof(bool));
-                GridStyle = (GridStyles)info.GetValue("GridStyle", typeof(GridStyles));
+                GridStyle = (GridStyles)(int)info.GetValue("GridStyle", typeof(int));
                 GridColor = (Color)info.GetValue("GridColor", typeof(Color));
                 GridInterval = (double)info.GetValue("GridInterval", typeof(double));
                 GuideVisible = (bool)info.GetValue("GuideVisible", typeof(bool));
                 GuideSnap = (bool)info.GetValue("GuideSnap", typeof(bool));
-                GuideStyle = (DashStyle)info.GetValue("GuideStyle", typeof(DashStyle));
+                GuideStyle = (DashStyle)(int)info.GetValue("GuideStyle", typeof(int));
                 GuideColor = (Color)info.GetValue("GuideColor", typeof(Color));
                 GuideBars.Copy((GuideBarCollection)info.GetValue("GuideBars", typeof(GuideBarCollection)));
                 this.NoLinkRtHandleColor = (Color)info.GetValue("NoLinkRtHandleColor", typeof(Color));
@@ -309,7 +313,7 @@ namespace EvvoDex.Template
                 //LabelTool イメージクオリティが取得できないとき
                 try
                 {
-                    ImageQuality = (ThumbnailQuality)info.GetValue("ThumbnailQuality", typeof(ThumbnailQuality));
+                    ImageQuality = (ThumbnailQuality)(int)info.GetValue("ThumbnailQuality", typeof(int));
                 }
                 catch (Exception)
                 {
@@ -381,7 +385,7 @@ namespace EvvoDex.Template
             // Version (1.0以降)情報を残す
             info.AddValue("UserSettings_Version", this.CurrentVersion);
             // ツールバー、ステータスバー
-            info.AddValue("WindowState", this.WindowState);
+            info.AddValue("WindowState", (int)this.WindowState);
             info.AddValue("WindowBounds", this.WindowBounds);
             info.AddValue("SplitterDistance", this.SplitterDistance);
             info.AddValue("ToolbarMainVisible", this.ToolbarMainVisible);
@@ -398,12 +402,12 @@ namespace EvvoDex.Template
             //  印刷可能エリアやグリッドの表示に関係するプロパティ
             info.AddValue("GridVisible", this.GridVisible);
             info.AddValue("GridSnap", this.GridSnap);
-            info.AddValue("GridStyle", this.GridStyle);
+            info.AddValue("GridStyle", (int)this.GridStyle);
             info.AddValue("GridColor", this.GridColor);
             info.AddValue("GridInterval", this.GridInterval);
             info.AddValue("GuideVisible", this.GuideVisible);
             info.AddValue("GuideSnap", this.GuideSnap);
-            info.AddValue("GuideStyle", this.GuideStyle);
+            info.AddValue("GuideStyle", (int)this.GuideStyle);
             info.AddValue("GuideColor", this.GuideColor);
             info.AddValue("GuideBars", this.GuideBars);
             info.AddValue("NoLinkRtHandleColor", this.NoLinkRtHandleColor);
@@ -420,7 +424,7 @@ namespace EvvoDex.Template
             info.AddValue("ReplaceDlgSearchWords", this.ReplaceDlgSearchWords.ToArray());   //  置換ダイアログ 検索文字列リスト
             info.AddValue("ReplaceDlgReplaceWords", this.ReplaceDlgReplaceWords.ToArray());
 
-            info.AddValue("ThumbnailQuality", this.ImageQuality);
+            info.AddValue("ThumbnailQuality", (int)this.ImageQuality);
             info.AddValue("UpperLimite", this.UpperLimite);
             info.AddValue("LowerLimite", this.LowerLimite);
             info.AddValue("ThumbnailRatio", this.ThumbnailRatio);

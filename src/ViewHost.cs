@@ -291,7 +291,7 @@ namespace EvvoDex.Template
 					{
 						// Only Field frames hold a FieldImage. Other frame types are left
 						// untouched.
-						if( frame.FrameType == FrameTypes.Field )
+						if( frame.FrameType == FrameTypes.Image )
 						{
 							FieldImage fieldParts = frame.InternalParts as FieldImage;
 							fieldParts.IsUndo = isUndo;
@@ -319,7 +319,7 @@ namespace EvvoDex.Template
 				else if( childParts is DataFrame )
 				{
 					DataFrame frame = childParts as DataFrame;
-					if( frame != null && frame.FrameType == FrameTypes.Field )
+					if( frame != null && frame.FrameType == FrameTypes.Image )
 					{
 						FieldImage fieldParts = frame.InternalParts as FieldImage;
 						fieldParts.IsUndo = isUndo;

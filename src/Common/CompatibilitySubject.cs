@@ -121,7 +121,7 @@ namespace EvvoDex.Template.Common
             }
             try
             {
-                this.CheckCondition = (Condition)info.GetValue("CheckCondition", typeof(Condition));
+                this.CheckCondition = (Condition)info.GetInt32("CheckCondition");
             }
             catch
             {
@@ -129,7 +129,7 @@ namespace EvvoDex.Template.Common
             }
             try
             {
-                this.Target = (ExaminationTarget)info.GetValue("Target", typeof(ExaminationTarget));
+                this.Target = (ExaminationTarget)info.GetInt32("Target");
             }
             catch
             {
@@ -139,7 +139,7 @@ namespace EvvoDex.Template.Common
             }
             try
             {
-                this.Item = (CompatibilityItem)info.GetValue("Item", typeof(CompatibilityItem));
+                this.Item = (CompatibilityItem)info.GetInt32("Item");
             }
             catch
             {
@@ -167,9 +167,9 @@ namespace EvvoDex.Template.Common
             // deserialization constructor would then silently use its defaults.
             info.AddValue("ReadPermission", ReadPermission);
             info.AddValue("VertifiCationVersion", VertifiCationVersion);
-            info.AddValue("CheckCondition", CheckCondition);
-            info.AddValue("Target", Target);
-            info.AddValue("Item", Item);
+            info.AddValue("CheckCondition", (int)CheckCondition);
+            info.AddValue("Target", (int)Target);
+            info.AddValue("Item", (int)Item);
         }
 
         #endregion   

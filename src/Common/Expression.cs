@@ -6,8 +6,6 @@ using EvvoDex.Library.ExpressionParser;
 using EvvoDex.Core.Parts.Tables;
 
 using EvvoDex.Template.Common;
-using EvvoDex.Template.Parts.Help;
-using EvvoDex.Template.Parts.StampEx;
 using EvvoDex.Core.Parts.Frames;
 
 namespace EvvoDex.Template.Common

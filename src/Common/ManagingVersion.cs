@@ -232,7 +232,7 @@ namespace EvvoDex.Template.Common
 
 			switch (subject.Target)
 	        {
-		        case ExaminationTarget.DocumentVersion:
+		        case ExaminationTarget.DocVersion:
 
 					version = string.Format("{0}{1}{2}{3}", doc.ReadingVersion.Major
 						, doc.ReadingVersion.Minor

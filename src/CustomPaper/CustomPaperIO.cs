@@ -42,7 +42,7 @@ namespace EvvoDex.Template.CustomPaper
             // The settings file sits beside the document with the same folder and base name, and
             // the resource suffix replaces the extension. For example, "C:\work\card.lbl" becomes
             // "C:\work\card" plus that suffix.
-            this.Path = targetPath + @"\" + fileName + Resources.customPaper_Extention;
+            this.Path = System.IO.Path.Combine(targetPath, fileName + Resources.customPaper_Extention);
         }
 
         /// <summary>

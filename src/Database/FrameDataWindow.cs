@@ -2264,9 +2264,9 @@ namespace EvvoDex.Template.Database
                 System.Uri absoluteUri = new Uri(baseUri, fullPath);
                 // Relative to the document's folder. Example: base C:\docs\a.lbl and
                 // C:\docs\data\x.csv give data\x.csv. UrlDecode turns escaped characters such as
-                // %20 back before the slashes become backslashes.
+                // %20 back before the slashes become path separators.
                 result = baseUri.MakeRelativeUri(absoluteUri).ToString();
-                result = System.Web.HttpUtility.UrlDecode(result).Replace('/', '\\');
+                result = System.Web.HttpUtility.UrlDecode(result).Replace('/', Path.DirectorySeparatorChar);
             }
             catch (Exception)
             {
@@ -3225,7 +3225,7 @@ namespace EvvoDex.Template.Database
             {
                 // The confirmation grid shares the main grid's data source. Trailing rows are
                 // removed until at most paramCount remain, so paramCount 0 empties it.
-                wrapperDataGridView.DataSource = dataGridView1.DataSource;
+                wrapperDataGridView.DataSource = dataGridView1.Table;
                 while (true)
                 {
                     if ((this.wrapperDataGridView.Rows.Count == this.paramCount) || (this.paramCount >= this.wrapperDataGridView.Rows.Count))
@@ -4647,5 +4647,253 @@ namespace EvvoDex.Template.Database
                 _resetframetext(null, null);
             }
         }
+
+        #region 印刷設定との連携
+        /// <summary>
+        /// 印刷部数指定チェック
+        /// </summary>
+        /// <returns></returns>
+        internal bool CheckCopyNumDBRecord()
+        {
+            // 印刷部数
+            bool check = true;
+            // 0チェック
+            bool notPrintCheck = true;
+            int temp;
+
+            try
+            {
+                // 部数指定
+                if (this.PrintInfo == null || this.PrintInfo.CopiesFromRecordNum == false)
+                {
+                    return true;
+                }
+
+                // 空欄でない場合
+                for (int i = 0; i < this.dataGridView1.Rows.Count; i++)
+                {
+                    if (this.dataGridView1.Rows[i].Cells[0].Value != null && this.dataGridView1.Rows[i].Cells[0].Value.ToString().ToUpper() == "TRUE")
+                    {
+                        if (this.dataGridView1.Rows[i].Cells[2].Value == null || this.dataGridView1.Rows[i].Cells[2].Value.ToString() == string.Empty)
+                        {
+                            check = false;
+                        }
+                        else
+                        {
+                            try
+                            {
+                                // A count that does not parse as an integer is treated like zero
+                                // or blank.
+                                temp = int.Parse(this.dataGridView1.Rows[i].Cells[2].Value.ToString());
+                                if (temp > 0)
+                                {
+                                    notPrintCheck = false;
+                                }
+                                else
+                                {
+                                    check = false;
+                                }
+                            }
+                            catch
+                            {
+                                check = false;
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(string.Format("FrameDataWindow::CheckCopyNumDBRecord() : catch Exception : {0}", ex.Message));
+                check = false;
+            }
+            if (check == false)
+            {
+                if (notPrintCheck)
+                {
+                    string errorMessage = Printing.PrintErrorMessage.GetErrorMessage(Printing.PrintCommonExeption.ErrorCode.Error_NotPrintableRecordFromDB);
+                    MessageBox.Show(errorMessage, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+                else
+                {
+                    // The warning appears only when no ticked row has a positive count.
+                    check = true;
+                }
+            }
+            return check;
+        }
+
+        /// <summary>
+        /// ドキュメントの情報を画面に反映します。
+        /// </summary>
+        internal void InfoRefrection()
+        {
+            this.SelectRefrectionDBType(UserSettings.Current.ReferenceDBSetting);
+        }
+
+        /// <summary>
+        /// 編集フラグが残っていても、レコードも列タイトルもないときは未編集に戻します。
+        /// </summary>
+        public void IsModifyCheck()
+        {
+            if (dataGridView1.IsModified)
+            {
+                bool namepalteIrosu = true;
+                // The modified flag is cleared only when the grid has no records and no query is
+                // applied, and no header from column 3 on carries text after the separator.
+                if (dataGridView1.Rows.Count + (QueryExecute ? 1 : 0) > 1)
+                {
+                    namepalteIrosu = false;
+                }
+
+                bool mergeIrosu = true;
+                for (int i = 3; i < dataGridView1.Columns.Count; i++)
+                {
+                    string after = Printing.PrintCommonMethod.RejectColmunHeader(dataGridView1.Columns[i].HeaderText);
+                    if (after != string.Empty)
+                    {
+                        mergeIrosu = false;
+                        break;
+                    }
+                }
+                if (mergeIrosu)
+                {
+                    if (namepalteIrosu)
+                    {
+                        dataGridView1.IsModified = false;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 印刷対象列と印刷部数列の内容を印刷設定(レコード範囲と部数)に写します。データの値は変えません。
+        /// </summary>
+        internal void MargePrintFromDB()
+        {
+            if (this.PrintInfo == null) return;
+            List<int> recordNumberList = new List<int>();
+            List<int> copiesList = new List<int>();
+
+            // Record numbers are 1-based grid positions, so row 0 becomes 1. Only visible ticked
+            // rows count. A copies entry is added for every row whose copies cell is non-null;
+            // a blank or unparsable count is stored as 0.
+            for (int i = 0; i < GetRowCount(); i++)
+            {
+                object target = this.dataGridView1.Rows[i].Cells[0].Value;
+                if (this.dataGridView1.Rows[i].Visible && target != null && target.ToString().ToUpper() == "TRUE")
+                {
+                    recordNumberList.Add(i + 1);
+                }
+                object copies = this.dataGridView1.Rows[i].Cells[2].Value;
+                if (copies != null)
+                {
+                    int copiesNum = 0;
+                    int.TryParse(copies.ToString(), out copiesNum);
+                    copiesList.Add(copiesNum);
+                }
+            }
+
+            String sentence = Printing.PrintCommonMethod.RemakeSentence(recordNumberList);
+            PrintInfo.RecordRangeWord = sentence;
+
+            // RecordSelectCheckState is only ever set here, never cleared.
+            if (sentence != String.Empty)
+                PrintInfo.RecordSelectCheckState = true;
+
+            PrintInfo.CopiesTemp = copiesList;
+
+            if (PrintInfo.CopiesFromRecordNum)
+            {
+                // Record-based copies switch off DB-based copies and clear the target column, so
+                // only one copy source is active.
+                PrintInfo.CopiesFromDBNum = false;
+                PrintInfo.DbPrintTargetColmun = String.Empty;
+            }
+        }
+
+        /// <summary>
+        /// 先引き後引きの代理店名が現在の代理店につくのか確認し、
+        /// Representationコレクションをセットします。
+        /// </summary>
+        /// <param name="rCollection"></param>
+        internal void SetRepFromDB(Representation.RepresentCollection rCollection, string idColumn, int rep1, int rep2)
+        {
+            // If no header matches idColumn, column 0 is used as the ID column. Only the header
+            // text is trimmed, not idColumn.
+            int idColmun = 0;
+            for (int i = 3; i < dataGridView1.Columns.Count; i++)
+            {
+                String ColuminName = Printing.PrintCommonMethod.RejectColmunHeader(dataGridView1.Columns[i].HeaderText);
+                if (ColuminName.Trim() == idColumn)
+                {
+                    idColmun = i;
+                    break;
+                }
+            }
+
+            // Rows past the end of the table (the new-row line) are skipped.
+            for (int i = Math.Min(GetRowCount(), dataGridView1.Table.Rows.Count - 1); i >= 0; i--)
+            {
+                if (dataGridView1.Rows[i].Cells[idColmun].Value != null)
+                {
+                    Representation.Representation rep = rCollection.Find(dataGridView1.Rows[i].Cells[idColmun].Value.ToString());
+                    if (rep != null)
+                    {
+                        // A representer equal to the record's own client counts as none.
+                        if (dataGridView1.Table.Rows[i].ItemArray[rep1] != null && rep.Client != dataGridView1.Table.Rows[i].ItemArray[rep1].ToString())
+                        {
+                            rep.Representer[0] = dataGridView1.Table.Rows[i].ItemArray[rep1].ToString();
+                        }
+                        else
+                        {
+                            rep.Representer[0] = string.Empty;
+                        }
+                        if (dataGridView1.Table.Rows[i].ItemArray[rep2] != null && rep.Client != dataGridView1.Table.Rows[i].ItemArray[rep2].ToString())
+                        {
+                            rep.Representer[1] = dataGridView1.Table.Rows[i].ItemArray[rep2].ToString();
+                        }
+                        else
+                        {
+                            rep.Representer[1] = string.Empty;
+                        }
+                        if (rep.Representer[0] == string.Empty && rep.Representer[1] == string.Empty) rCollection.Remove(rep);
+                    }
+                    else
+                    {
+                        string[] repStrings = new string[2];
+                        if (dataGridView1.Rows[i].Cells[rep1].Value != null)
+                        {
+                            if (dataGridView1.Rows[i].Cells[idColmun].Value.ToString() != dataGridView1.Rows[i].Cells[rep1].Value.ToString())
+                            {
+                                repStrings[0] = dataGridView1.Rows[i].Cells[rep1].Value.ToString();
+                            }
+                            else
+                            {
+                                repStrings[0] = string.Empty;
+                            }
+                        }
+                        if (dataGridView1.Rows[i].Cells[rep2].Value != null)
+                        {
+                            if (dataGridView1.Rows[i].Cells[idColmun].Value.ToString() != dataGridView1.Rows[i].Cells[rep2].Value.ToString())
+                            {
+                                repStrings[1] = dataGridView1.Rows[i].Cells[rep2].Value.ToString();
+                            }
+                            else
+                            {
+                                repStrings[1] = string.Empty;
+                            }
+                        }
+                        // A new mapping is added only when at least one representer differs from
+                        // the row's ID.
+                        if (repStrings[0] != string.Empty || repStrings[1] != string.Empty)
+                        {
+                            rCollection.Add(dataGridView1.Rows[i].Cells[idColmun].Value.ToString(), repStrings);
+                        }
+                    }
+                }
+            }
+        }
+        #endregion
     }
 }

@@ -41,7 +41,7 @@ namespace EvvoDex.Template.Database
             string dir = System.IO.Path.GetDirectoryName(docFilePath);
             string ffile = System.IO.Path.GetFileNameWithoutExtension(docFilePath);
 
-            this.Path = dir + "\\" + ffile + Settings.Default.QueryFile_Extension;
+            this.Path = System.IO.Path.Combine(dir, ffile + Settings.Default.QueryFile_Extension);
         }
         #endregion
 

@@ -9,7 +9,6 @@ using EvvoDex.Template.Common;
 using EvvoDex.Template.Documents;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Frames;
-using DBAccess;
 
 
 namespace EvvoDex.Template.Database
@@ -364,7 +363,7 @@ namespace EvvoDex.Template.Database
             UtilityResource.SetIcon(this);
             // Lite allows single selection only and disables cut, copy, paste and replace in the
             // menu.
-            if (EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE == Program.pType)
+            if (PRODUCT_TYPE.LABEL_CREATE_LITE == Program.pType)
             {
                 this.dataGridView1.MultiSelect = false;
                 SEMenuDisable(false);
@@ -657,7 +656,7 @@ namespace EvvoDex.Template.Database
 
         public void toolEditUndo_Click(object sender, System.EventArgs e)
         {
-            if (EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
+            if (PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
             {
                 this.dataGridView1.Undo();
                 if (bf != null)
@@ -669,7 +668,7 @@ namespace EvvoDex.Template.Database
 
         public void toolEditRedo_Click(object sender, System.EventArgs e)
         {
-            if (EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
+            if (PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
             {
                 // ColmunDelete is held true only while Redo runs.
                 ColmunDelete = true;
@@ -684,7 +683,7 @@ namespace EvvoDex.Template.Database
 
         public void toolEditCopy_Click(object sender, System.EventArgs e)
         {
-            if ((EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType) && UserSettings.Current.ReferenceDBSetting)
+            if ((PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType) && UserSettings.Current.ReferenceDBSetting)
             {
                 // The row indices recorded here size the later paste check in CheckRange.
                 this.GetSelectedCellRow();
@@ -732,12 +731,12 @@ namespace EvvoDex.Template.Database
         {
             try
             {
-                if ((EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType) && UserSettings.Current.ReferenceDBSetting == true)
+                if ((PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType) && UserSettings.Current.ReferenceDBSetting == true)
                 {
                     bool range = true;
                     // On CARD_SE with a query active, a paste that would run past the last
                     // filtered row is refused, since rows cannot be added while filtering.
-                    if (this.queryExecute && Program.pType == EvvoDex.Core.PRODUCT_TYPE.CARD_SE)
+                    if (this.queryExecute && Program.pType == PRODUCT_TYPE.CARD_SE)
                     {
                         range = this.CheckRange();
                     }
@@ -966,7 +965,7 @@ namespace EvvoDex.Template.Database
 
         public void toolEditCut_Click(object sender, System.EventArgs e)
         {
-            if ((EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType) && UserSettings.Current.ReferenceDBSetting)
+            if ((PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType) && UserSettings.Current.ReferenceDBSetting)
             {
                 try
                 {
@@ -991,7 +990,7 @@ namespace EvvoDex.Template.Database
         {
             // When CheckDataSave returns false, the grid is left as is and DbNew is set to false.
             // In Lite the grid is not cleared, yet DbNew still becomes true.
-            if (EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
+            if (PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
             {
                 if (UserSettings.Current.ReferenceDBSetting == true)
                 {
@@ -1013,7 +1012,7 @@ namespace EvvoDex.Template.Database
         public void ClearDBWithoutConfirming()
         {
             // Same as toolFileNew_Click without the CheckDataSave step.
-            if (EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
+            if (PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
             {
                 this.dataGridView1.FileNew();
                 this.dataGridView1.IsModified = false;
@@ -1027,7 +1026,7 @@ namespace EvvoDex.Template.Database
         /// <param name="e"></param>
         public void menuEditClear_Click(object sender, System.EventArgs e)
         {
-            if (EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
+            if (PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
             {
                 this.CellClear(dataGridView1.SelectedCells);
                 this.SetCurrentCellEnter(false);
@@ -1036,10 +1035,10 @@ namespace EvvoDex.Template.Database
 
         public void menuEditDelete_Click(object sender, System.EventArgs e)
         {
-            if (EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
+            if (PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
             {
 
-                if (Program.pType == EvvoDex.Core.PRODUCT_TYPE.CARD_SE)
+                if (Program.pType == PRODUCT_TYPE.CARD_SE)
                 {
                     // On CARD_SE in management mode, a selected column whose name the authority
                     // settings use cannot be deleted.
@@ -1167,7 +1166,7 @@ namespace EvvoDex.Template.Database
         /// <param name="e"></param>
         public void toolFileSave_Click(object sender, System.EventArgs e)
         {
-            if (EvvoDex.Core.PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
+            if (PRODUCT_TYPE.LABEL_CREATE_LITE != Program.pType)
             {
                 this.DBInfoExp = this.FileSave();
                 // IsModified is cleared only when FileSave reports success; DBInfoExp keeps that

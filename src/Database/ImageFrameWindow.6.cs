@@ -6,25 +6,19 @@ using System.Windows.Forms;
 using System.Runtime.Remoting;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Data;
-using EvvoDex.Core.ExpressionParser;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Core.Parts.Tables;
 using EvvoDex.Library.Controls;
 using EvvoDex.Library.Database;
-using DBAccess;
 using System.Diagnostics;
 using System.Drawing.Drawing2D;
-using EvvoDex.Core.Parts.Drawing;
-using EvvoDex.Core.Drawing.Fx20.Barcode.QR;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Printing;
 using EvvoDex.Core.Parts.Barcode;
 using EvvoDex.Template.Authority;
 using EvvoDex.Template.Tools;
-using EvvoDex.Library.Barcode.Fx20.CompositeBarcodeEnc;
 using EvvoDex.Core.Parts.CFTBarcode;
-using EvvoDex.Core.Parts.ArtText;
 
 namespace EvvoDex.Template.Database
 {

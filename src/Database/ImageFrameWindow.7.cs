@@ -6,7 +6,6 @@ using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Core.Parts.Barcode;
 using EvvoDex.Core.Parts.CFTBarcode;
-using EvvoDex.Library.BarcodeAd;
 using EvvoDex.Library.ExpressionParser;
 using EvvoDex.Library.Controls;
 using EvvoDex.Library.Database;
@@ -14,8 +13,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.ComponentModel;
 
-using EvvoDex.Template.Other;
-using EvvoDex.Template.Editor;
 using EvvoDex.Template.Printing;
 using EvvoDex.Template.Representation;
 using EvvoDex.Template.Properties;

@@ -14,7 +14,6 @@ using EvvoDex.Core.Parts.Barcode;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Core.Parts.Tables;
 using EvvoDex.Core.Parts.CFTBarcode;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Library.Barcode;
 using EvvoDex.Library.Controls;
 using EvvoDex.Library.Image;
@@ -24,7 +23,6 @@ using EvvoDex.Template.Documents;
 using EvvoDex.Template.Authority;
 using EvvoDex.Template.Printing;
 using EvvoDex.Template.Database;
-using DBAccess;
 
 namespace EvvoDex.Template.Database
 {

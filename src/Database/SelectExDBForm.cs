@@ -1085,9 +1085,9 @@ namespace EvvoDex.Template.Database
                 newPath = relativeUri.ToString();
                 // The relative URI string is percent-encoded, for example a space becomes "%20".
                 // Decoding restores the real file name before the separators are changed to
-                // backslashes.
+                // the system path separator.
                 newPath = System.Web.HttpUtility.UrlDecode(newPath);
-                newPath = newPath.Replace('/', '\\');
+                newPath = newPath.Replace('/', Path.DirectorySeparatorChar);
             }
             catch
             {
@@ -1142,7 +1142,7 @@ namespace EvvoDex.Template.Database
                     string[] extPath = currentExtension.Split('.');
                     if (extPath.Length < 2)
                     {
-                        _externalDatabase.CurrentPath += "\\dummy.txt";
+                        _externalDatabase.CurrentPath += Path.DirectorySeparatorChar + "dummy.txt";
                     }
                 }
 

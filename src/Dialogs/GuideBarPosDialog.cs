@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using EvvoDex.Core.Common;
 using EvvoDex.Template.Tools;
-using StringResourcesNS = EvvoDex.Properties;
 
 namespace EvvoDex.Template.Dialogs
 {

@@ -8,14 +8,12 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 
-using OleDbAccess;
 
 using EvvoDex.Library.Barcode;
 
 using EvvoDex.Core;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Core.Parts.Barcode;
 using EvvoDex.Core.Parts.Tables;
 using EvvoDex.Core.Parts.Frames;
@@ -27,9 +25,7 @@ using EvvoDex.Template.Common;
 using EvvoDex.Template.Database;
 using EvvoDex.Template.Printing;
 using EvvoDex.Template.Representation;
-using EvvoDex.Template.LabelPrint;
 using EvvoDex.Template.Authority;
-using EvvoDex.Template.GridLines;
 using EvvoDex.Template.Tools;
 using EvvoDex.Template.CftDrawing.Fx20;
 
@@ -991,7 +987,7 @@ namespace EvvoDex.Template.Documents
                 {
                     this.GuideVisible = (bool)info.GetValue("GuideVisible", typeof(bool));
                     this.GuideSnap = (bool)info.GetValue("GuideSnap", typeof(bool));
-                    this.GuideStyle = (DashStyle)info.GetValue("GuideStyle", typeof(DashStyle));
+                    this.GuideStyle = (DashStyle)info.GetInt32("GuideStyle");
                     this.GuideColor = (EvvoDex.Core.Common.Color)info.GetValue("GuideColor", typeof(EvvoDex.Core.Common.Color));
                     this.GuideBars.Copy((GuideBarCollection)info.GetValue("GuideBars", typeof(GuideBarCollection)));
 
@@ -1115,7 +1111,7 @@ namespace EvvoDex.Template.Documents
             // Added 2011.08.16
             info.AddValue("GuideVisible", this.GuideVisible);
             info.AddValue("GuideSnap", this.GuideSnap);
-            info.AddValue("GuideStyle", this.GuideStyle);
+            info.AddValue("GuideStyle", (int)this.GuideStyle);
             info.AddValue("GuideColor", this.GuideColor);
             info.AddValue("GuideBars", this.GuideBars);
             //Added 090717   "last record","next record","previous record","first record"
@@ -1549,7 +1545,7 @@ namespace EvvoDex.Template.Documents
             }
 
             // Find is called with the login user. The dialog starts from whatever it returns.
-            Representation rep = this.RCollection.Find(this.Authority.LoginUser);
+            Representation.Representation rep = this.RCollection.Find(this.Authority.LoginUser);
             RepresentationForm rpf = new RepresentationForm(rep);
 
             rpf.AManage = this.Authority;
@@ -1585,7 +1581,7 @@ namespace EvvoDex.Template.Documents
         /// </summary>
         /// <param name="representation"></param>
         /// <returns></returns>
-        private bool IsEditRepCollection(Representation representation)
+        private bool IsEditRepCollection(Representation.Representation representation)
         {
             // This returns true as soon as any stored representer differs from any of the given
             // ones. It returns false only when every pair is equal or a collection is empty.

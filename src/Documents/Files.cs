@@ -339,8 +339,8 @@ namespace EvvoDex.Template.Documents
             if (document == null) throw new ArgumentNullException();
 
             bool result = true;
-            string tempPath = Folder.TemporaryFolderPath + @"\" + Path.GetRandomFileName();
-            string backupPath = Folder.TemporaryFolderPath + @"\" + Path.GetRandomFileName();
+            string tempPath = Path.Combine(Folder.TemporaryFolderPath, Path.GetRandomFileName());
+            string backupPath = Path.Combine(Folder.TemporaryFolderPath, Path.GetRandomFileName());
 
             try
             {

@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
-using EvvoDex.Core.Parts.ArtText;
 
 namespace EvvoDex.Template.Documents
 {

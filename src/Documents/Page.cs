@@ -763,7 +763,7 @@ namespace EvvoDex.Template.Documents
                         // the printed copy and never the layout that stays in the document.
                         PartsBase drawParts = parts.Clone();
                         //原点変更はClone後の座標を変更
-                        if (this.drawing.IsPrinting && this.Paper.Edgeless != EdgelessType.None)
+                        if (this.drawing.IsPrinting && this.Paper.Edgeless != EDGELESS.PAPER_EDGELESS_NO)
                         {
                             drawParts.Bounds = this.PreViewDrawEdgeLessPaperParts(drawParts);
                         }
@@ -1394,7 +1394,7 @@ namespace EvvoDex.Template.Documents
             {
                 // Preview started from a job shows the job's current preview page. Any other
                 // preview, and printing, use realIndex.
-                if (AppShareCommand.from == AppShareCommand.Who_From.Job)
+                if (AppShareCommand.from == PreviewFrom.Job)
                 {
                     dataFrame.FrameTable.PageIndex = AppShareCommand.currentPreviewIndex;
                 }
@@ -1923,7 +1923,7 @@ namespace EvvoDex.Template.Documents
                         PartsBase drawParts = parts.Clone();
                         // Borderless printing moves clones of the parts, so the document layout
                         // keeps its coordinates.
-                        if (this.printSettingOption.Edgeless != EdgelessType.None)
+                        if (this.printSettingOption.Edgeless != EDGELESS.PAPER_EDGELESS_NO)
                         {
                             drawParts.Bounds = this.DrawEdgeLessPaperParts(drawParts);
                         }
@@ -2964,7 +2964,7 @@ namespace EvvoDex.Template.Documents
             PageBounds.Height -= margin[1] + margin[3];
 
             //エッジレス
-            if (this.Paper.Edgeless != EdgelessType.None)
+            if (this.Paper.Edgeless != EDGELESS.PAPER_EDGELESS_NO)
             {
                 // The design line keeps the printable box before the borderless growth. The blue
                 // outline then shows the enlarged area.
@@ -2974,7 +2974,7 @@ namespace EvvoDex.Template.Documents
             }
 
             Pen pen = Pens.PaleVioletRed;
-            if (this.Paper.Edgeless != EdgelessType.None)
+            if (this.Paper.Edgeless != EDGELESS.PAPER_EDGELESS_NO)
             {
                 pen = Pens.Blue;
             }
@@ -3260,7 +3260,7 @@ namespace EvvoDex.Template.Documents
             BackGround orgBack = layout.BackGround;
             drawBack.Unit = this.Paper.Unit;
             //オフセットをなしにするブール値なのでFalseがオフセットをつける設定
-            if (this.Paper.Edgeless != EdgelessType.None)
+            if (this.Paper.Edgeless != EDGELESS.PAPER_EDGELESS_NO)
             {
                 // Only a filled background is grown for borderless paper. An empty one is left at
                 // its bounds.
@@ -4464,12 +4464,12 @@ namespace EvvoDex.Template.Documents
                     FieldBarcode fBarcode = df.InternalParts as FieldBarcode;
                     isFrame = fBarcode.DataType == DataTypes.Variable;
                 }
-                else if (df.FrameType == FrameTypes.CFT_Barcode)
+                else if (df.FrameType == FrameTypes.FieldBarcodeCft)
                 {
                     FieldBarcodeCft fBarcodeCft = df.InternalParts as FieldBarcodeCft;
                     isFrame = fBarcodeCft.DataType == DataTypes.Fix || fBarcodeCft.DataType == DataTypes.Macro;
                 }
-                else if (df.FrameType == FrameTypes.Barcode_LIB)
+                else if (df.FrameType == FrameTypes.FieldBarcodeAd)
                 {
                     FieldBarcodeAd fBarcodeAd = df.InternalParts as FieldBarcodeAd;
                     isFrame = fBarcodeAd.DataType == DataTypes.Fix || fBarcodeAd.DataType == DataTypes.Macro;

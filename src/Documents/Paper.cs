@@ -549,18 +549,18 @@ namespace EvvoDex.Template.Documents
 				SheetUseDetail = (int)info.GetValue("SheetUseDetail", typeof(int) );
 				Reversible = (bool)info.GetValue("Reversible", typeof(bool) );
 				ReversiblePrint = (bool)info.GetValue("ReversiblePrint", typeof(bool) );
-				SheetGenre = (SheetGenre)info.GetValue("SheetGenre", typeof(SheetGenre) );
+				SheetGenre = (SheetGenre)info.GetInt32("SheetGenre");
 				// A missing "Edgeless" entry makes GetValue throw; any failure here is treated as
 				// a non-edgeless sheet rather than failing the whole load.
 				try
 				{
-					Edgeless = (EDGELESS)info.GetValue("Edgeless", typeof(EDGELESS) );
+					Edgeless = (EDGELESS)info.GetInt32("Edgeless");
 				}
 				catch
 				{
 					Edgeless = EDGELESS.PAPER_EDGELESS_NO;
 				}
-				Unit = (UnitType)info.GetValue("Unit", typeof(UnitType) );
+				Unit = (UnitType)info.GetInt32("Unit");
 				// Width and Length go through their setters, so a stored size outside the current
 				// edition's limits throws during deserialization.
 				Width = (double)info.GetValue("Width", typeof(double) );
@@ -610,10 +610,10 @@ namespace EvvoDex.Template.Documents
 			info.AddValue( "SheetUseDetail", this.SheetUseDetail );
 			info.AddValue( "Reversible", this.Reversible );
 			info.AddValue( "ReversiblePrint", this.ReversiblePrint );
-			info.AddValue( "SheetGenre", this.SheetGenre );
-			info.AddValue( "Edgeless", this.Edgeless );
+			info.AddValue( "SheetGenre", (int)this.SheetGenre );
+			info.AddValue( "Edgeless", (int)this.Edgeless );
 			
-			info.AddValue( "Unit", this.Unit );
+			info.AddValue( "Unit", (int)this.Unit );
 			info.AddValue( "Width", this.Width );
 			info.AddValue( "Length", this.Length );
 			info.AddValue( "Margins", this.Margins );
@@ -709,7 +709,7 @@ namespace EvvoDex.Template.Documents
 			rcMargin.Height	-= this.Margins[1] + this.Margins[3];
 
 			Pen pen = Pens.PaleVioletRed;
-			// This sets the dash style on the shared Pens.PaleVioletRed, not on a copy.
+			// Pens.PaleVioletRed returns a new pen, so the dash style applies to this copy only.
 			pen.DashStyle = DashStyle.Dash;
 			if( this.Edgeless != EDGELESS.PAPER_EDGELESS_NO )
 			{

@@ -661,7 +661,7 @@ namespace EvvoDex.Template.Documents
 
 			//貝形の場合には、貝形ベジエ曲線もチェックする
 			if (IsEqual)
-			{	if (this.Style == (int)FormStyle.BaoryAlpha)
+			{	if (this.Style == (int)FormStyle.Bezier)
 				{	//貝形ベジエ曲線リスト
 					IsEqual = IsEqual && this.BezierData.Count == sheetLabel.BezierData.Count;
 					if (IsEqual)

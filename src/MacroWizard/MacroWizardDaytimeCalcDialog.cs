@@ -8,9 +8,7 @@ namespace EvvoDex.Template.MacroWizard
     using System.Windows.Forms;
     using System.Collections.Generic;
 
-    using EvvoDex.Template.TemplateCommonManager;
     using EvvoDex.Template.Common;
-    using EvvoDex.Template.Printer;
     using EvvoDex.Core.Parts;
 	using EvvoDex.Core.Parts.Frames;
     using EvvoDex.Core.Parts.Barcode;
@@ -20,7 +18,6 @@ namespace EvvoDex.Template.MacroWizard
     using EvvoDex.Library.ExpressionParser;
     using EvvoDex.Library.CFTBarcode.Fx20;
     using EvvoDex.Library.Image;
-    using EvvoDex.Template.Macro;
     using EvvoDex.Core.Common;
     using EvvoDex.Core;
     using EvvoDex.Core.Drawing.Fx20;

@@ -1,4 +1,5 @@
 using EvvoDex.Library.Controls;
+using GridStyles = EvvoDex.Core.Common.GridStyles;
 
 namespace EvvoDex.Template.Option
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
 using EvvoDex.Library.Controls;
-using EvvoDex.Library.EnvironmentData;
 using EvvoDex.Template.Properties;
 
-using EvvoDex.Template.UserContorls;
 
 namespace EvvoDex.Template.Option
 {

@@ -6,6 +6,7 @@ using System.ComponentModel;
 
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
+using ObjectChangeEventHandler = System.EventHandler;
 
 namespace EvvoDex.Template.Parts
 {

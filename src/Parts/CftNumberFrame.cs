@@ -139,7 +139,7 @@ namespace EvvoDex.Template.Parts
             // Data from a version below 1.0 keeps the constructor defaults.
             if (version >= new Version(1, 0))        // version 情報によって処理を変えて下さい
             {
-                UpType              = (NumberingType)info.GetValue("UpType", typeof(NumberingType));
+                UpType              = (NumberingType)info.GetInt32("UpType");
                 // GetValue throws when a stream has no FrameSizeToCharaSize entry. The flag then
                 // keeps its default of false instead of failing the load.
                 try{
@@ -159,7 +159,7 @@ namespace EvvoDex.Template.Parts
 
             // Stored as this class's enum. Per_Sheet = 0 and Per_Page = 1 must not be renumbered,
             // or saved frames change meaning.
-            info.AddValue("UpType", UpType);
+            info.AddValue("UpType", (int)UpType);
 
             info.AddValue("FrameSizeToCharaSize", FrameSizeToCharaSize);
 

@@ -128,8 +128,8 @@ namespace EvvoDex.Template.Parts
 			Version ver = (System.Version)info.GetValue("FieldBarcode_Version", typeof(System.Version));
 			if (ver >= new Version("1.0"))
 			{
-				_dataType = (DataTypes)info.GetValue("DataType", typeof(DataTypes));
-				EmptyMode = (EmptyModes)info.GetValue("EmptyMode", typeof(EmptyModes));
+				_dataType = (DataTypes)info.GetInt32("DataType");
+				EmptyMode = (EmptyModes)info.GetInt32("EmptyMode");
 			}
 		}
 
@@ -138,8 +138,8 @@ namespace EvvoDex.Template.Parts
 		{
 			base.GetObjectData(info, context);
 			info.AddValue("FieldBarcode_Version", CurrentVersion);
-			info.AddValue("DataType", DataType);
-			info.AddValue("EmptyMode", EmptyMode);
+			info.AddValue("DataType", (int)DataType);
+			info.AddValue("EmptyMode", (int)EmptyMode);
 		}
 
         /// <summary>

@@ -8,7 +8,6 @@ namespace EvvoDex.Template.Parts
     using System.Text;
     using EvvoDex.Core.Common;
     using EvvoDex.Core.Parts;
-    using EvvoDex.Core.Parts.ArtText;
     using EvvoDex.Core.Parts.Frames;
     using EvvoDex.Core.Parts.Tables;
     using EvvoDex.Library.Barcode;
@@ -16,7 +15,6 @@ namespace EvvoDex.Template.Parts
     using EvvoDex.Library.ExpressionParser;
     using EvvoDex.Library.Image;
     using EvvoDex.Template.Common;
-    using EvvoDex.Utility;
     using QRMAKERADLib;
     using System.Collections;
     using System.Collections.Generic;
@@ -146,7 +144,7 @@ namespace EvvoDex.Template.Parts
         {
             get
             {
-                return FrameTypes.Barcode;
+                return FrameTypes.FieldBarcodeAd;
             }
         }
 
@@ -551,11 +549,11 @@ namespace EvvoDex.Template.Parts
 
             if (version >= new Version(1, 0))
             {
-                this._dataType = (DataTypes)info.GetValue("DataType", typeof(DataTypes));
-                this._emptyMode = (EmptyModes)info.GetValue("EmptyMode", typeof(EmptyModes));
+                this._dataType = (DataTypes)info.GetInt32("DataType");
+                this._emptyMode = (EmptyModes)info.GetInt32("EmptyMode");
                 try
                 {
-                    this._macroEmptyMode = (EmptyModes)info.GetValue("MacroEmptyMode", typeof(EmptyModes));
+                    this._macroEmptyMode = (EmptyModes)info.GetInt32("MacroEmptyMode");
                 }
                 catch
                 {
@@ -636,9 +634,9 @@ namespace EvvoDex.Template.Parts
         {
             base.GetObjectData(info, context);
             info.AddValue("FieldBarcodeAd_Version", this.CurrentVersion);
-            info.AddValue("DataType", this.DataType);
-            info.AddValue("EmptyMode", this.EmptyMode);
-            info.AddValue("MacroEmptyMode", this.MacroEmptyMode);
+            info.AddValue("DataType", (int)this.DataType);
+            info.AddValue("EmptyMode", (int)this.EmptyMode);
+            info.AddValue("MacroEmptyMode", (int)this.MacroEmptyMode);
             info.AddValue("MacroExpression", this.MacroExpression);
             info.AddValue("VariableText", this.VariableText);
             info.AddValue("MacroAns", this.MacroAns);

@@ -12,6 +12,7 @@ using EvvoDex.Core.Parts.Frames;
 using System.Windows.Forms;
 using EvvoDex.Template.Common;
 using EvvoDex.Core.Common;
+using ConfigSettings = EvvoDex.Core.Common.ConfigSettings;
 
 namespace EvvoDex.Template.Parts
 {
@@ -162,7 +163,7 @@ namespace EvvoDex.Template.Parts
 		{
 			get
 			{
-				return EvvoDex.Core.Parts.Frames.FrameTypes.BarcodeFrame;
+				return EvvoDex.Core.Parts.Frames.FrameTypes.FieldBarcodeCft;
 			}
 		}
 
@@ -512,14 +513,14 @@ namespace EvvoDex.Template.Parts
 				}
 				if (!f) this.Font.Name = ConfigSettings.TextFont.DefaultName;
 
-				this._dataType = (DataTypes)info.GetValue("DataType", typeof(DataTypes));
-				this._emptyMode = (EmptyModes)info.GetValue("EmptyMode", typeof(EmptyModes));
+				this._dataType = (DataTypes)info.GetInt32("DataType");
+				this._emptyMode = (EmptyModes)info.GetInt32("EmptyMode");
 
 				// MacroEmptyMode may be absent from stored data, so a failed read falls back to
 				// Confirm instead of aborting the load.
 				try
 				{
-					this._macroEmptyMode = (EmptyModes)info.GetValue("MacroEmptyMode", typeof(EmptyModes));
+					this._macroEmptyMode = (EmptyModes)info.GetInt32("MacroEmptyMode");
 				}
 				catch
 				{
@@ -546,7 +547,7 @@ namespace EvvoDex.Template.Parts
 				// also calls UpdateCode.
 				try
 				{
-					this.StartCharType = (FieldBarcodeCft.NW7Char)info.GetValue("StartCharType", typeof(FieldBarcodeCft.NW7Char));
+					this.StartCharType = (FieldBarcodeCft.NW7Char)info.GetInt32("StartCharType");
 				}
 				catch
 				{
@@ -555,7 +556,7 @@ namespace EvvoDex.Template.Parts
 
 				try
 				{
-					this.EndCharType = (FieldBarcodeCft.NW7Char)info.GetValue("EndCharType", typeof(FieldBarcodeCft.NW7Char));
+					this.EndCharType = (FieldBarcodeCft.NW7Char)info.GetInt32("EndCharType");
 				}
 				catch
 				{
@@ -579,9 +580,9 @@ namespace EvvoDex.Template.Parts
 			base.GetObjectData(info, context);
 
 			info.AddValue("FieldBarcodeCft_Version", this.CurrentVersion);
-			info.AddValue("DataType", this.DataType);
-			info.AddValue("EmptyMode", this.EmptyMode);
-			info.AddValue("MacroEmptyMode", this.MacroEmptyMode);
+			info.AddValue("DataType", (int)this.DataType);
+			info.AddValue("EmptyMode", (int)this.EmptyMode);
+			info.AddValue("MacroEmptyMode", (int)this.MacroEmptyMode);
 			info.AddValue("MacroExpression", this.MacroExpression);
 			info.AddValue("VariableText", this.VariableText);
 			info.AddValue("MacroAns", this.MacroAns);
@@ -590,8 +591,8 @@ namespace EvvoDex.Template.Parts
 			info.AddValue("AautoBarWidthBlack1", this.autoBarWidthBlack1);
 			info.AddValue("ManualBarWidthBlack", this.manualBarWidthBlack);
 			info.AddValue("ManualBarWidthWhite", this.manualBarWidthWhite);
-			info.AddValue("StartCharType", (FieldBarcodeCft.NW7Char)this.StartCharType);
-			info.AddValue("EndCharType", (FieldBarcodeCft.NW7Char)this.EndCharType);
+			info.AddValue("StartCharType", (int)this.StartCharType);
+			info.AddValue("EndCharType", (int)this.EndCharType);
 			info.AddValue("FrameSizeToCharaSize", this.FrameSizeToCharaSize);
 		}
 
@@ -662,7 +663,7 @@ namespace EvvoDex.Template.Parts
 		{
 			if (IsValidCode(strCode))
 			{
-				if (base.BarcodeType == BarcodeTypes.Nw7)
+				if (base.BarcodeType == BarcodeTypes.NW7)
 				{
 					// NW-7 codes are stored wrapped in the chosen start and stop characters (A to
 					// D). For that reason, SetCode must run again whenever either character
@@ -688,8 +689,8 @@ namespace EvvoDex.Template.Parts
 
 		public bool IsValidCode(string strCode)
 		{
-			if(base.BarcodeType == BarcodeTypes.NW_7
-				|| base.BarcodeType == BarcodeTypes.QRdmkrAD)
+			if(base.BarcodeType == BarcodeTypes.NW7
+				|| base.BarcodeType == BarcodeTypes.QR)
 			{
 				if (strCode.Length > barCodeIputInfo[(int)base.BarcodeType].maxCodeLen)
 				{
@@ -697,7 +698,7 @@ namespace EvvoDex.Template.Parts
 				}
 			}
 			char c;
-			if (base.BarcodeType == BarcodeTypes.Nw7)
+			if (base.BarcodeType == BarcodeTypes.NW7)
 			{
 				foreach (char c_ in strCode)
 				{

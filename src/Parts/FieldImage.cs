@@ -540,8 +540,8 @@ namespace EvvoDex.Template.Parts
             Version ver = (System.Version)info.GetValue("FieldImage_Version", typeof(System.Version));
             if (ver >= new Version("1.0"))
             {
-                _dataType = (DataTypes)info.GetValue("DataType", typeof(DataTypes));
-                EmptyMode = (EmptyModes)info.GetValue("EmptyMode", typeof(EmptyModes));
+                _dataType = (DataTypes)info.GetInt32("DataType");
+                EmptyMode = (EmptyModes)info.GetInt32("EmptyMode");
                 fixImagePath = (String)info.GetValue("FixImagePath", typeof(String));
 
                 try
@@ -579,7 +579,7 @@ namespace EvvoDex.Template.Parts
 
                 try
                 {
-                    FitFrame = (FitFrameMode)info.GetValue("FitFrame", typeof(FitFrameMode));
+                    FitFrame = (FitFrameMode)info.GetInt32("FitFrame");
                 }
                 catch
                 {
@@ -608,12 +608,12 @@ namespace EvvoDex.Template.Parts
         {
             base.GetObjectData(info, context);
             info.AddValue("FieldImage_Version", CurrentVersion);
-            info.AddValue("DataType", DataType);
-            info.AddValue("EmptyMode", EmptyMode);
+            info.AddValue("DataType", (int)DataType);
+            info.AddValue("EmptyMode", (int)EmptyMode);
             info.AddValue("FixImagePath", FixImagePath);
             info.AddValue("SpecialImage",SpecialImage);
             info.AddValue("ImgParam", ImgParam.ToArray());
-            info.AddValue("FitFrame", FitFrame);
+            info.AddValue("FitFrame", (int)FitFrame);
             info.AddValue("GroupOldBound", GroupOldBound);
         }
 
@@ -664,7 +664,7 @@ namespace EvvoDex.Template.Parts
 
                 ImageAttributes atts = Attributes.Clone();
                 Pen pen = atts.Stroke.Clone();
-                if (pen.Brush.Type == BrushType.SolidColor ||
+                if (pen.Brush.Type == BrushType.Solid ||
                     pen.Brush.Type == BrushType.Processed)
                 {
                     ((CftDrawing.Fx20.Drawing)g).DrawImage(atts.Stroke, Bounds, src, atts, FieldNames, FieldDatas);
@@ -690,7 +690,7 @@ namespace EvvoDex.Template.Parts
         {
             Drawing g = Drawing.Instance;
             Pen p = Pens.Red;
-            p.SetPenWidth(UnitType.Millimeter, 0.1);
+            p.SetPenWidth(UnitType.Mm, 0.1);
             g.BeginDraw(drawingObject, Unit, RenderMatrix, Opacity);
             g.DrawLine(p, RectD.Empty, this.Bounds.TopLeft, this.Bounds.TopRight);
             g.DrawLine(p, RectD.Empty, this.Bounds.TopRight, this.Bounds.BottomRight);

@@ -6,14 +6,12 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Core.Parts.Tables;
 using EvvoDex.Library.Barcode.Fx20;
 using EvvoDex.Library.CFTBarcode;
 using EvvoDex.Template.Common;
 using EvvoDex.Core.Parts.Barcode;
-using EvvoDex.Library.Barcode.BarcodeItem;
 
 namespace EvvoDex.Template.Parts
 {
@@ -315,11 +313,11 @@ namespace EvvoDex.Template.Parts
             // the field initialiser defaults: Fix, empty texts and Confirm modes.
             if (v >= new Version(1, 0))
             {
-                this._dataType = (DataTypes)info.GetValue("DataType", typeof(DataTypes));
+                this._dataType = (DataTypes)info.GetInt32("DataType");
                 this._fixText = (string)info.GetValue("FixText", typeof(string));
                 this._macroText = (string)info.GetValue("MacroText", typeof(string));
-                this._fixEmptyMode = (EmptyModes)info.GetValue("FixEmptyMode", typeof(EmptyModes));
-                this._macroEmptyMode = (EmptyModes)info.GetValue("MacroEmptyMode", typeof(EmptyModes));
+                this._fixEmptyMode = (EmptyModes)info.GetInt32("FixEmptyMode");
+                this._macroEmptyMode = (EmptyModes)info.GetInt32("MacroEmptyMode");
                 this.BLiteEditable = (bool)info.GetValue("BLiteEditable", typeof(bool));
             }
         }
@@ -336,11 +334,11 @@ namespace EvvoDex.Template.Parts
             // This key is what the deserialisation constructor checks before reading the keys
             // below. Keep the names in both places identical.
             info.AddValue("FieldText_Version", CurrentVersion);
-            info.AddValue("DataType", this.DataType);
+            info.AddValue("DataType", (int)this.DataType);
             info.AddValue("FixText", this.FixText);
             info.AddValue("MacroText", this.MacroText);
-            info.AddValue("FixEmptyMode", this.FixEmptyMode);
-            info.AddValue("MacroEmptyMode", this.MacroEmptyMode);
+            info.AddValue("FixEmptyMode", (int)this.FixEmptyMode);
+            info.AddValue("MacroEmptyMode", (int)this.MacroEmptyMode);
             info.AddValue("BLiteEditable", this.BLiteEditable);
         }
 
@@ -363,7 +361,7 @@ namespace EvvoDex.Template.Parts
                 // Clears the column so the fixed text is drawn rather than a database value.
                 item.ColumnName = String.Empty;
             }
-            else if (this.DataType == DataTypes.Column)
+            else if (this.DataType == DataTypes.Variable)
             {
                 item.ColumnName = this.ColumnName;
             }

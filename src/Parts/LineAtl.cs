@@ -7,7 +7,6 @@ using System.ComponentModel;
 using EvvoDex.Core;
 using EvvoDex.Core.Parts;
 using EvvoDex.Template;
-using Sassafras.Utility;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts.Figures;
 using EvvoDex.Template.CftDrawing.Fx20;

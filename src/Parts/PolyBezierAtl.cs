@@ -12,8 +12,6 @@ using System.Drawing.Imaging;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.Generic;
-using EvvoDex.Library.BarcodeWrapper;
-using EvvoDex.Library.Database.Drivers;
 
 using Drawing = EvvoDex.Template.CftDrawing.Fx20.Drawing;
 

@@ -8,7 +8,6 @@ using EvvoDex.Core.Common;
 using EvvoDex.Template.CftDrawing.Fx20;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Figures;
-using DBAccess;
 
 namespace EvvoDex.Template.Parts
 {
@@ -180,7 +179,7 @@ namespace EvvoDex.Template.Parts
 		{
 			// Only new parts take the configured default; copied and deserialized parts keep
 			// Closed from the base class.
-			Closed = ConfigSettings.Figures.PolyLine.DefaultClosed;
+			Closed = EvvoDex.Core.Parts.ConfigSettings.Figures.PolyLine.DefaultClosed;
 		}
 
 		#endregion

@@ -199,8 +199,8 @@ namespace EvvoDex.Template.Parts
             CftDrawing.Fx20.Drawing renderer = (CftDrawing.Fx20.Drawing)(object)EvvoDex.Core.Common.Drawing.Instance;
             ((EvvoDex.Core.Common.Drawing)renderer).BeginDraw(drawingObject, this.Unit, this.RenderMatrix, this.Opacity);
 
-            double rx = this.RadiusX;
-            double ry = this.RadiusY;
+            double rx = this.RadiusSize.Width;
+            double ry = this.RadiusSize.Height;
             // Rounded corners are drawn only when both radii are non-zero; a single zero radius
             // gives a plain rectangle.
             if (rx != 0 && ry != 0)

@@ -1507,7 +1507,7 @@ namespace EvvoDex.Template.Parts
                             }
                         }
                         break;
-                    case BrushType.LinearGradient:
+                    case BrushType.Gradient:
                         {
                             GradientBrush obj = newField as GradientBrush;
                             GradientBrush changed = changedBrush as GradientBrush;
@@ -1587,7 +1587,7 @@ namespace EvvoDex.Template.Parts
                     dest.Font.Size = src.Font.Size;
                     // Only Bold, Italic, Underline and Strikeout are taken from the source; other
                     // style bits are dropped.
-                    FontStyle fs = FontStyle.None;
+                    FontStyle fs = FontStyle.Regular;
                     fs |= src.Font.Style & FontStyle.Bold;
                     fs |= src.Font.Style & FontStyle.Italic;
                     fs |= src.Font.Style & FontStyle.Underline;
@@ -2188,7 +2188,7 @@ namespace EvvoDex.Template.Parts
                         RectD r = new RectD(start, end);
                         // Gradient and image pens need a bounding rectangle as wide as the pen,
                         // centred on the line, to place the fill.
-                        if (style.Brush.Type == BrushType.LinearGradient || style.Brush.Type == BrushType.Image)
+                        if (style.Brush.Type == BrushType.Gradient || style.Brush.Type == BrushType.Image)
                         {
                             if (pos == 0 || pos == 2)
                             {
@@ -2214,7 +2214,7 @@ namespace EvvoDex.Template.Parts
                 PointD end = PointD.Empty;
                 PointD start = GetLinePos(rect, pos, ref end);
                 RectD r = new RectD(start, end);
-                if (style.Brush.Type == BrushType.LinearGradient || style.Brush.Type == BrushType.Image)
+                if (style.Brush.Type == BrushType.Gradient || style.Brush.Type == BrushType.Image)
                 {
                     if (pos == 0 || pos == 2)
                     {
@@ -3234,7 +3234,7 @@ namespace EvvoDex.Template.Parts
                     case BrushType.Image:
                         retV &= IsSameImageBrush(brush1, brush2);
                         break;
-                    case BrushType.LinearGradient:
+                    case BrushType.Gradient:
                         retV &= IsSameGradientBrush(brush1, brush2);
                         break;
                 }
@@ -4565,11 +4565,11 @@ namespace EvvoDex.Template.Parts
             {
                 nMove = -nMove;
             }
-            if (retType == 1 && (FlipType & FlipType.Horizontal) != 0)
+            if (retType == 1 && (FlipType & FlipType.FlipX) != 0)
             {
                 nMove = -nMove;
             }
-            if (retType == 2 && (FlipType & FlipType.Vertical) != 0)
+            if (retType == 2 && (FlipType & FlipType.FlipY) != 0)
             {
                 nMove = -nMove;
             }

@@ -18,6 +18,7 @@ using System.Security;
 using System.Security.Permissions;
 
 using Drawing = EvvoDex.Template.CftDrawing.Fx20.Drawing;
+using FontStyle = EvvoDex.Core.Common.FontStyle;
 
 
 
@@ -402,7 +403,7 @@ namespace EvvoDex.Template.Parts
             if (!(version < new Version(1, 0)))
             {
                 Config = (TextConfig)info.GetValue("Config", typeof(TextConfig));
-                DataKind = (DataKinds)info.GetValue("DataKind", typeof(DataKinds));
+                DataKind = (DataKinds)info.GetInt32("DataKind");
                 DataParameter = (TextDataParameter)info.GetValue("DataParameter", typeof(TextDataParameter));
                 NameBalanceTable = (NameBalanceTable)info.GetValue("NameBalanceTable", typeof(NameBalanceTable));
                 // FrameSizeToCharaSize may be missing from the stream. In that case it stays false
@@ -412,9 +413,9 @@ namespace EvvoDex.Template.Parts
                     FrameSizeToCharaSize = (bool)info.GetValue("FrameSizeToCharaSize", typeof(bool));
                     // A frame that grows to fit its text cannot use unconstrained wrapping, so it
                     // is switched to per-character wrapping.
-                    if (FrameSizeToCharaSize && Frame.Wrapping == TextWrapping.Unconstrained)
+                    if (FrameSizeToCharaSize && Frame.Wrapping == TextWrapping.None)
                     {
-                        Frame.Wrapping = TextWrapping.Char;
+                        Frame.Wrapping = TextWrapping.On;
                     }
                 }
                 catch
@@ -496,7 +497,7 @@ namespace EvvoDex.Template.Parts
             // restore branch runs.
             info.AddValue("TextBaseAtl_Version", this.CurrentVersion);
 			info.AddValue( "Config", Config );
-			info.AddValue( "DataKind", DataKind );
+			info.AddValue("DataKind", (int)DataKind);
 			info.AddValue( "DataParameter", DataParameter );
 			info.AddValue( "NameBalanceTable", NameBalanceTable );
             info.AddValue("FrameSizeToCharaSize", FrameSizeToCharaSize);
@@ -677,7 +678,7 @@ namespace EvvoDex.Template.Parts
 
 			// For right-direction text, the measured rectangle is shifted right by the frame
 			// width.
-			if( Frame.Direction == TextDirection.Right )
+			if( Frame.Direction == TextDirection.VerticalRight )
 			{
 				ret.Offset( this.Bounds.Width,
 					0 );

@@ -128,7 +128,7 @@ namespace EvvoDex.Template.Printing
             // without touching resChange.
             switch (frameParts.FrameType)
             {
-                case FrameTypes.BarcodeCft:
+                case FrameTypes.FieldBarcodeCft:
                     FieldBarcodeCft cft = frameParts.InternalParts as FieldBarcodeCft;
                     // A frame whose inner part is not the expected barcode type is skipped
                     // silently, and resChange keeps its previous value.
@@ -148,7 +148,7 @@ namespace EvvoDex.Template.Printing
                     // flag only records that an adjustment ran.
                     resChange = true;
                     break;
-                case FrameTypes.BarcodeAd:
+                case FrameTypes.FieldBarcodeAd:
                     FieldBarcodeAd ad = frameParts.InternalParts as FieldBarcodeAd;
                     if (ad == null)
                     {

@@ -460,13 +460,13 @@ namespace EvvoDex.Template.Printing
             {
                 if (CustomInfo.PrinterName == string.Empty)
                 {
-                    NileDevAcc.CFTPrinterSDK sdk = new NileDevAcc.CFTPrinterSDK();
+                    CFTPrinterSDK sdk = new CFTPrinterSDK();
                     bool bResult = sdk.CheckSupport(selectedPrinter);
 
                     if (bResult)
                     {
                         sdk.CFTOpenPrinter(selectedPrinter);
-                        NileDevAcc.NileDevDefine.CUTINFO cutInfo = new NileDevAcc.NileDevDefine.CUTINFO();
+                        NileDevDefine.CUTINFO cutInfo = new NileDevDefine.CUTINFO();
 
                         bResult = sdk.GetLabelCutter(ref cutInfo);
 
@@ -483,7 +483,7 @@ namespace EvvoDex.Template.Printing
         /// <summary>
         /// ドライバからの値を保持情報に反映します。
         /// </summary>
-        void CommitCut(NileDevAcc.NileDevDefine.CUTINFO cutinfo)
+        void CommitCut(NileDevDefine.CUTINFO cutinfo)
         {
             CustomInfo.LabelCut = cutinfo.dwCutterMode == 1;
             CustomInfo.CutNumPage = (int)cutinfo.dwCutIntervalByPage;

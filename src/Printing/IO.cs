@@ -36,7 +36,7 @@ namespace EvvoDex.Template.Printing
             string dir = System.IO.Path.GetDirectoryName(docFilePath);
             string file = System.IO.Path.GetFileNameWithoutExtension(docFilePath);
 
-            Path = dir + @"\" + file + fileExtention;
+            Path = System.IO.Path.Combine(dir, file + fileExtention);
         }
 
 

@@ -1926,44 +1926,44 @@ namespace EvvoDex.Template.Printing
 		/// </summary>
 		private void SetControlEnable()
 		{
-			// controlEnable is indexed by FORM_CUT_ENABLE_CHECK, so it must hold an entry for each
+			// controlEnable is indexed by PrintCombiJudgement.CutControlEnable, so it must hold an entry for each
 			// value used here. Each disabled control is also unchecked so an unavailable choice is
 			// not saved.
-			formCutCheckBox.Enabled = this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.FORM_CUT];
+			formCutCheckBox.Enabled = this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.FormCut];
 			if (!formCutCheckBox.Enabled)
 			{
 				this.formCutCheckBox.Checked = false;
 			}
 
-			this.groupCutCheckBox.Enabled = this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.GROUP_INNER_CUT];
+			this.groupCutCheckBox.Enabled = this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.GroupInnerCut];
 			if (!this.groupCutCheckBox.Enabled)
 			{
 				this.groupCutCheckBox.Checked = false;
 			}
 
-			this.groupCutRadioButton.Enabled = this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.GROUP_CUT];
+			this.groupCutRadioButton.Enabled = this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.GroupUnitCut];
 			if (!this.groupCutRadioButton.Enabled)
 			{
 				this.groupCutRadioButton.Checked = false;
 			}
 
-			this.recordPerCutPageSettingPanel.Enabled = this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.RECORD_INNER_CUT];
-			this.recordInnerCutCheckBox.Enabled = this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.RECORD_INNER_CUT];
+			this.recordPerCutPageSettingPanel.Enabled = this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.RecordInnerCut];
+			this.recordInnerCutCheckBox.Enabled = this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.RecordInnerCut];
 			if (!this.recordInnerCutCheckBox.Enabled)
 			{
 				this.recordInnerCutCheckBox.Checked = false;
 			}
-			this.recordCutPageNumericUpDown.Enabled = this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.RECORD_INNER_CUT];
+			this.recordCutPageNumericUpDown.Enabled = this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.RecordInnerCut];
 
-			this.perRecordCutRadioButton.Enabled = this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.RECORD_CUT];
+			this.perRecordCutRadioButton.Enabled = this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.RecordUnitCut];
 			if (!this.perRecordCutRadioButton.Enabled)
 			{
 				this.perRecordCutRadioButton.Checked = false;
 			}
 
 			// Page unit is not offered when group inner or record inner cut is available.
-			if (this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.GROUP_INNER_CUT]
-				|| this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.RECORD_INNER_CUT])
+			if (this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.GroupInnerCut]
+				|| this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.RecordInnerCut])
 			{
 				this.pageUnitRadioButton.Enabled = false;
 			}
@@ -1975,7 +1975,7 @@ namespace EvvoDex.Template.Printing
 
 			//部単位
 			//照合ではない
-			if (this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.GROUP_INNER_CUT] && !this.CutInfo.Collate)
+			if (this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.GroupInnerCut] && !this.CutInfo.Collate)
 			{
 				// Group inner cut is available and printing is not collated, so group unit is
 				// preselected unless the stored mode is record unit.
@@ -1986,7 +1986,7 @@ namespace EvvoDex.Template.Printing
 			}
 
 			//レコード単位
-			if (this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.RECORD_INNER_CUT])
+			if (this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.RecordInnerCut])
 			{
 				if (this.CutInfo.BRecordUnitCut)
 				{
@@ -2002,7 +2002,7 @@ namespace EvvoDex.Template.Printing
 			this.inJobCutSettingGroupBox.Enabled = this.jobMiddleCutCheckBox.Checked;
 			// Decided last, overriding the enabling above: the count panel needs both group inner
 			// cut and CUT_PAGE.
-			if (this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.GROUP_INNER_CUT] && this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.CUT_PAGE])
+			if (this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.GroupInnerCut] && this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.PageCut])
 			{
 				this.jobPerCutPageSettingPanel.Enabled = true;
 			}
@@ -2149,7 +2149,7 @@ namespace EvvoDex.Template.Printing
 			if (this.cutInfo.BGroupUnit)
 			{
 				//グループ
-				if (this.controlEnable[(int)FORM_CUT_ENABLE_CHECK.GROUP_CUT])
+				if (this.controlEnable[(int)PrintCombiJudgement.CutControlEnable.GroupUnitCut])
 				{
 					//グループ内
 					this.groupCutCheckBox.Checked = this.cutInfo.BGroupInnerCut;

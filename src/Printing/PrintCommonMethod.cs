@@ -4,7 +4,6 @@ using System.Linq;
 using EvvoDex.Library.Database;
 using EvvoDex.Library.Controls;
 using EvvoDex.Template;
-using EvvoDex.Template.Config;
 using EvvoDex.Template.Documents;
 
 namespace EvvoDex.Template.Printing

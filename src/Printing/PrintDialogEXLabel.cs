@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Database;
 using EvvoDex.Template.Documents;
-using EvvoDex.Template.Objects;
 using EvvoDex.Template.Tools;
 using EvvoDex.Template.Properties;
 using EvvoDex.Template.Authority;
@@ -1195,7 +1194,7 @@ namespace EvvoDex.Template.Printing
         private List<uint> GetSheetNumList(ref bool state, PrintOption printOption, int index)
         {
             bool preset = false;
-            List<uint> list = pdA.PManager.FdWindow.GetNumSheetList(index, out preset);
+            List<uint> list = pdA.PManager.FdWindow.GetNumSheetList(index, ref preset);
             return list;
         }
 
@@ -1908,7 +1907,7 @@ namespace EvvoDex.Template.Printing
                     {
                         sdk.CFTOpenPrinter(this.printerSelectComboBox.Text);
                         NileDevDefine.CUTINFO cutinfo = new NileDevDefine.CUTINFO();
-                        bool success = sdk.GetLabelCutter(out cutinfo);
+                        bool success = sdk.GetLabelCutter(ref cutinfo);
                         if (success)
                         {
                             this.CommitCut(cutinfo);

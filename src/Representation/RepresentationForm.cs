@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using EvvoDex.Template.Authority;
-using EvvoDex.Template.Entry;
 using System.Data;
 
 

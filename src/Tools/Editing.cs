@@ -19,6 +19,7 @@ using EvvoDex.Template.Parts;
 using EvvoDex.Template.Properties;
 using Matrix = EvvoDex.Core.Common.Matrix;
 using Rectangle = System.Drawing.Rectangle;
+using DashStyle = System.Drawing.Drawing2D.DashStyle;
 
 
 namespace EvvoDex.Template.Tools
@@ -713,7 +714,7 @@ namespace EvvoDex.Template.Tools
                     FrameBase frame = dataFrame as FrameBase;
                     {
                         frame.Regist(typeof(FieldImage));
-                        frame.FrameType = FrameTypes.Grid;
+                        frame.FrameType = FrameTypes.Image;
                         {
                             image = frame.InternalParts as FieldImage;
                             image.DataType = DataTypes.Fix;
@@ -1813,7 +1814,7 @@ namespace EvvoDex.Template.Tools
                                 if (parts.Editable == true)
                                 {
                                     _handle = Manager.HitTestHandles(parts, ConvertToSpecifiedUnit(parts.Unit, e.Location));
-                                    if (_handle != null && (_handle.Type & HandleTypes.Resize) > 0)
+                                    if (_handle != null && (_handle.Type & HandleTypes.Bounds) > 0)
                                     {
                                         first = parts;
                                         found = true;
@@ -1829,7 +1830,7 @@ namespace EvvoDex.Template.Tools
                                 _srcPartsList = selectedList;
                                 _beginPoint = e.Location;
                                 ViewControl.Cursor = _handle.Cursor;
-                                if ((_handle.Type & HandleTypes.Resize) > 0)
+                                if ((_handle.Type & HandleTypes.Bounds) > 0)
                                 {
                                     _toolAction = ToolAction.Resize;
                                 }
@@ -1837,7 +1838,7 @@ namespace EvvoDex.Template.Tools
                                 {
                                     _toolAction = ToolAction.Rotate;
                                 }
-                                else if ((_handle.Type & HandleTypes.Edit) > 0)
+                                else if ((_handle.Type & HandleTypes.Points) > 0)
                                 {
                                     _toolAction = ToolAction.MovePoints;
                                     PointBase figure = first as PointBase;
@@ -2140,7 +2141,7 @@ namespace EvvoDex.Template.Tools
                                     if (parts.Editable == true)
                                     {
                                         _handle = Manager.HitTestHandles(parts, ConvertToSpecifiedUnit(parts.Unit, e.Location));
-                                        if (_handle != null && (_handle.Type & HandleTypes.Resize) > 0)
+                                        if (_handle != null && (_handle.Type & HandleTypes.Bounds) > 0)
                                         {
                                             delCursor = true;
                                             break;
@@ -3557,7 +3558,7 @@ namespace EvvoDex.Template.Tools
                 {
                     FieldImage fi = df.InternalParts as FieldImage;
 
-                    if (fi.DataType == DataTypes.Fix && fi.Source.Width != 0 && fi.Source.Height != 0 && fi.FitFrame != FitFrame.None)
+                    if (fi.DataType == DataTypes.Fix && fi.Source.Width != 0 && fi.Source.Height != 0 && fi.FitFrame != FitFrameMode.off)
                     {
                         rtn = true;
                     }

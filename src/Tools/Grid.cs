@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 
 using EvvoDex.Core.Common;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Library.Controls;
 
 namespace EvvoDex.Template.Tools
@@ -44,7 +43,7 @@ namespace EvvoDex.Template.Tools
 			// Any output unit not listed keeps GraphicsUnit.World.
 			switch (outputUnit)
 			{
-				case UnitType.Millimeter: gunit = GraphicsUnit.Millimeter; break;
+				case UnitType.Mm: gunit = GraphicsUnit.Millimeter; break;
 				case UnitType.Inch: gunit = GraphicsUnit.Inch; break;
 				case UnitType.Pixel: gunit = GraphicsUnit.Pixel; break;
 				case UnitType.Point: gunit = GraphicsUnit.Point; break;

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Drawing;
+using DashStyle = System.Drawing.Drawing2D.DashStyle;
 
 namespace EvvoDex.Template.Tools
 {
@@ -132,7 +133,7 @@ namespace EvvoDex.Template.Tools
 			Version version = info.GetValue("GuideBar_Version", typeof(Version)) as Version;				// バージョン情報
 			if (version >= new Version(1, 0))
 			{
-				this._orientation = (Orientation)info.GetValue("Orientation", typeof(Orientation));
+				this._orientation = (Orientation)info.GetInt32("Orientation");
 				this._location = (PointF)info.GetValue("Location", typeof(PointF));
 			}
 		}
@@ -149,7 +150,7 @@ namespace EvvoDex.Template.Tools
 			// The key names must stay the same as in the deserialization constructor, or saved
 			// layouts will no longer load.
 			info.AddValue("GuideBar_Version", this.CurrentVersion);
-			info.AddValue("Orientation", this.Orientation);
+			info.AddValue("Orientation", (int)this.Orientation);
 			info.AddValue("Location", this.Location);
 		}
 		#endregion
@@ -197,7 +198,7 @@ namespace EvvoDex.Template.Tools
 
 			switch (unit)
 			{
-				case UnitType.Millimeter: gunit = GraphicsUnit.Millimeter; break;
+				case UnitType.Mm: gunit = GraphicsUnit.Millimeter; break;
 				case UnitType.Inch: gunit = GraphicsUnit.Inch; break;
 				case UnitType.Pixel: gunit = GraphicsUnit.Pixel; break;
 				case UnitType.Point: gunit = GraphicsUnit.Point; break;

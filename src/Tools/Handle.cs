@@ -23,7 +23,7 @@ namespace EvvoDex.Template.Tools
 		/// </summary>
 		private SizeD _hitTestHandleSize = SizeD.Empty;
 
-		private const UnitType _defaultUnit = UnitType.Unit;
+		private const UnitType _defaultUnit = UnitType.Pixel;
 		private const double _defaultSize = 5;
 		#endregion
 
@@ -121,7 +121,7 @@ namespace EvvoDex.Template.Tools
 		/// </summary>
 		public static SizeD DefaultSize(PartsBase parts)
 		{
-			// Converts _defaultSize from UnitType.Unit into the part's unit and uses it for both
+			// Converts _defaultSize from UnitType.Pixel into the part's unit and uses it for both
 			// sides.
 			double value = Core.Common.UnitTypeConverter.ToValue(parts.Unit, Handle._defaultUnit, Handle._defaultSize);
 
@@ -441,7 +441,7 @@ namespace EvvoDex.Template.Tools
 			}
 
 			//反転する
-			if ((parts.FlipType & FlipType.Horizontal) > 0)	//horizontal
+			if ((parts.FlipType & FlipType.FlipX) > 0)	//horizontal
 			{
 				HandleTypes buf = rotated[0];
 				rotated[0] = rotated[2];
@@ -459,7 +459,7 @@ namespace EvvoDex.Template.Tools
 			}
 			// Mirrors the top and bottom rows. Slots 3 and 7 stay put. With both flips set, the
 			// two swaps are applied in turn.
-			if ((parts.FlipType & FlipType.Vertical) > 0)	//vertical
+			if ((parts.FlipType & FlipType.FlipY) > 0)	//vertical
 			{
 				HandleTypes buf = rotated[0];
 				rotated[0] = rotated[6];

@@ -13,6 +13,7 @@ using RectD = EvvoDex.Core.Common.RectD;
 using Rectangle = EvvoDex.Core.Parts.Figures.Rectangle;
 using EvvoDex.Template.Parts;
 using EvvoDex.Template.Common;
+using Matrix = System.Drawing.Drawing2D.Matrix;
 
 namespace EvvoDex.Template.Tools
 {
@@ -131,7 +132,7 @@ namespace EvvoDex.Template.Tools
 				//----------------------------------------------------
 				else if (parts is Line || parts is PolyLine)
 				{
-					HandleTypes type = isLine ? HandleTypes.LineStart : HandleTypes.Anchor;
+					HandleTypes type = isLine ? HandleTypes.LinePoint : HandleTypes.PolylinePoint;
 					
 					PointBase line = parts as PointBase;
 					int count = line.Points.Count;
@@ -241,7 +242,7 @@ namespace EvvoDex.Template.Tools
                         // on.
                         if (image.Source.Width != 0 &&
                             image.Source.Height != 0 &&
-                            image.FitFrame != FitFrameTypes.None)
+                            image.FitFrame != FitFrameMode.off)
                         {
                             ret = false;
                         }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
 using EvvoDex.Library.Controls;
-using EvvoDex.Core.Parts.Langauge.Japanese;
 
 #endregion
 

@@ -202,11 +202,11 @@ namespace EvvoDex.Template.Tools
 					}
 					else if (this._partsType == typeof(CFTBarcodeBase))
 					{
-						frame.FrameType = FrameTypes.BarcodeCft;
+						frame.FrameType = FrameTypes.FieldBarcodeCft;
 					}
 					else if (this._partsType == typeof(BarcodeAd))
 					{
-						frame.FrameType = FrameTypes.BarcodeAd;
+						frame.FrameType = FrameTypes.FieldBarcodeAd;
 					}
 
 					// True only for content types mapped to DataFrame: the field gets fixed data
@@ -259,7 +259,7 @@ namespace EvvoDex.Template.Tools
 								// otherwise the code type is left as created.
 								if(_toolEvent == ToolEvent.ImportBarcodeGS1)
 								{
-									barcode.CodeType = QRMAKERADLib.enumCodeType.eCODE_GS1_DATABAR;
+									barcode.CodeType = QRMAKERADLib.enumCodeType.RSS;
 								}
 								frame.Stroke = Pens.Transparent;
 							}
@@ -293,7 +293,7 @@ namespace EvvoDex.Template.Tools
 						var tf = text.Frame;
 						if(tf != null)
 						{
-							tf.Wrapping = TextWrapping.WordBreakByCharacterFit;
+							tf.Wrapping = TextWrapping.On;
 						}
 					}
 				}

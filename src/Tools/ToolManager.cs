@@ -7,18 +7,14 @@ using System.Runtime.Serialization.Formatters.Soap;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
-using EvvoDex.Core.Barcode;
 using EvvoDex.Core.Common;
-using EvvoDex.Core.CFTBarcode;
 using EvvoDex.Core.Drawing;
 using EvvoDex.Core.Parts;
-using EvvoDex.Core.Parts.ArtText;
 using EvvoDex.Core.Parts.Barcode;
 using EvvoDex.Core.Parts.CFTBarcode;
 using EvvoDex.Core.Parts.Figures;
 using EvvoDex.Core.Parts.Frames;
 
-using EvvoDex.Library.BarcodeAd;
 
 using EvvoDex.Core.Parts.Group;
 using EvvoDex.Core.Parts.Images;
@@ -28,8 +24,6 @@ using EvvoDex.Library.Controls;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Documents;
 using EvvoDex.Template.Parts;
-using AtlRibbon;
-using GSGridView;
 using Rectangle = System.Drawing.Rectangle;
 
 namespace EvvoDex.Template.Tools
@@ -1001,7 +995,7 @@ namespace EvvoDex.Template.Tools
             if (!this.doEditUndoRedo)
             {
                 this.ViewHost.ResetRedo();
-                if (this.ViewHost.Page.Paper.SurfacesType == (int)PageType.Label)
+                if (this.ViewHost.Page.Paper.SurfacesType == SurfacesType.Label)
                 {
                     this.IsSheet = false;
                 }
@@ -1186,7 +1180,7 @@ namespace EvvoDex.Template.Tools
 				
                 // The margin is drawn only for the label paper type, and only when the setting is
                 // on.
-                if (this.Page.Paper.SurfacesType == (int)PageType.Label && UserSettings.Current.MarginAreaVisible)
+                if (this.Page.Paper.SurfacesType == SurfacesType.Label && UserSettings.Current.MarginAreaVisible)
                 {
                     this.Page.RenderMargin(g);
                 }
@@ -2549,7 +2543,7 @@ namespace EvvoDex.Template.Tools
                         dataFrame = parts as DataFrame;
                         if (dataFrame != null)
                         {
-                            if (dataFrame.FrameType == FrameTypes.ImageFrame)
+                            if (dataFrame.FrameType == FrameTypes.Image)
                             {
                                 fieldImage = dataFrame.InternalParts as FieldImage;
                                 // Image frames restored by undo or redo get IsUndo cleared. Frames
@@ -2584,7 +2578,7 @@ namespace EvvoDex.Template.Tools
                     dataFrame = childParts as DataFrame;
                     if (dataFrame != null)
                     {
-                        if (dataFrame.FrameType == FrameTypes.ImageFrame)
+                        if (dataFrame.FrameType == FrameTypes.Image)
                         {
                             fieldImage = dataFrame.InternalParts as FieldImage;
                             fieldImage.IsUndo = false;
@@ -2765,7 +2759,7 @@ namespace EvvoDex.Template.Tools
                             FrameTypes fType = df.FrameType;
                             switch (fType)
                             {
-                                case FrameTypes.TextFrame:
+                                case FrameTypes.Text:
                                     FieldText fText = df.InternalParts as FieldText;
                                     // Only fixed or macro text that is empty qualifies. Mode Empty
                                     // deletes without asking. Mode Confirm asks the user. Any
@@ -2815,7 +2809,7 @@ namespace EvvoDex.Template.Tools
                                         }
                                     }
                                     break;
-                                case FrameTypes.ImageFrame:
+                                case FrameTypes.Image:
                                     FieldImage fImage = df.InternalParts as FieldImage;
                                     if (fImage.DataType == DataTypes.Fix && fImage.IsDataEmpty())
                                     {
@@ -2839,7 +2833,7 @@ namespace EvvoDex.Template.Tools
                                         }
                                     }
                                     break;
-                                case FrameTypes.BarcodeFrame:
+                                case FrameTypes.Barcode:
                                     FieldBarcode fBarcode = df.InternalParts as FieldBarcode;
                                     if (fBarcode.DataType == DataTypes.Fix && fBarcode.IsDataEmpty())
                                     {
@@ -2863,7 +2857,7 @@ namespace EvvoDex.Template.Tools
                                         }
                                     }
                                     break;
-                                case FrameTypes.BarcodeCftFrame:
+                                case FrameTypes.FieldBarcodeCft:
                                     FieldBarcodeCft fBarcodeCft = df.InternalParts as FieldBarcodeCft;
                                     // For CFT and Ad barcodes emptiness is tested first, then the
                                     // mode that applies (fixed or macro) is chosen by data type.
@@ -2913,7 +2907,7 @@ namespace EvvoDex.Template.Tools
                                         }
                                     }
                                     break;
-                                case FrameTypes.BarcodeAdFrame:
+                                case FrameTypes.FieldBarcodeAd:
                                     {
                                         FieldBarcodeAd fBarcodeAd = df.InternalParts as FieldBarcodeAd;
                                         if (fBarcodeAd.IsDataEmpty())
@@ -3666,7 +3660,7 @@ namespace EvvoDex.Template.Tools
             }
 
             // シート
-            if (Page.Paper.SurfacesType != (int)PageType.Label)
+            if (Page.Paper.SurfacesType != SurfacesType.Label)
             {
                 // 印刷選択位置取得
                 int labelCountByPage = this.Page.Paper.GetLabelCount(false);
@@ -3736,7 +3730,7 @@ namespace EvvoDex.Template.Tools
             }
 
             // シート
-            if (Page.Paper.SurfacesType != (int)PageType.Label)
+            if (Page.Paper.SurfacesType != SurfacesType.Label)
             {
                 int labelCountByPage = this.Page.Paper.GetLabelCount(false);
                 int pageOffset = this.SelectionLabelPos / labelCountByPage;

@@ -7,20 +7,13 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using EvvoDex.Template;
 using EvvoDex.Core;
-using EvvoDex.Core.Barcode;
 using EvvoDex.Core.Parts.CFTBarcode;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Frames;
-using EvvoDex.Core.Parts.Objects;
 using EvvoDex.Core.Parts.Figures;
 using EvvoDex.Core.Parts.Tables;
-using EvvoDex.Core.Parts.ArtText;
-using EvvoDex.Core.Parts.Image;
-using EvvoDex.Core.Parts.Databar;
-using EvvoDex.Core.Parts.Graphics;
-using EvvoDex.Import_Export_ATL;
-using EvvoDex.Library.Expression;
+using Color = System.Drawing.Color;
 
 namespace EvvoDex.Template.CftDrawing.Fx20
 {

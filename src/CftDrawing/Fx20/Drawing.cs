@@ -10,20 +10,19 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
   using System.Runtime.InteropServices;
   using System.Windows.Forms;
 
-  using EvvoDex.Core.Barcode.Fx20;
   using EvvoDex.Core.Common;
   using EvvoDex.Core.Drawing.Fx20;
   using EvvoDex.Library.Controls;
   using EvvoDex.Library.Barcode.Fx20;
   using EvvoDex.Library.Image;
   using EvvoDex.Template.Common;
-  using EvvoDex.Template.Drawing.Fx20;
   using EvvoDex.Template.Printing;
 
   using Brush = EvvoDex.Core.Common.Brush;
   using Pen = EvvoDex.Core.Common.Pen;
   using SolidBrush = EvvoDex.Core.Common.SolidBrush;
   using HatchBrush = EvvoDex.Core.Common.HatchBrush;
+  using FontStyle = System.Drawing.FontStyle;
   /// <summary>
   /// ラベルフォーム図形描画のためのメソッドを提供します。
   /// </summary>
@@ -129,7 +128,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         temp.Fill = tempErase;
         temp.Stroke = tempPen;
       }
-      base.DrawText(rect, text, frame, font, shadow);
+      base.DrawText(rect, text, work, temp, shadow);
     }
     /// <summary>
     /// DataKindとTextConfigの設定にしたがってItを描画します。In目標の大きさにサイズ指定されたオブジェクトを取得します。
@@ -283,15 +282,15 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         }
         UnitType unit = this.RenderUnit;
 
-        if (config.TextStyle == TextStyle.FontStyle) {
-          if ((frame.Wrapping == TextWrapping.Wrap) ||
+        if (config.TextStyle == TextStyle.Character) {
+          if ((frame.Wrapping == TextWrapping.On) ||
             ((frame.Wrapping == TextWrapping.None) && (config.AutoReduce == EvvoDex.Template.Common.AutoReduce.Off))) {
             //固定サイズで変更しない。
             rectBounds = DrawTextStandard(g, unit, rect, text, frame, font, shadow, config, beDraw);
           }
           else {
             //不規則な大きさのフレームにフォントサイズを設定し、フレーム内に収める。
-                if (config.FontType == ObjectFontType.Original)
+                if (config.FontType == FONT_TYPE.NORMAL)
                 {
               rectBounds = DrawTextAutoReduce(g, unit, rect, text, frame, font, shadow, config, beDraw);
                 }
@@ -576,7 +575,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         TextFrame clone = frame.Clone();
         // Lines are laid out top-aligned, so the union reflects only the text size, not its
         // placement.
-        clone.TextAlignment = TextAlignment.Top;
+        clone.TextAlignment = TextAlignment.Left;
         LineCollection lines = CreateLineTextE(g, text, rectangle, drawFont, stringFormat, clone, stretchX, stretchY, spaceX, spaceY, config.FrameSizeToCharaSize);
 
         RectangleF rectLines = RectangleF.Empty;
@@ -596,11 +595,11 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       // The fit ratio is the usable frame length over the laid-out text length on each axis. The
       // smaller ratio scales the font so that the text fits both ways.
       double ratioX = direction == TextDirection.Horizontal ?
-        ((rectangle.Width - (float)frame.Mergin.Left - (float)frame.Mergin.Right) / rectLines.Width) :
-        ((rectangle.Height - (float)frame.Mergin.Left - (float)frame.Mergin.Right) / rectLines.Height);
+        ((rectangle.Width - (float)ToMergin(frame).Left - (float)ToMergin(frame).Right) / rectLines.Width) :
+        ((rectangle.Height - (float)ToMergin(frame).Left - (float)ToMergin(frame).Right) / rectLines.Height);
       double ratioY = direction == TextDirection.Horizontal ?
-        ((rectangle.Height - (float)frame.Mergin.Top - (float)frame.Mergin.Bottom) / rectLines.Height) :
-        ((rectangle.Width - (float)frame.Mergin.Top - (float)frame.Mergin.Bottom) / rectLines.Width);
+        ((rectangle.Height - (float)ToMergin(frame).Top - (float)ToMergin(frame).Bottom) / rectLines.Height) :
+        ((rectangle.Width - (float)ToMergin(frame).Top - (float)ToMergin(frame).Bottom) / rectLines.Width);
       fontSize *= (ratioX <= ratioY ? ratioX : ratioY);
       fontSize = LimitFontSize(fontSize, true);
       font.SetFontSize(UnitType.Point, fontSize);
@@ -673,7 +672,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         }
         g.ScaleTransform(stretchX, stretchY);
         TextFrame clone = frame.Clone();
-        clone.TextAlignment = TextAlignment.Top;
+        clone.TextAlignment = TextAlignment.Left;
         LineCollection lines = CreateLineTextE(g, text, rectangle, drawFont, stringFormat, clone, stretchX, stretchY, spaceX, spaceY, config.FrameSizeToCharaSize);
 
         RectangleF rectLines = RectangleF.Empty;
@@ -690,8 +689,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       drawFont.Dispose();
       stringFormat.Dispose();
 
-      double ratioX = (rectangle.Width - (float)(frame.Mergin.Left + frame.Mergin.Right)) / rectLines.Width;
-      double ratioY = (rectangle.Height - (float)(frame.Mergin.Top + frame.Mergin.Bottom)) / rectLines.Height;
+      double ratioX = (rectangle.Width - (float)(ToMergin(frame).Left + ToMergin(frame).Right)) / rectLines.Width;
+      double ratioY = (rectangle.Height - (float)(ToMergin(frame).Top + ToMergin(frame).Bottom)) / rectLines.Height;
       // The width starts from half the em height, because FontWidth is stored as a half value. It
       // is scaled independently of the height, so the text fills the frame on both axes.
       double fontWidth = fontSize / 2;
@@ -904,13 +903,13 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       // that axis.
       float resizeRectL = ((frame.Direction == TextDirection.Horizontal) ? rectangle.Width : rectangle.Height);
       if (frame.Direction == TextDirection.Horizontal) {
-        resizeRectL -= ((float)frame._mergin.Left + (float)frame._mergin.Right); 
+        resizeRectL -= ((float)ToMergin(frame).Left + (float)ToMergin(frame).Right); 
       }
       else {
-        resizeRectL -= ((float)frame._mergin.Top + (float)frame._mergin.Bottom);
+        resizeRectL -= ((float)ToMergin(frame).Top + (float)ToMergin(frame).Bottom);
       }
       TextFrame woFrame = (TextFrame)frame.Clone();
-      woFrame.TextAlignment = TextAlignment.Top;
+      woFrame.TextAlignment = TextAlignment.Left;
       float resizeStrL = GetMaxLineLength(g, text, stringFormat, fontFamily, fontStyle, rectangle, woFrame, fontWidth, fontSize, config.FrameSizeToCharaSize);
       float resizeStrLChk = 0f;
       bool charSpaceSet = false;
@@ -1142,15 +1141,15 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
 
         // 描画する
         Drawing.LineCollection lines = new Drawing.LineCollection(frame.Direction, frame.LineAlignment);
-        right -= (float)frame.Mergin.Left;
-        right -= (float)frame.Mergin.Right;
-        bottom -= (float)frame.Mergin.Top;
-        bottom -= (float)frame.Mergin.Bottom;
+        right -= (float)ToMergin(frame).Left;
+        right -= (float)ToMergin(frame).Right;
+        bottom -= (float)ToMergin(frame).Top;
+        bottom -= (float)ToMergin(frame).Bottom;
         if (FrameSizeToCharaSize == false) {
-            if (rectangle.Width < (frame.Mergin.Left + frame.Mergin.Right)) {
+            if (rectangle.Width < (ToMergin(frame).Left + ToMergin(frame).Right)) {
                 return lines;
             }
-            if (rectangle.Height < (frame.Mergin.Top + frame.Mergin.Bottom)) {
+            if (rectangle.Height < (ToMergin(frame).Top + ToMergin(frame).Bottom)) {
                 return lines;
             }
         }
@@ -1228,7 +1227,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
                     switch (frame.Wrapping) {
                     case TextWrapping.None:     // 改行なし領域を超えても文字を配置
                         break;
-                    case TextWrapping.Wrap:     // 改行あり
+                    case TextWrapping.On:     // 改行あり
                         switch (frame.Direction) {
                         case TextDirection.Horizontal:
                             // Wrapping happens only when the overflow is over 0.001, so float
@@ -1237,7 +1236,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
                             if ((((drawLocation.X + regionBounds.Width) * stretchX) > right) &&
                               (((drawLocation.X + regionBounds.Width) * stretchX) - right > 0.001)) {   //右は有効でない
                                 Drawing.Line line = new Drawing.Line(targetString,
-                                    chars, rectangle, stretchX, stretchY, frame.Direction, frame.TextAlignment, frame.Mergin);
+                                    chars, rectangle, stretchX, stretchY, frame.Direction, frame.TextAlignment, ToMergin(frame));
                                 lines.Add(line);
                                 chars = new CollectionBase<Drawing.Character>();
                                 drawLocation.X = left;
@@ -1247,7 +1246,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
                         case TextDirection.VerticalLeft:
                             if (((drawLocation.Y + regionBounds.Height) * stretchY) > bottom) {         //下は有効でない
                                 Drawing.Line line = new Drawing.Line(targetString,
-                                    chars, rectangle, stretchX, stretchY, frame.Direction, frame.TextAlignment, frame.Mergin);
+                                    chars, rectangle, stretchX, stretchY, frame.Direction, frame.TextAlignment, ToMergin(frame));
                                 lines.Add(line);
                                 chars = new CollectionBase<Drawing.Character>();
                                 drawLocation.X -= lineSpaceX;
@@ -1287,7 +1286,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
             // blank lines in the line pitch.
             if (chars.Count >= 0) {
                 Drawing.Line line = new Drawing.Line(targetString,
-                    chars, rectangle, stretchX, stretchY, frame.Direction, frame.TextAlignment, frame.Mergin);
+                    chars, rectangle, stretchX, stretchY, frame.Direction, frame.TextAlignment, ToMergin(frame));
                 lines.Add(line);
                 chars = new CollectionBase<Drawing.Character>();
                 switch (frame.Direction) {
@@ -1314,7 +1313,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         }
         // Alignment is applied after all lines exist, because it needs the total extent of the
         // block.
-        lines.SetLineAlignment(rectangle, stretchX, stretchY, frame.Mergin);
+        lines.SetLineAlignment(rectangle, stretchX, stretchY, ToMergin(frame));
         return lines;
     }
 
@@ -1559,9 +1558,9 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
             }
         }
 
-        Drawing.Line line = new Drawing.Line(oldFamilyName + oldGivenName, chars, rectangle, stretchX, stretchY, frame.Direction, frame.TextAlignment, frame.Mergin);
+        Drawing.Line line = new Drawing.Line(oldFamilyName + oldGivenName, chars, rectangle, stretchX, stretchY, frame.Direction, frame.TextAlignment, ToMergin(frame));
         lines.Add(line);
-        lines.SetLineAlignment(rectangle, stretchX, stretchY, frame.Mergin);
+        lines.SetLineAlignment(rectangle, stretchX, stretchY, ToMergin(frame));
         return lines;
     }
 
@@ -1582,7 +1581,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       }
       ret.Width *= stretchX;
       ret.Height *= stretchY;
-      return ret;
+      return Drawing.ToSpecifiedUnit(this.RenderUnit, ret);
     }
 
 
@@ -2366,7 +2365,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       }
 
       TextFrame woFrame = (TextFrame)frame.Clone();
-      woFrame.TextAlignment = TextAlignment.Top;
+      woFrame.TextAlignment = TextAlignment.Left;
       float resizeStrL = GetMaxLineLengthOtf(g, text, stringFormat, fontFamily, fontStyle, rectangle, woFrame, fontWidth, fontSize, config.FrameSizeToCharaSize, ang, font, unit);
       float resizeStrLChk = 0;
       bool beIgrnore = false;
@@ -3298,7 +3297,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
   }
 
     public void ColorTableInsert(ref EvvoDex.Core.Common.Brush brush, string text) {
-      if (brush.Type == BrushType.SolidBrush) {
+      if (brush.Type == BrushType.Solid) {
         SolidBrush solidBrush = (SolidBrush)brush;
         if (solidBrush.IsColorTable && InsertColortable != null) {
           // Table-bound colours default to black. The table's default colour is used only when
@@ -3319,7 +3318,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           return;
         }
       }
-      else if (brush.Type == BrushType.HatchBrush) {
+      else if (brush.Type == BrushType.Hatch) {
         HatchBrush hatchBrush = (HatchBrush)brush;
         if (hatchBrush.ForeIsTable == true) {
           hatchBrush.ForegroundColor = EvvoDex.Core.Common.Color.FromArgb(System.Drawing.Color.Black.ToArgb());
@@ -3351,10 +3350,10 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         }
 
       }
-      else if (brush.Type == BrushType.TextureBrush) {
+      else if (brush.Type == BrushType.Image) {
         return;
       }
-      else if (brush.Type == BrushType.GradientBrush) {
+      else if (brush.Type == BrushType.Gradient) {
         GradientBrush gradientBrush = (GradientBrush)brush;
         if (text != null && text != string.Empty) {
           for (int i = 0; i < gradientBrush.Colors.Length; i++) {
@@ -3375,7 +3374,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
     }
 
     public void ColorTableInsert(ref EvvoDex.Core.Common.Brush brush, string text, ArrayList FieldNames, ArrayList FieldDatas) {
-      if (brush.Type == BrushType.SolidBrush) {
+      if (brush.Type == BrushType.Solid) {
         SolidBrush solidBrush = (SolidBrush)brush;
         if (solidBrush.IsColorTable == true) {
           solidBrush.Color = EvvoDex.Core.Common.Color.FromArgb(System.Drawing.Color.Black.ToArgb());
@@ -3406,7 +3405,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           return;
         }
       }
-      else if (brush.Type == BrushType.HatchBrush) {
+      else if (brush.Type == BrushType.Hatch) {
         HatchBrush hatchBrush = (HatchBrush)brush;
         if (hatchBrush.ForeIsTable == true) {
           hatchBrush.ForegroundColor = EvvoDex.Core.Common.Color.FromArgb(System.Drawing.Color.Black.ToArgb());

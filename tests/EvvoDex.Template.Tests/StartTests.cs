@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using EvvoDex.Template;
+using EvvoDex.Template.Documents;
+using Xunit;
+
+namespace EvvoDex.Template.Tests
+{
+    /// <summary>
+    /// Start (job 1, 2): the main window as Program.Main builds it, its Load, the command-line
+    /// open, and the user settings written at exit. Needs an X display (xvfb-run).
+    /// </summary>
+    public class StartTests
+    {
+        static StartTests()
+        {
+            // The user settings and temporary folders go to a folder of their own, not to the
+            // home of whoever runs the tests.
+            string home = Path.Combine(Path.GetTempPath(), "evvo-start-tests");
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            FieldInfo field = typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            return (T)field.GetValue(target);
+        }
+
+        private static object Call(object target, string name, params object[] args)
+        {
+            foreach (MethodInfo method in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+            {
+                if (method.Name == name && method.GetParameters().Length == args.Length)
+                {
+                    return method.Invoke(target, args);
+                }
+            }
+            throw new MissingMethodException(name);
+        }
+
+        /// <summary>Builds the main window the way Program.Main does and runs its Load.</summary>
+        private static MainForm StartMainForm()
+        {
+            UserSettings.LoadSettings();
+            MainForm form = new MainForm();
+            Call(form, "OnLoad", EventArgs.Empty);
+            return form;
+        }
+
+        [Fact]
+        public void Load_ShowsOneFormWithAnEmptyPageOfTheDefaultPaper()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                TabControl tabControl = Field<TabControl>(form, "tabControl");
+                Document document = Field<Document>(form, "_document");
+
+                Assert.Equal(1, tabControl.TabCount);
+                Assert.NotNull(document);
+                Assert.Single(document.Pages);
+                ViewHost viewHost = tabControl.TabPages[0].Controls[0] as ViewHost;
+                Assert.NotNull(viewHost);
+                Assert.Same(document.Pages[0], viewHost.Page);
+                Assert.Equal(document.Pages[0].Name, tabControl.TabPages[0].Text);
+                Assert.Empty(viewHost.CurLayout.PartsList);
+
+                Paper defaultPaper = new Paper();
+                Assert.Equal(defaultPaper.Width, document.Pages[0].Paper.Width);
+                Assert.Equal(defaultPaper.Length, document.Pages[0].Paper.Length);
+                Assert.False(document.IsModified);
+            }
+        }
+
+        [Fact]
+        public void OpenDocumentFile_OpensTheSavedDocumentWithItsForms()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "evvo-start-" + Guid.NewGuid().ToString("N") + Files.GetDocExtension());
+            try
+            {
+                using (MainForm form = StartMainForm())
+                {
+                    Document document = Field<Document>(form, "_document");
+                    Page second = new Page();
+                    second.Name = "二面";
+                    document.Pages.Add(second);
+                    Assert.True(Files.SaveDocumentFile(path, document));
+                }
+                // Checked without the window first: a file that does not read back would stop
+                // OpenDocumentFile at its error message box.
+                Assert.NotNull(Files.LoadDocumentFile(path));
+
+                using (MainForm form = StartMainForm())
+                {
+                    object result = Call(form, "OpenDocumentFile", path);
+
+                    Assert.Equal("Success", result.ToString());
+                    Document document = Field<Document>(form, "_document");
+                    TabControl tabControl = Field<TabControl>(form, "tabControl");
+                    Assert.Equal(path, document.PathName);
+                    Assert.Equal(2, tabControl.TabCount);
+                    Assert.Equal("二面", tabControl.TabPages[1].Text);
+                    Assert.Contains(Path.GetFileName(path), form.Text);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void EveryResourceAndSettingTheProgramNamesCanBeRead()
+        {
+            // Strings, bitmaps and icons come from Resources.resx through the preserialized
+            // reader; the settings turn their default strings into numbers and enum members.
+            foreach (PropertyInfo property in typeof(EvvoDex.Template.Properties.Resources).GetProperties(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+            {
+                if (property.PropertyType == typeof(string) || property.PropertyType == typeof(System.Drawing.Bitmap) || property.PropertyType == typeof(System.Drawing.Icon))
+                {
+                    Assert.True(property.GetValue(null) != null, property.Name);
+                }
+            }
+            foreach (PropertyInfo property in typeof(EvvoDex.Template.Properties.Settings).GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+            {
+                Assert.True(property.GetValue(EvvoDex.Template.Properties.Settings.Default) != null, property.Name);
+            }
+        }
+
+        [Fact]
+        public void ClosingTheWindow_StoresTheWindowStateInTheSavedUserSettings()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                form.Bounds = new System.Drawing.Rectangle(10, 20, 900, 650);
+                UserSettings.Current.GuideStyle = EvvoDex.Core.Common.DashStyle.Dash;
+                Call(form, "OnFormClosing", new FormClosingEventArgs(CloseReason.UserClosing, false));
+            }
+            // Program.Main saves after Application.Run returns.
+            Assert.True(UserSettings.Current.Save());
+
+            UserSettings.LoadSettings();
+            Assert.Equal(new System.Drawing.Rectangle(10, 20, 900, 650), UserSettings.Current.WindowBounds);
+            // Enum values come back too (Mono's SoapFormatter would turn an enum into its first member).
+            Assert.Equal(EvvoDex.Core.Common.DashStyle.Dash, UserSettings.Current.GuideStyle);
+        }
+    }
+}
