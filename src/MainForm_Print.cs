@@ -240,7 +240,7 @@ namespace EvvoDex.Template
                 _toolManager.DoUndo = false;
             }
             // プレビューから開始するためにモードを切り替える
-            AppShareCommand.scene = RenderScene.Render;
+            AppShareCommand.scene = RenderScene.Default;
 
             #region 印刷を中止するケース
 
@@ -809,7 +809,7 @@ namespace EvvoDex.Template
             }
 
             //モードを切り替えないとコントロールの選択オブジェクトが正しく書き込まれない
-            AppShareCommand.scene = RenderScene.Render;
+            AppShareCommand.scene = RenderScene.Default;
             AppShareCommand.from = material.From;
 
             // 印刷設定されているプリンター名とプリンター設定で印刷しているプリンター名が異なる場合

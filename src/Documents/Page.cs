@@ -552,7 +552,7 @@ namespace EvvoDex.Template.Documents
 
             this.drawing = Drawing.Instance;
             this.printSettingOption = printOption;
-            this.scene = RenderScene.Render;
+            this.scene = RenderScene.Default;
             // realIndex is a shared static. Later steps read it as the current record or label
             // index (frame page index, numbering, history), so it must be set before any drawing.
             AppShareCommand.realIndex = baseFramePageIndex;
@@ -710,7 +710,7 @@ namespace EvvoDex.Template.Documents
         {
             this.drawing = Drawing.Instance;
             this.printSettingOption = printOption;
-            this.scene = RenderScene.Render;
+            this.scene = RenderScene.Default;
             AppShareCommand.realIndex = baseFramePageIndex;
             this.isContinuePrint = dataCount > 0;
 

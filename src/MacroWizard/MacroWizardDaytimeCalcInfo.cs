@@ -73,7 +73,7 @@ namespace EvvoDex.Template.MacroWizard
         public List<string> DbFluctuationField = new List<string>();
 
         /// <summary>出力書式</summary>
-        public string OutputFormat = string.Empty;
+        public string OutputFormat;
         /// <summary>出力書式を使うかどうか</summary>
         public bool OutputFormatFlag;
         /// <summary>和暦表示</summary>

@@ -560,7 +560,7 @@ namespace EvvoDex.Template.Printing
 				return rst;
 			}
             // Set only after every check has passed and before registration.
-            AppShareCommand.scene = RenderScene.Render;
+            AppShareCommand.scene = RenderScene.Default;
             Regist(type);
             return true;
             
@@ -959,7 +959,7 @@ namespace EvvoDex.Template.Printing
                 {
                     return;
                 }
-                AppShareCommand.scene = RenderScene.Render;
+                AppShareCommand.scene = RenderScene.Default;
                 DialogResult = DialogResult.OK;
                 Close();
             }

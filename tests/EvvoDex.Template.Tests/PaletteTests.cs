@@ -16,7 +16,8 @@ namespace EvvoDex.Template.Tests
 {
     /// <summary>
     /// The property palette (job 13): selecting parts in the main window fills the palette with the
-    /// program's hosts, and edits made in a host reach the part. Needs an X display (xvfb-run).
+    /// program's hosts, and edits made in a host reach the part; the colour palette (job 26).
+    /// Needs an X display (xvfb-run).
     /// Runs in the "Drawing" collection: Mono's WinForms and printer list are not thread-safe.
     /// </summary>
     [Collection("Drawing")]
@@ -152,6 +153,32 @@ namespace EvvoDex.Template.Tests
                 text.Selected = false;
                 barcode.Selected = false;
                 Assert.IsType<PaperProperty>(Assert.Single(palette.Controls.Cast<Control>()));
+            }
+        }
+
+        [Fact]
+        public void EditedPaletteIsSavedAndReachesTheColourPickers()
+        {
+            // Job 26: the palette dialog saves through ColorPalette.Save; the next start loads the
+            // user's file, and open fill panels take the new colours at once.
+            ColorPalette.Load();
+            using (SolidBrushPanel panel = new SolidBrushPanel(PropertyManager.System_Drawing_Color_Array))
+            {
+                System.Drawing.Color[] colors = (System.Drawing.Color[])ColorPalette.Current.Colors.Clone();
+                colors[0] = System.Drawing.Color.FromArgb(12, 34, 56);
+                try
+                {
+                    ColorPalette.Save(new ColorPalette(colors, new System.Drawing.Size(8, 5)));
+                    ColorPalette.Load();
+                    Assert.Equal(colors[0].ToArgb(), ColorPalette.Current.Colors[0].ToArgb());
+                    Assert.Equal(new System.Drawing.Size(8, 5), ColorPalette.Current.DisplaySize);
+                    Assert.Same(ColorPalette.Current.Colors, Find<ColorPickerButton>(panel).Colors);
+                }
+                finally
+                {
+                    File.Delete(ColorPalette.UserPathName);
+                    ColorPalette.Load();
+                }
             }
         }
     }

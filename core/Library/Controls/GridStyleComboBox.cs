@@ -75,7 +75,7 @@ namespace EvvoDex.Library.Controls
         /// </summary>
         protected override void OnMeasureItem(MeasureItemEventArgs e)
         {
-            e.ItemHeight = Math.Max(e.ItemHeight, 20);
+            e.ItemHeight = Math.Max(e.ItemHeight, this.Font.Height + 2);
             base.OnMeasureItem(e);
         }
 
