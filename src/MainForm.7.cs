@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Documents;
 using EvvoDex.Template.Printing;
@@ -139,6 +140,11 @@ namespace EvvoDex.Template
         /// </summary>
         protected virtual void OnFileNew()
         {
+            // 無題のドキュメントは新しいドキュメントに置き換わるので、変更があれば保存を確認する
+            if (this._document != null && Path.GetExtension(this._document.PathName) == string.Empty && !this.ConfirmSaveDoc())
+            {
+                return;
+            }
             // 表示中のドキュメントはバインダーに退避する
             if (this._document != null)
             {
@@ -149,7 +155,9 @@ namespace EvvoDex.Template
 
             this._document = new Document();
             this._document.Name = Resources.DocumentTitle;
-            this._document.FrameTable = this._frameTable;
+            // 新しいドキュメントは内部データベースの空の表から始める
+            this._document.DbLinkType = DBLink.NONE.ToString();
+            this.SetDocumentTable(this._document);
             AppShareCommand.activeDoc = this._document;
             AppShareCommand.nowDoc = this._document;
 
@@ -220,6 +228,7 @@ namespace EvvoDex.Template
             this._document = doc;
             AppShareCommand.activeDoc = this._document;
             AppShareCommand.nowDoc = this._document;
+            this.SetDocumentTable(doc);
             for (int i = 0; i < doc.Pages.Count; i++)
             {
                 this.InsertTabPage(i, doc.Pages[i], 0);
@@ -227,6 +236,23 @@ namespace EvvoDex.Template
             this.AddDocument(this._document);
             this.AfterDocReading(doc, pathName);
             return DocOpenResult.Success;
+        }
+
+        /// <summary>
+        /// ドキュメントの差し込みデータの表をデータウィンドウに表示します（表のないドキュメントは空の表）。
+        /// </summary>
+        /// <param name="doc">表示するドキュメント</param>
+        private void SetDocumentTable(Document doc)
+        {
+            if (this._frameTable != null)
+            {
+                this._frameTable.PageIndexChanged -= this.dataWindow_RowChanged;
+            }
+            doc.FrameTable = this._frameTable = (doc.FrameTable != null) ? doc.FrameTable : new FrameTable();
+            this._frameTable.PageIndexChanged += this.dataWindow_RowChanged;
+            this._dataWindow.ActiveDocument = doc;
+            this._dataWindow.Table = this._frameTable;
+            this._dataWindow.ColmunsNameList();
         }
 
         /// <summary>

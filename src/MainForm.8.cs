@@ -43,7 +43,7 @@ namespace EvvoDex.Template
             using (OpenFileDialog dialog = new OpenFileDialog())
             {
                 dialog.Title = Resources.DialogOpenDocumentTitle;
-                dialog.Filter = (Program.pType == PRODUCT_TYPE.CARD_SE || Program.pType == PRODUCT_TYPE.CARD_LITE) ? Resources.DialogOpenCDocumentFilter : Resources.DialogOpenLDocumentFilter;
+                dialog.Filter = Files.GetOpenFilter();
                 if (Directory.Exists(UserSettings.Current.InitialDirectory))
                 {
                     dialog.InitialDirectory = UserSettings.Current.InitialDirectory;
@@ -63,10 +63,17 @@ namespace EvvoDex.Template
         protected virtual bool OnFileSaveAs(DOC_TYPE code)
         {
             string pathName = this.SelectSavePath(this._document);
-            if (pathName == null)
-            {
-                return false;
-            }
+            return pathName != null && this.SaveAs(code, pathName);
+        }
+
+        /// <summary>
+        /// 表示中のドキュメントを指定のファイルに保存します。
+        /// </summary>
+        /// <param name="code">保存の種類</param>
+        /// <param name="pathName">保存先</param>
+        /// <returns>保存できたとき true</returns>
+        private bool SaveAs(DOC_TYPE code, string pathName)
+        {
             string oldPath = this._document.PathName;
             this.SetSavePath(this._document, pathName);
             // The save itself is OnFileSave's, which writes over a file that exists.
@@ -115,7 +122,7 @@ namespace EvvoDex.Template
             using (SaveFileDialog dialog = new SaveFileDialog())
             {
                 dialog.Title = Resources.DialogSaveDocumentTitle;
-                dialog.Filter = (Program.pType == PRODUCT_TYPE.CARD_SE || Program.pType == PRODUCT_TYPE.CARD_LITE) ? Resources.DialogSaveCDocumentFilter : Resources.DialogSaveLDocumentFilter;
+                dialog.Filter = Files.GetSaveFilter();
                 dialog.FileName = doc.Name;
                 string dir = string.IsNullOrEmpty(doc.PathName) ? UserSettings.Current.InitialDirectory : Path.GetDirectoryName(doc.PathName);
                 if (Directory.Exists(dir))
@@ -136,7 +143,7 @@ namespace EvvoDex.Template
         private void SetSavePath(Document doc, string pathName)
         {
             doc.PathName = pathName;
-            doc.Name = Path.GetFileNameWithoutExtension(pathName);
+            doc.Name = Path.GetFileName(pathName);
             doc.ReadOnly = false;
             if (File.Exists(pathName))
             {
@@ -160,7 +167,7 @@ namespace EvvoDex.Template
                 info.Delete();
             }
             doc.PathName = oldPath;
-            doc.Name = string.IsNullOrEmpty(oldPath) ? Resources.DocumentTitle : Path.GetFileNameWithoutExtension(oldPath);
+            doc.Name = string.IsNullOrEmpty(oldPath) ? Resources.DocumentTitle : Path.GetFileName(oldPath);
             this.SetTitle();
         }
 
@@ -190,26 +197,9 @@ namespace EvvoDex.Template
             {
                 return true;
             }
-            bool modified = this._document.IsModified || this._dataWindow.DataIsModified || this._toolManager.IsModified
-                || (this.ActiveViewHost != null && this.ActiveViewHost.IsModified);
-            if (modified)
+            if (!this.ConfirmSaveDoc())
             {
-                DialogResult result = MessageBox.Show(this, string.Format(Resources.Message_SaveFile, this._document.Name),
-                    Resources.Message_Confirmation, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                if (result == DialogResult.Cancel)
-                {
-                    return false;
-                }
-                if (result == DialogResult.Yes)
-                {
-                    string oldPath = this._document.PathName;
-                    bool saved = this._document.ReadOnly ? this.OnFileSaveAs(DOC_TYPE.COPY_SE) : this.OnFileSave(DOC_TYPE.SE);
-                    if (!saved)
-                    {
-                        return false;
-                    }
-                    this.RemoveBinderDoc(oldPath);
-                }
+                return false;
             }
             int index = this.binder.GetDocIndex(this._document);
             this.RemoveBinderDoc(this._document.PathName);
@@ -222,6 +212,31 @@ namespace EvvoDex.Template
             else
             {
                 this.OnFileNew();
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 表示中のドキュメントに変更があれば、保存するかを確認します。
+        /// </summary>
+        /// <returns>続けてよいとき true（キャンセル時 false）</returns>
+        private bool ConfirmSaveDoc()
+        {
+            bool modified = this._document.IsModified || this._dataWindow.DataIsModified || this._toolManager.IsModified
+                || (this.ActiveViewHost != null && this.ActiveViewHost.IsModified);
+            if (modified)
+            {
+                DialogResult result = MessageBox.Show(this, string.Format(Resources.Message_SaveFile, this._document.Name),
+                    Resources.Message_Confirmation, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (result == DialogResult.Cancel)
+                {
+                    return false;
+                }
+                // Save As takes the old entry out of the binder itself.
+                if (result == DialogResult.Yes && !(this._document.ReadOnly ? this.OnFileSaveAs(DOC_TYPE.COPY_SE) : this.OnFileSave(DOC_TYPE.SE)))
+                {
+                    return false;
+                }
             }
             return true;
         }
@@ -246,16 +261,18 @@ namespace EvvoDex.Template
             this._document = stored.Clone();
             AppShareCommand.activeDoc = this._document;
             AppShareCommand.nowDoc = this._document;
-            this._frameTable = (this._document.FrameTable != null) ? this._document.FrameTable : new FrameTable();
-            this._dataWindow.ActiveDocument = this._document;
-            this._dataWindow.Table = this._frameTable;
+            this.SetDocumentTable(this._document);
             for (int i = 0; i < this._document.Pages.Count; i++)
             {
                 this.InsertTabPage(i, this._document.Pages[i], 0);
             }
             this.DocItemUpdate(this._document);
             this.AfterDocReading(this._document, this._document.PathName);
-            this.SetTitle();
+            // AfterDocReading clears the modified flags; the document keeps those it was put away with.
+            this._document.IsModified = stored.IsModified;
+            this._dataWindow.DataIsModified = stored.DbModified;
+            this._toolManager.IsModified = stored.TmModified;
+            this.ActiveViewHost.IsModified = stored.AvhModified;
         }
 
         /// <summary>
@@ -509,8 +526,25 @@ namespace EvvoDex.Template
             else if (sender == this.menuImportBackGround) toolEvent = ToolEvent.ImportBackGround;
             if (toolEvent != ToolEvent.None && this.ActiveViewHost != null)
             {
-                this.SetTool(toolEvent, null);
+                this.SetTool(toolEvent, this.ImportToolParam(toolEvent));
             }
+        }
+
+        /// <summary>
+        /// 挿入ツールに渡すパラメータ：差し込み枠は表と文字の配置バランス（OTF 文字はフォントも）、ナンバリングはページ制御情報
+        /// </summary>
+        private object ImportToolParam(ToolEvent toolEvent)
+        {
+            if (toolEvent == ToolEvent.ImportNumber)
+            {
+                return this._framePages;
+            }
+            List<object> param = new List<object>(new object[] { this._frameTable, this._nameBalanceTable });
+            if (toolEvent == ToolEvent.ImportOtfText)
+            {
+                param.Add(this._otfSup);
+            }
+            return param;
         }
 
         /// <summary>
@@ -817,14 +851,12 @@ namespace EvvoDex.Template
         private void MoveForm(int source, int index)
         {
             if (source == index) return;
-            TabPage tabPage = this.tabControl.TabPages[source];
             Page page = this._document.Pages[source];
-            // The tab is taken out without disposing its view, then put back at the new place.
-            this.tabControl.TabPages.Remove(tabPage);
-            this.tabControl.TabPages.Insert(index, tabPage);
-            this._document.Pages.Remove(page);
+            this._document.Pages.RemoveAt(source);
             this._document.Pages.Insert(index, page);
-            this.tabControl.SelectedTab = tabPage;
+            // Mono's TabControl cannot take the selected tab out and keep it; the tab is made anew.
+            this.RemoveTabPage(this.tabControl.TabPages[source]);
+            this.tabControl.SelectedTab = this.InsertTabPage(index, page, 0);
             this._document.IsModified = true;
         }
 

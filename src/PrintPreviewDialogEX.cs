@@ -172,6 +172,7 @@ namespace EvvoDex.Template
 		private void ReplaceToolBar() {
 			PrintPreviewControl preview = this.PrintPreviewControl;
 			this.Controls.Clear();
+			preview.Dock = DockStyle.Fill;
 			this.Controls.Add(preview);
 			ToolStrip tstrip = new ToolStrip();
 			tstrip.GripStyle = ToolStripGripStyle.Hidden;

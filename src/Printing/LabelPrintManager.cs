@@ -79,8 +79,7 @@ namespace EvvoDex.Template.Printing
             {
                 return true;
             }
-            PaperSize size = this.GetPaperSize(paper);
-            if (size.Kind != PaperKind.Custom)
+            if (this.FindPaperSize(paper) != null)
             {
                 return true;
             }

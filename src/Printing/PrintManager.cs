@@ -788,6 +788,21 @@ namespace EvvoDex.Template.Printing
         /// </summary>
         protected PaperSize GetPaperSize(Paper paper)
         {
+            PaperSize size = this.FindPaperSize(paper);
+            if (size == null)
+            {
+                size = new PaperSize(paper.ProductName,
+                    (int)Math.Round(UnitTypeConverter.ToValue(UnitType.Inch, paper.Unit, paper.Width) * 100),
+                    (int)Math.Round(UnitTypeConverter.ToValue(UnitType.Inch, paper.Unit, paper.Length) * 100));
+            }
+            return size;
+        }
+
+        /// <summary>
+        /// 用紙と同じ大きさのプリンターの用紙サイズ。無ければnull
+        /// </summary>
+        protected PaperSize FindPaperSize(Paper paper)
+        {
             int width = (int)Math.Round(UnitTypeConverter.ToValue(UnitType.Inch, paper.Unit, paper.Width) * 100);
             int height = (int)Math.Round(UnitTypeConverter.ToValue(UnitType.Inch, paper.Unit, paper.Length) * 100);
             try
@@ -804,7 +819,7 @@ namespace EvvoDex.Template.Printing
             catch (InvalidPrinterException)
             {
             }
-            return new PaperSize(paper.ProductName, width, height);
+            return null;
         }
 
         /// <summary>

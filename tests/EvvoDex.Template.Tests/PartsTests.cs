@@ -314,6 +314,8 @@ namespace EvvoDex.Template.Tests
                     {
                         File.Delete(path);
                         Assert.True(Files.SaveDocumentFile(path, document));
+                        // The SOAP file is XML; the binary one is not.
+                        Assert.Equal(path.EndsWith(".old"), File.ReadAllBytes(path)[0] == (byte)'<');
                         Document loaded = Files.LoadDocumentFile(path);
                         Assert.NotNull(loaded);
 
