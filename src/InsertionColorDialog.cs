@@ -36,7 +36,6 @@ namespace EvvoDex.Template
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Font = new Font("MS UI Gothic", 9F);
             this.ClientSize = new Size(380, 470);
 
             this.AddLabel("テーブル(&T):", 12, 15);
@@ -123,8 +122,10 @@ namespace EvvoDex.Template
         private void InsertionColorDialog_Load(object sender, EventArgs e)
         {
             this.fieldComboBox.Items.Add(string.Empty);
-            foreach (string name in this.ColumnNames)
+            // 制御列(印刷対象、ID、印刷部数)は差し込みデータの項目ではない
+            for (int i = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.ControlColumns; i < this.ColumnNames.Length; i++)
             {
+                string name = this.ColumnNames[i];
                 if (!string.IsNullOrEmpty(name) && !this.fieldComboBox.Items.Contains(name))
                 {
                     this.fieldComboBox.Items.Add(name);

@@ -564,7 +564,7 @@ namespace EvvoDex.Template
             else if (sender == this.menuLayoutFlipY) this.OnLayoutFlipY();
             else if (sender == this.menuLayoutCenterX) this.OnLayoutCenterX();
             else if (sender == this.menuLayoutCenterY) this.OnLayoutCenterY();
-            else if (sender == this.menuLayoutCenterXY) { this.OnLayoutCenterX(); this.OnLayoutCenterY(); }
+            else if (sender == this.menuLayoutCenterXY) this.OnLayoutCenterXY();
             else if (sender == this.menuLayoutMoveLeft) this.OnLayoutMoveLeft();
             else if (sender == this.menuLayoutMoveCenter) this.OnLayoutMoveCenter();
             else if (sender == this.menuLayoutMoveRight) this.OnLayoutMoveRight();

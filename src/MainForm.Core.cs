@@ -1008,7 +1008,8 @@ namespace EvvoDex.Template
                     throw new NotSupportedException(ActiveViewHost.OriginType.ToString());
             }
 
-            return paperRect;
+            // Parts are placed in their own unit (the drawing's output unit), not in millimetres.
+            return UnitTypeConverter.ToRect(PartsBase.DefaultUnit, EvvoDex.Core.Common.UnitType.Mm, paperRect);
         }
 
         #endregion /* 配置メニュー */

@@ -1176,7 +1176,7 @@ namespace EvvoDex.Template
         private void SetPaperType(PrintMaterial material)
         {
             // 印刷形態判定（単票or連続）
-            if (_document.Pages[0].Paper.SurfacesType != PaperType.Normal)
+            if (_document.Pages[0].Paper.SurfacesType != SurfacesType.Ordinary)
             {
                 material.Mode = AppMode.MultiPaper;
 

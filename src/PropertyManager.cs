@@ -370,8 +370,15 @@ namespace EvvoDex.Template
 			{
 				return;
 			}
-			string[] columnNames = (this._toolManager != null && this._toolManager.GridView != null)
+			string[] headers = (this._toolManager != null && this._toolManager.GridView != null)
 				? this._toolManager.GridView.ColumnNames : new string[0];
+			// 差し込み列の一覧はデータ列だけを「番号: 列名」で並べる（一覧の位置 = 列番号 - 最初のデータ列）
+			int first = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex;
+			string[] columnNames = new string[Math.Max(0, headers.Length - first)];
+			for (int i = 0; i < columnNames.Length; i++)
+			{
+				columnNames[i] = string.Format("{0}: {1}", i + 1, PrintCommonMethod.RejectColmunHeader(headers[i + first]));
+			}
 			if (this._current == this._barcodeProperty)
 			{
 				this._barcodeProperty.InitializeCommon(frame, columnNames);

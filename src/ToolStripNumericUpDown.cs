@@ -39,6 +39,15 @@ namespace EvvoDex.Template
 			}
 		}
 
+		/// <summary>
+		/// .NET の NumericUpDown と同じく、最大値の桁数が入る幅を推奨サイズにします（Mono は幅 20 を返します）。
+		/// </summary>
+		public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize)
+		{
+			System.Drawing.Size text = TextRenderer.MeasureText(NumericUpDown.Maximum.ToString("0") + "0", NumericUpDown.Font);
+			return new System.Drawing.Size(text.Width + SystemInformation.VerticalScrollBarWidth + Padding.Horizontal, NumericUpDown.PreferredHeight + Padding.Vertical);
+		}
+
 		protected override void OnSubscribeControlEvents(Control control)
 		{
 			base.OnSubscribeControlEvents(control);

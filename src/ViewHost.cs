@@ -717,6 +717,8 @@ namespace EvvoDex.Template
 
 			System.Drawing.Graphics g = this._pageView.GetGraphics();
 			IntPtr hDC = g.GetHdc();
+			try
+			{
 			// GDI draw mode 6 is R2_NOT, so every pixel under the line is inverted. Drawing the
 			// same rectangle a second time restores the pixels, which is how the rubber-band frame
 			// is erased.
@@ -732,6 +734,12 @@ namespace EvvoDex.Template
 			LineTo( hDC, r.Left, r.Bottom );
 			MoveToEx( hDC, r.Left, r.Bottom, IntPtr.Zero );
 			LineTo( hDC, r.Left, r.Top );
+			}
+			catch( TypeLoadException )
+			{
+				// Without gdi32 (Mono) the desktop inverts the frame; drawn twice it is erased the same way.
+				ControlPaint.DrawReversibleFrame( this._pageView.RectangleToScreen( r ), System.Drawing.Color.White, FrameStyle.Thick );
+			}
 
 			// The HDC must be released before the Graphics is handed back, because a Graphics
 			// cannot be used or disposed while its HDC is held.

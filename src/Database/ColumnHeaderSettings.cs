@@ -31,7 +31,6 @@ namespace EvvoDex.Template.Database
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Font = new Font("MS UI Gothic", 9F);
             this.ClientSize = new Size(330, 80);
 
             Label label = new Label();

@@ -53,7 +53,6 @@ namespace EvvoDex.Template.Database
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.Font = new Font("MS UI Gothic", 9F);
 
             this.AddRow("検索する文字列(&N):", this.searchWordComboBox, "searchWordComboBox");
             this.searchWordComboBox.TextChanged += new EventHandler(this.searchWordComboBox_TextChanged);
@@ -87,8 +86,9 @@ namespace EvvoDex.Template.Database
             this.downRadioButton.Location = new Point(80, 16);
             this.downRadioButton.AutoSize = true;
             this.downRadioButton.Checked = true;
-            directionGroupBox.Controls.Add(this.upRadioButton);
+            // 「下へ」を前に置く（Mono は AutoSize のラジオボタンを縮めないので「上へ」の幅が「下へ」に重なる）
             directionGroupBox.Controls.Add(this.downRadioButton);
+            directionGroupBox.Controls.Add(this.upRadioButton);
             this.Controls.Add(directionGroupBox);
             this.nextTop += 48;
 

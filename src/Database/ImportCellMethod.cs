@@ -35,7 +35,6 @@ namespace EvvoDex.Template.Database
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Font = new Font("MS UI Gothic", 9F);
             this.ClientSize = new Size(220, 110);
 
             this.rightRadioButton.Name = "rightRadioButton";

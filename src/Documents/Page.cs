@@ -1032,7 +1032,7 @@ namespace EvvoDex.Template.Documents
                                     // location turns them into sheet coordinates on the clone
                                     // only.
                                     RectD bounds = drawParts.Bounds;
-                                    bounds.Offset(location);
+                                    bounds.Offset(UnitTypeConverter.ToRect(drawParts.Unit, this.PaperUnit, new RectD(location, SizeD.Empty)).Location);
                                     drawParts.Bounds = bounds;
                                     drawParts.Render(drawingObject);
                                     if (frameTable != null)
@@ -1135,7 +1135,7 @@ namespace EvvoDex.Template.Documents
             #endregion
 
             RectD bounds = drawParts.Bounds;
-            bounds.Offset(location);
+            bounds.Offset(UnitTypeConverter.ToRect(drawParts.Unit, this.PaperUnit, new RectD(location, SizeD.Empty)).Location);
             drawParts.Bounds = bounds;
             this.partsRender(drawingObject, drawParts);
             drawParts.Dispose();

@@ -972,7 +972,7 @@ namespace EvvoDex.Template.Printing
         private bool FixPaperPrintLimit()
         {
             // Everyforms paper has no restriction.
-            if (this.doc.Pages[0].Paper.SurfacesType == FormMultiCuttingKind.Everyforms)
+            if (this.doc.Pages[0].Paper.SurfacesType == SurfacesType.Ordinary)
             {
                 return true;
             }
@@ -1062,7 +1062,7 @@ namespace EvvoDex.Template.Printing
             {
                 // Per-record counts are merged into SheetNumList only on Everyforms paper. Other
                 // paper keeps the list unchanged.
-                if (this.pdA.PManager.ActivePaper.SurfacesType == FormMultiCuttingKind.Everyforms)
+                if (this.pdA.PManager.ActivePaper.SurfacesType == SurfacesType.Ordinary)
                 {
                     if (this.perRecordCopiesCheckBox.Checked)
                     {
@@ -1841,7 +1841,7 @@ namespace EvvoDex.Template.Printing
 
             // On multi-up paper the form choice and the per-record and range settings are cleared
             // first, then the message is shown every time the dialog opens.
-            if (this.pdA.PManager.PrintingDocument.Pages[0].Paper.SurfacesType != FormMultiCuttingKind.Everyforms)
+            if (this.pdA.PManager.PrintingDocument.Pages[0].Paper.SurfacesType != SurfacesType.Ordinary)
             {
                 FormPrintLimitter();
                 CopiesLimitter();

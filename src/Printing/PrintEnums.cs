@@ -225,28 +225,6 @@ namespace EvvoDex.Template
         /// </summary>
         CUT_INJOB_CUTINRECORD = 7
     }
-
-    /// <summary>
-    /// 用紙の面付け種別（Paper.SurfacesType の値）
-    /// </summary>
-    public static class PaperType
-    {
-        /// <summary>
-        /// 単票用紙
-        /// </summary>
-        public const int Normal = 0;
-    }
-
-    /// <summary>
-    /// 多面付けのカット種別（Paper.SurfacesType の値）
-    /// </summary>
-    public static class FormMultiCuttingKind
-    {
-        /// <summary>
-        /// 1枚1フォームの用紙
-        /// </summary>
-        public const int Everyforms = 0;
-    }
 }
 
 namespace EvvoDex.Template.Common

@@ -5142,6 +5142,8 @@ namespace EvvoDex.Template.Tools
             IntPtr hPen;
             IntPtr hOldPen;
             
+            try
+            {
             hPen = CreatePen(PS_DOT, 0, ((uint)System.Drawing.ColorTranslator.ToWin32(System.Drawing.Color.Blue)));
             hOldPen = SelectObject(hdc, hPen);
             // The not-XOR raster mode makes each draw reversible: drawing the same rectangle a
@@ -5159,6 +5161,12 @@ namespace EvvoDex.Template.Tools
             
             SelectObject(hdc, hOldPen);
             DeleteObject(hPen);	
+            }
+            catch (TypeLoadException)
+            {
+                // Without gdi32 (Mono) the desktop inverts the frame; drawn twice it is erased the same way.
+                ControlPaint.DrawReversibleFrame(Manager.ViewControl.RectangleToScreen(r), System.Drawing.Color.White, System.Windows.Forms.FrameStyle.Dashed);
+            }
 			g.ReleaseHdc(hdc);
         }
         #endregion

@@ -143,7 +143,7 @@ namespace EvvoDex.Core.Common
 		{
 			if (_updateCount == 0)
 			{
-				OnChanging(sender, e);
+				OnChanging(this, e);
 			}
 		}
 

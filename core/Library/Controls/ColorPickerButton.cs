@@ -243,7 +243,7 @@ namespace EvvoDex.Library.Controls
                 {
                     this._dropDown = null;
                 }
-                closed.BeginInvoke(new MethodInvoker(closed.Dispose));
+                // 閉じたドロップダウンは破棄しない（Mono は閉じた後も次のクリックまでキーボードの捕捉先として使う）
             };
             this.Checked = true;
             this._dropDown.Show(this, new Point(0, this.Height));

@@ -420,7 +420,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           break;
         }
         // The clip is set before the scale so that it stays in frame units and is not stretched.
-        g.SetClip(rectangle, CombineMode.Intersect);
+        ClipToRectangle(g, rectangle);
         g.ScaleTransform(stretchX, stretchY);
         Drawing.LineCollection lines = CreateLineTextE(
           g, text, rectangle, drawFont, stringFormat, frame, stretchX, stretchY, spaceX, spaceY, config.FrameSizeToCharaSize);
@@ -787,7 +787,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
                     rect.Offset(-rect.Right, -rect.Top);
                     break;
             }
-            g.SetClip(rectangle, CombineMode.Intersect);
+            ClipToRectangle(g, rectangle);
             g.ScaleTransform(stretchX, stretchY);
             Drawing.LineCollection lines = CreateLineTextName(g, name, rectangle, drawFont, stringFormat, frame, stretchX, stretchY, dataParameter, spaceFactor);
             if (beDraw == true)
@@ -1003,7 +1003,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         rect.Offset(-rect.Right, -rect.Top);
         break;
       }
-      g.SetClip(rectangle, CombineMode.Intersect);
+      ClipToRectangle(g, rectangle);
       g.ScaleTransform(stretchX, stretchY);
       Drawing.LineCollection lines = CreateLineTextE(
         g, text, rectangle, drawFont, stringFormat, frame, stretchX, stretchY, spaceX, spaceY, config.FrameSizeToCharaSize);
@@ -2022,7 +2022,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           rect.Offset(-rect.Left, -rect.Top);
           break;
         }
-        g.SetClip(rectangle, CombineMode.Intersect);
+        ClipToRectangle(g, rectangle);
 
             RectangleF deeperRectangle = rectangle;
             if (direction != TextDirection.Horizontal)
@@ -2108,7 +2108,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
                   rectangle.Width /= stretchX;
                   g.TranslateTransform(rectangle.Width * (stretchX - 1), 0, MatrixOrder.Prepend);
                   rect.Width -= rectangle.Width * (stretchX - 1);
-                  g.SetClip(rectangle, CombineMode.Intersect);
+                  ClipToRectangle(g, rectangle);
               }
           }
           if (!beOutline)
@@ -2444,7 +2444,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       // The clip is left off when outlining, because DrawTextAutoReduceOtf sets its own clip after
       // rescaling the rectangle for outline drawing.
       if (beOutline == false) {
-        g.SetClip(rectangle, CombineMode.Intersect);
+        ClipToRectangle(g, rectangle);
       }
       g.ScaleTransform(stretchX, stretchY);
       Drawing.LineCollection lines = CreateLineTextOtf(
@@ -2571,7 +2571,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
               rect.Offset(-rect.Left, -rect.Top);
               break;
           }
-          g.SetClip(rectangle, CombineMode.Intersect);
+          ClipToRectangle(g, rectangle);
 
           RectangleF deeperRectangle = rectangle;
           if (direction != TextDirection.Horizontal)

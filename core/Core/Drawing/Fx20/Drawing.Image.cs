@@ -103,20 +103,17 @@ namespace EvvoDex.Core.Drawing.Fx20
 				Graphics g = frame.Graphics;
 				RectangleF dest = ToRect(frame.Unit, rect);
 				RectangleF view = ViewRectangle(source, image);
-				PointF[] corners = { dest.Location, new PointF(dest.Right, dest.Top), new PointF(dest.Left, dest.Bottom) };
 				System.Drawing.Drawing2D.GraphicsState state = g.Save();
 				GdiImageAttributes gdiAttributes = CreateOpacityAttributes();
 				try
 				{
 					Apply(frame);
-					if (gdiAttributes == null)
-					{
-						g.DrawImage(image, corners, view, System.Drawing.GraphicsUnit.Pixel);
-					}
-					else
-					{
-						g.DrawImage(image, corners, view, System.Drawing.GraphicsUnit.Pixel, gdiAttributes);
-					}
+					// The view's pixels are mapped onto the rectangle by the transform: libgdiplus draws
+					// images given by corner points without the Graphics' transform.
+					System.Drawing.Rectangle pixels = new System.Drawing.Rectangle(0, 0, (int)Math.Ceiling(view.Width), (int)Math.Ceiling(view.Height));
+					g.TranslateTransform(dest.X, dest.Y);
+					g.ScaleTransform(dest.Width / pixels.Width, dest.Height / pixels.Height);
+					g.DrawImage(image, pixels, view.X, view.Y, pixels.Width, pixels.Height, System.Drawing.GraphicsUnit.Pixel, gdiAttributes);
 				}
 				catch (Exception exception)
 				{

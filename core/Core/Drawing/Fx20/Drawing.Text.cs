@@ -179,7 +179,7 @@ namespace EvvoDex.Core.Drawing.Fx20
 						rectangle.Offset(-rectangle.Right, -rectangle.Top);
 						local.Offset(-rect.Right, -rect.Top);
 					}
-					g.SetClip(rectangle, CombineMode.Intersect);
+					ClipToRectangle(g, rectangle);
 					LineCollection lines = CreateLineText(g, text, rectangle, drawFont, format, frame, spaceX, spaceY);
 					if (shadow != null && shadow.Type != TextShadowType.None)
 					{

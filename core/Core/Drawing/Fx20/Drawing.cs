@@ -399,6 +399,21 @@ namespace EvvoDex.Core.Drawing.Fx20
 			}
 		}
 
+		/// <summary>
+		/// 現在のクリップを矩形 (現在の座標系) と交差させます。
+		/// </summary>
+		/// <remarks>
+		/// 経路で渡します。libgdiplus は反転した変換の下で矩形のクリップを空にしてしまいます (既にクリップがある場合)。
+		/// </remarks>
+		protected static void ClipToRectangle(Graphics g, RectangleF rectangle)
+		{
+			using (GraphicsPath path = new GraphicsPath())
+			{
+				path.AddRectangle(rectangle);
+				g.SetClip(path, CombineMode.Intersect);
+			}
+		}
+
 		private static void Apply(DrawFrame frame)
 		{
 			Graphics g = frame.Graphics;
