@@ -264,6 +264,12 @@ namespace EvvoDex.Template
 			MacroWizardDialog dialog = new MacroWizardDialog();
 			dialog.ColumnNames = this._columnNames;
 			dialog.OneLineData = this.OneLineData;
+			// プレビューで使う現在の差し込みレコードのフィールド名とデータ
+			System.Collections.ArrayList fieldDatas = null;
+			System.Collections.ArrayList fieldNames = null;
+			AppShareCommand.ChangeFieldData(ref fieldDatas, ref fieldNames);
+			dialog.FieldNames = fieldNames;
+			dialog.FieldDatas = fieldDatas;
 			dialog.MacroExpression = this.macroValueTextBox.Text;
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{

@@ -104,6 +104,7 @@ namespace EvvoDex.Template
 		/// </summary>
 		public void InitializeCommon( EvvoDex.Core.Parts.Frames.DataFrame frame, string[] columnNames )
 		{
+			_commonPanel.OneLineData = EvvoDex.Template.Common.AppShareCommand.GetOneLineData();
 			_commonPanel.Initialize( frame, columnNames );
 		}
 

@@ -18,7 +18,6 @@ namespace EvvoDex.Template
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Font = new Font("MS UI Gothic", 9F);
             this.ClientSize = new Size(296, 107);
 
             Label label1 = new Label();

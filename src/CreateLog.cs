@@ -80,7 +80,7 @@ namespace EvvoDex.Template
         {
             // The log folder is <LocalApplicationData>\<company>\<product>\<ProductVersion>, so
             // each application version writes to its own logFile.txt.
-            string log_path = string.Format("{0}\\{1}\\{2}\\{3}",
+            string log_path = Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                 Folder.CompanyName,
                 UtilityResource.GetProductName(),

@@ -244,7 +244,7 @@ namespace EvvoDex.Template
 				// The default size is found by name prefix through FindString. The result is used
 				// directly as an array index.
 				int index;
-				if (Program.pType == PRODUCT_TYPE.LABEL_CREATE || Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE)
+				if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_SE || Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE)
 				{
 					index = this.sheetSize.FindString(Settings.Default.PaperProductName_Label);
 				}
@@ -1390,9 +1390,9 @@ namespace EvvoDex.Template
 		}
 		/// <summary>
 		/// Draws the sheet into the preview. The sheet is scaled to fit the client rectangle minus
-		/// a 6-pixel border and is centred. The centring offset is converted to millimetres before
-		/// it goes into the transform matrix. The graphics state is saved and restored so the
-		/// transform does not affect later drawing.
+		/// a 6-pixel border and is centred. The centring offset is converted to the drawing's output
+		/// unit (pixels) before it goes into the transform matrix. The graphics state is saved and
+		/// restored so the transform does not affect later drawing.
 		/// </summary>
 		private void pictureBox1_Paint(object sender, PaintEventArgs e)
 		{
@@ -1420,8 +1420,8 @@ namespace EvvoDex.Template
 			paperHeight *= scale;
 			double offsetX = ((double)clientRectangle.Width - paperWidth) / 2.0;
 			double offsetY = ((double)clientRectangle.Height - paperHeight) / 2.0;
-			offsetX = UnitTypeConverter.ToValue(UnitType.Mm, (double)graphics.DpiX, offsetX);
-			offsetY = UnitTypeConverter.ToValue(UnitType.Mm, (double)graphics.DpiY, offsetY);
+			offsetX = UnitTypeConverter.ToValue(UnitType.Pixel, (double)graphics.DpiX, offsetX);
+			offsetY = UnitTypeConverter.ToValue(UnitType.Pixel, (double)graphics.DpiY, offsetY);
 			System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix(Convert.ToSingle(scale), 0f, 0f, Convert.ToSingle(scale), Convert.ToSingle(offsetX), Convert.ToSingle(offsetY));
 			graphics.Transform = matrix;
 			// In free layout the selected label is passed to Render and then outlined in red with

@@ -298,7 +298,7 @@ namespace EvvoDex.Template
             }
 
             //昇進ラベルは機能を付けない
-            if (Program.pType == PRODUCT_TYPE.LABEL_CREATE || Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE)
+            if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_SE || Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE)
             {
                 groupBox9.Visible = false;
             }

@@ -770,6 +770,8 @@ namespace EvvoDex.Template
         /// <param name="e">イベントのデータ</param>
         protected virtual void MainForm_Shown(object sender, System.EventArgs e)
         {
+            // 分割線のダブルクリックで戻すプロパティパレットの幅
+            this.propertyPaneWidth = this.splitContainer.Panel2.Width;
             // The common settings load first because the history archiving below reads
             // commonSetting.
             this.ReadWriteCommonFile();

@@ -490,7 +490,7 @@ namespace EvvoDex.Template
                             this._dataWindow.MargePrintFromDB();
                     }
                 }
-                if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE || Program.pType == PRODUCT_TYPE.LABEL_CREATE)
+                if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE || Program.pType == PRODUCT_TYPE.LABEL_CREATE_SE)
                     this.LabelPro1Convert();
                 else if (Program.pType == PRODUCT_TYPE.CARD_SE)
                     this.ImageCreateConvert();
@@ -635,7 +635,7 @@ namespace EvvoDex.Template
                             this._dataWindow.MargePrintFromDB();
                     }
                 }
-                if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE || Program.pType == PRODUCT_TYPE.LABEL_CREATE)
+                if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE || Program.pType == PRODUCT_TYPE.LABEL_CREATE_SE)
                     this.LabelPro1Convert();
                 else if (Program.pType == PRODUCT_TYPE.CARD_SE)
                     this.ImageCreateConvert();

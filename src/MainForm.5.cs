@@ -680,7 +680,7 @@ namespace EvvoDex.Template
                             switch (Program.pType)
                             {
                                 default:
-                                case PRODUCT_TYPE.LABEL_CREATE:
+                                case PRODUCT_TYPE.LABEL_CREATE_SE:
                                     break;
                                 case PRODUCT_TYPE.LABEL_CREATE_LITE:
                                     break;
@@ -856,7 +856,7 @@ namespace EvvoDex.Template
                 {
                     // Sheet view is offered only when the paper is not a single label. On label
                     // paper the view is forced back out of sheet mode.
-                    bool isEnabled = (this.ActiveViewHost.Page.Paper.SurfacesType != SurfacesType.Label);
+                    bool isEnabled = (this.ActiveViewHost.Page.Paper.SurfacesType != SurfacesType.Ordinary);
                     this.menuViewSheetView.Enabled = isEnabled;
                     this.toolViewSheetView.Enabled = isEnabled;
                     if (isEnabled == false)

@@ -182,9 +182,15 @@ namespace EvvoDex.Template
                 MessageBox.Show(string.Format(Resources.Message_UserOpenError, pathName), Resources.Message_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return DocOpenResult.Failed;
             }
-            // 表示中のドキュメントならそのまま
+            // 表示中のドキュメントならそのまま、開いているドキュメントならそれに切り替える
             if (this._document != null && this._document.PathName == pathName)
             {
+                return DocOpenResult.Success;
+            }
+            int opened = this.binder.DocCollection.FindIndex(delegate(Document d) { return d.PathName == pathName; });
+            if (opened >= 0)
+            {
+                this.ShowDocument(opened);
                 return DocOpenResult.Success;
             }
 
@@ -253,6 +259,7 @@ namespace EvvoDex.Template
             this._dataWindow.ActiveDocument = doc;
             this._dataWindow.Table = this._frameTable;
             this._dataWindow.ColmunsNameList();
+            CftDrawing.Fx20.Drawing.InsertColortable = (doc.ColorTables != null) ? doc.ColorTables : new CftDrawing.Fx20.InsertColorTable();
         }
 
         /// <summary>

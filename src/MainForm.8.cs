@@ -988,13 +988,18 @@ namespace EvvoDex.Template
         }
 
         /// <summary>
-        /// 分割線のダブルクリック：プロパティパレットの表示を切り替えます。
+        /// プロパティパレットの標準の幅（表示した時の幅）
+        /// </summary>
+        private int propertyPaneWidth;
+
+        /// <summary>
+        /// 分割線のダブルクリック：プロパティパレットを標準の幅に戻します。
         /// </summary>
         private void splitContainer_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             if (this.splitContainer.SplitterRectangle.Contains(e.Location))
             {
-                this.splitContainer.Panel2Collapsed = !this.splitContainer.Panel2Collapsed;
+                this.splitContainer.SplitterDistance = this.splitContainer.Width - this.splitContainer.SplitterWidth - this.propertyPaneWidth;
             }
         }
 

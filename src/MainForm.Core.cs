@@ -944,7 +944,7 @@ namespace EvvoDex.Template
             //paperUnitは用紙の単位
             if (ActiveViewHost.Page.PaperUnit == EvvoDex.Core.Common.UnitType.Inch)
             {
-                if (ActiveViewHost.Page.Paper.SurfacesType == SurfacesType.Label) //ラベルかどうか
+                if (ActiveViewHost.Page.Paper.SurfacesType == SurfacesType.Plain) //ラベルかどうか
                 {
                     //インチからミリメートルに変換
                     List<SheetLabel> labelList = ActiveViewHost.Page.Paper.LabelList;
@@ -963,7 +963,7 @@ namespace EvvoDex.Template
             RectD paperRect = RectD.Empty;
 
             //ラベルのサイズを取得
-            if (ActiveViewHost.Page.Paper.SurfacesType == SurfacesType.Label) //ラベルかどうか
+            if (ActiveViewHost.Page.Paper.SurfacesType == SurfacesType.Plain) //ラベルかどうか
             {
                 List<SheetLabel> labelList = ActiveViewHost.Page.Paper.LabelList;
                 // For label sheets the size is taken from the first label as stored, replacing the

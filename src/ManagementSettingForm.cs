@@ -28,7 +28,6 @@ namespace EvvoDex.Template
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Font = new Font("MS UI Gothic", 9F);
             this.ClientSize = new Size(420, 300);
 
             this.AddList("編集できる項目(&C):", this.columnsListBox, "columnsListBox", 12);

@@ -17,8 +17,6 @@ namespace EvvoDex.Template
         CARD_SE = 2,
         /// <summary>カード ライト版</summary>
         CARD_LITE = 3,
-        /// <summary>ラベル作成</summary>
-        LABEL_CREATE,
         /// <summary>ラベル作成 ベーシック版</summary>
         LABEL_CREATE_BASIC,
         /// <summary>プロフェッショナル版</summary>

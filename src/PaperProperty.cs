@@ -88,11 +88,11 @@ namespace EvvoDex.Template
             this.paperCustomButton.Enabled = !isView;
             if (this.addGroupButton.Visible)
             {
-                this.UnderMarginpanel.Size = new Size(this.UnderMarginpanel.Size.Width, 250);
+                this.UnderMarginpanel.Size = new Size(this.UnderMarginpanel.Size.Width, this.groupBox4.Bottom + 6);
             }
             else if (!this.groupBox4.Enabled)
             {
-                this.UnderMarginpanel.Size = new Size(this.UnderMarginpanel.Size.Width, 150);
+                this.UnderMarginpanel.Size = new Size(this.UnderMarginpanel.Size.Width, this.paperCustomButton.Bottom + 6);
             }
         }
 
@@ -270,16 +270,17 @@ namespace EvvoDex.Template
                 this.sameLayout.Checked = true;
                 this.eachLayout.Checked = false;
             }
-            // The panel stays 250 high while either this layout group or the registration button
-            // needs the space. It shrinks to 150 only when neither does; CheckAddGroupView applies
-            // the same rule in reverse.
+            // The panel reaches below the layout group (250 at design size) while either this
+            // layout group or the registration button needs the space. It shrinks to just below
+            // the custom-size button (150) only when neither does; CheckAddGroupView applies the
+            // same rule in reverse. The heights follow the controls, which scale with the font.
             if (enabled)
             {
-                this.UnderMarginpanel.Size = new Size(this.UnderMarginpanel.Size.Width, 250);
+                this.UnderMarginpanel.Size = new Size(this.UnderMarginpanel.Size.Width, this.groupBox4.Bottom + 6);
             }
             else if (!this.addGroupButton.Visible)
             {
-                this.UnderMarginpanel.Size = new Size(this.UnderMarginpanel.Size.Width, 150);
+                this.UnderMarginpanel.Size = new Size(this.UnderMarginpanel.Size.Width, this.paperCustomButton.Bottom + 6);
             }
         }
 
@@ -697,7 +698,7 @@ namespace EvvoDex.Template
                 Paper paper = this.Page.Paper;
                 // The lower panel moves 25 px down and the size group grows to 66 px to make room
                 // for the extra design-area line.
-                this.UnderMarginpanel.Location = new Point(0, 240);
+                this.UnderMarginpanel.Location = new Point(0, this.groupBox2.Top + 71);
                 this.groupBox2.Size = new Size(this.groupBox2.Size.Width, 0x42);
                 string format = (paper.Unit == UnitType.Mm) ? "{0:F1} mm" : "{0:F3} inch";
                 // The design area grows by the offset on both sides. For example, with an offset
@@ -710,7 +711,7 @@ namespace EvvoDex.Template
             }
             else
             {
-                this.UnderMarginpanel.Location = new Point(0, 0xd7);
+                this.UnderMarginpanel.Location = new Point(0, this.groupBox2.Top + 46);
                 this.labeldesignArea.Visible = false;
                 this.groupBox2.Size = new Size(this.groupBox2.Size.Width, 40);
             }

@@ -492,7 +492,7 @@ namespace EvvoDex.Template
             try
             {
 
-                if (orgUserSet != null)
+                if (orgUserSet != null && !orgUserSet.WindowBounds.IsEmpty)
                 {
                     CheckWindowBounds(orgUserSet.WindowBounds);
                 }

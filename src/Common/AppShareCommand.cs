@@ -279,7 +279,16 @@ namespace EvvoDex.Template.Common
         /// <param name="fieldNames">フィールド名を受け取るリスト</param>
         public static void ChangeFieldData(ref ArrayList fieldDatas, ref ArrayList fieldNames)
         {
-            ChangeFieldData(realIndex, ref fieldDatas, ref fieldNames);
+            ChangeFieldData(CurrentRow, ref fieldDatas, ref fieldNames);
+        }
+
+        /// <summary>
+        /// dbTable の中の現在の差し込みレコードの行。データ画面で行を選ぶと dbTable はその 1 行だけの表になる
+        /// （FrameDataWindow.SetCurrentTable）ので、そのときは 0 です。
+        /// </summary>
+        private static int CurrentRow
+        {
+            get { return (dbTable != null && dbTable.Rows.Count == 1) ? 0 : realIndex; }
         }
 
         /// <summary>
@@ -306,13 +315,31 @@ namespace EvvoDex.Template.Common
         }
 
         /// <summary>
+        /// 現在の差し込みレコードのデータ列の値を返します（マクロウィザードの 1 行データ。レコードがなければ空）。
+        /// </summary>
+        public static List<string> GetOneLineData()
+        {
+            List<string> oneLineData = new List<string>();
+            int row = CurrentRow;
+            if (dbTable != null && row >= 0 && row < dbTable.Rows.Count)
+            {
+                for (int col = FrameConfig.FrameTable.DataColumnFirstIndex; col < dbTable.Columns.Count; col++)
+                {
+                    oneLineData.Add(Convert.ToString(dbTable.Rows[row][col]));
+                }
+            }
+            return oneLineData;
+        }
+
+        /// <summary>
         /// 現在の差し込みレコードの指定列（列タイトル）の値を返します。
         /// </summary>
         /// <param name="columnName">列タイトル</param>
         /// <returns>値（列かレコードがない場合は空文字）</returns>
         public static string GetCellData(string columnName)
         {
-            if (dbTable == null || realIndex < 0 || realIndex >= dbTable.Rows.Count)
+            int row = CurrentRow;
+            if (dbTable == null || row < 0 || row >= dbTable.Rows.Count)
             {
                 return string.Empty;
             }
@@ -320,7 +347,7 @@ namespace EvvoDex.Template.Common
             {
                 if (column.Caption == columnName)
                 {
-                    return Convert.ToString(dbTable.Rows[realIndex][column]);
+                    return Convert.ToString(dbTable.Rows[row][column]);
                 }
             }
             return string.Empty;

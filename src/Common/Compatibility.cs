@@ -81,7 +81,7 @@ namespace EvvoDex.Template.Common
                     Item = CompatibilityItem.TextNewLine;
                     readPermission = true;
                     break;
-                case PRODUCT_TYPE.LABEL_CREATE:
+                case PRODUCT_TYPE.LABEL_CREATE_SE:
                     verificationVersion = "1.2.0.0";
                     checkCondition = Condition.Under;
                     target = ExaminationTarget.DocVersion;
@@ -120,7 +120,7 @@ namespace EvvoDex.Template.Common
                     Item = CompatibilityItem.TableQuery;
                     readPermission = false;
                     break;
-                case PRODUCT_TYPE.LABEL_CREATE:
+                case PRODUCT_TYPE.LABEL_CREATE_SE:
                     verificationVersion = "1.3.0.0";
                     checkCondition = Condition.MoVaD;
                     target = ExaminationTarget.BothVersion;

@@ -59,7 +59,6 @@ namespace EvvoDex.Template.Database
             this.StartPosition = FormStartPosition.CenterParent;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
-            this.Font = new Font("MS UI Gothic", 9F);
             this.ClientSize = new Size(600, 400);
             this.MinimumSize = new Size(400, 250);
 

@@ -7,10 +7,10 @@ namespace EvvoDex.Template.Documents
     {
         /// <summary>面付けなし (1 ページに 1 帳票)。</summary>
         public const int Ordinary = 0;
-        /// <summary>ラベル用紙 (配置位置ごとに 1 枚)。</summary>
-        public const int Label = 1;
-        /// <summary>同じ配置を繰り返す用紙 (ラベルごとに 1 枚)。</summary>
-        public const int Plain = 2;
+        /// <summary>固定面付けのラベル用紙 (1 種類のラベルを格子状に配置。全ラベル同じレイアウトか、配置位置ごとに 1 レイアウト)。</summary>
+        public const int Plain = 1;
+        /// <summary>自由配置のラベル用紙 (ラベルごとに 1 か所、ラベルごとに 1 レイアウト)。</summary>
+        public const int Free = 2;
     }
 
     /// <summary>
@@ -20,10 +20,10 @@ namespace EvvoDex.Template.Documents
     {
         /// <summary>面付けなし。</summary>
         Ordinary = SurfacesType.Ordinary,
-        /// <summary>ラベル用紙。</summary>
-        Label = SurfacesType.Label,
-        /// <summary>同じ配置を繰り返す用紙。</summary>
+        /// <summary>固定面付けのラベル用紙。</summary>
         Plain = SurfacesType.Plain,
+        /// <summary>自由配置のラベル用紙。</summary>
+        Free = SurfacesType.Free,
     }
 
     /// <summary>

@@ -258,7 +258,8 @@ namespace EvvoDex.Template.Parts
 						this.BeginUpdate();
 						this.variableText = value;
 						this.SetCode(value);
-						this.EndUpdate(true);
+						// 枠は描画のたびにデータを渡すので、コードが変わったときだけ変更を通知する
+						this.EndUpdate(false);
 						break;
 					default:
 						break;
@@ -651,7 +652,8 @@ namespace EvvoDex.Template.Parts
 				this.macroAns = string.Empty;
 			}
 			this.SetCode(this.macroAns);
-			this.EndUpdate(true);
+			// 描画のたびに計算し直すので、コードが変わったときだけ変更を通知する
+			this.EndUpdate(false);
 		}
 
 		/// <summary>

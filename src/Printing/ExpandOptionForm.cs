@@ -428,7 +428,7 @@ namespace EvvoDex.Template.Printing
             customInfo.Mask = !eaeyOverlaycheckBox.Checked;
             // Cut settings are saved only for label products. Rotation is saved for all products,
             // and where its panel is hidden the value is unchanged from load.
-            if (Program.pType == PRODUCT_TYPE.LABEL_CREATE
+            if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_SE
                  || Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE)
             {
                 LabelCutterSetting();
@@ -455,7 +455,7 @@ namespace EvvoDex.Template.Printing
         {
             // Reads the driver only when PrinterName is empty and the SDK supports the printer.
             // Any failed step leaves CustomInfo unchanged.
-            if (Program.pType == PRODUCT_TYPE.LABEL_CREATE
+            if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_SE
                  || Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE)
             {
                 if (CustomInfo.PrinterName == string.Empty)

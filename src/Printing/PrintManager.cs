@@ -650,7 +650,7 @@ namespace EvvoDex.Template.Printing
                     }
                 }
                 // ラベル用紙(SurfacesType 1)はラベル数、それ以外は枚数で登録の終わりを判定する
-                ppManager.DataFrameCount = page.Paper.SurfacesType == SurfacesType.Label ? Math.Max(1, records.Count) : frames.Count;
+                ppManager.DataFrameCount = page.Paper.SurfacesType == SurfacesType.Plain ? Math.Max(1, records.Count) : frames.Count;
                 ppManager.RecordCopiesList = new List<uint>();
                 for (int i = 0; i < frames.Count; i++)
                 {
@@ -679,7 +679,7 @@ namespace EvvoDex.Template.Printing
                     mgr.PrintPageList[0].PrintNeedCount = copies;
                 }
                 expected += mgr.GetTotalNeedPrintNum() * (collate ? copies : 1);
-                if (page.Paper.SurfacesType == SurfacesType.Label)
+                if (page.Paper.SurfacesType == SurfacesType.Plain)
                 {
                     // ラベル用紙は PrintPageManager が1枚目のラベル列の数で最終ページを求める
                     labelsPerSheet = page.Paper.LabelList[0].Locations.Count;

@@ -389,7 +389,7 @@ namespace EvvoDex.Template.Properties {
         /// </summary>
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("5")]
+        [global::System.Configuration.DefaultSettingValueAttribute("10")]
         public double GridInterval {
             get {
                 return ((double)(this["GridInterval"]));
@@ -413,7 +413,7 @@ namespace EvvoDex.Template.Properties {
         /// </summary>
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("50")]
+        [global::System.Configuration.DefaultSettingValueAttribute("100")]
         public double GridInterval_Maximum {
             get {
                 return ((double)(this["GridInterval_Maximum"]));

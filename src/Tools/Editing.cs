@@ -2042,6 +2042,12 @@ namespace EvvoDex.Template.Tools
                                 Cancel();
                                 return;
                             }
+                            // A click without a drag (Mono raises no drag events for it) ends the guide move here.
+                            if (_toolAction == ToolAction.GuideMove)
+                            {
+                                Cancel();
+                                return;
+                            }
                         }
                     }
                     if (_toolAction == ToolAction.None)
@@ -2051,6 +2057,11 @@ namespace EvvoDex.Template.Tools
                         // Area selection runs as an OLE drag of an empty RectangleF. DragEnter,
                         // DragOver and DragDrop then track the rectangle.
                         ViewControl.DoDragDrop(RectangleF.Empty, DragDropEffects.Move);
+                        // A click without a drag (Mono raises no drag events for it) ends the area selection here.
+                        if (_toolAction == ToolAction.AreaBegin)
+                        {
+                            Cancel();
+                        }
                         //--->2012.04.05 No.323 Start
                         Manager.SetPastePoint(ConvertToSpecifiedUnit(UnitType.Point, e.Location), true);
                         //<---2012.04.05 No.323 End

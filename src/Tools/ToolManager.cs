@@ -995,7 +995,7 @@ namespace EvvoDex.Template.Tools
             if (!this.doEditUndoRedo)
             {
                 this.ViewHost.ResetRedo();
-                if (this.ViewHost.Page.Paper.SurfacesType == SurfacesType.Label)
+                if (this.ViewHost.Page.Paper.SurfacesType == SurfacesType.Ordinary)
                 {
                     this.IsSheet = false;
                 }
@@ -1180,7 +1180,7 @@ namespace EvvoDex.Template.Tools
 				
                 // The margin is drawn only for the label paper type, and only when the setting is
                 // on.
-                if (this.Page.Paper.SurfacesType == SurfacesType.Label && UserSettings.Current.MarginAreaVisible)
+                if (this.Page.Paper.SurfacesType == SurfacesType.Ordinary && UserSettings.Current.MarginAreaVisible)
                 {
                     this.Page.RenderMargin(g);
                 }
@@ -3660,7 +3660,7 @@ namespace EvvoDex.Template.Tools
             }
 
             // シート
-            if (Page.Paper.SurfacesType != SurfacesType.Label)
+            if (Page.Paper.SurfacesType != SurfacesType.Ordinary)
             {
                 // 印刷選択位置取得
                 int labelCountByPage = this.Page.Paper.GetLabelCount(false);
@@ -3678,7 +3678,7 @@ namespace EvvoDex.Template.Tools
                 }
 
                 // クリックしているレイアウト面を取得
-                PointD clickPos = new PointD(pos.X, pos.Y);
+                PointD clickPos = EvvoDex.Core.Common.Drawing.ToSpecifiedUnit(cloneSheet.Unit, new PointD(pos.X, pos.Y));
                 int no = 0;
                 int layoutAreaIndex = -1;
                 // Areas are numbered across all label kinds in list order, counting every location
@@ -3730,7 +3730,7 @@ namespace EvvoDex.Template.Tools
             }
 
             // シート
-            if (Page.Paper.SurfacesType != SurfacesType.Label)
+            if (Page.Paper.SurfacesType != SurfacesType.Ordinary)
             {
                 int labelCountByPage = this.Page.Paper.GetLabelCount(false);
                 int pageOffset = this.SelectionLabelPos / labelCountByPage;

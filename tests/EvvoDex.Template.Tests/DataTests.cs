@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -21,8 +22,9 @@ using Xunit;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// Data (jobs 17, 18, 20): the data window FrameDataWindow with its grid, importing and
-    /// exporting CSV/TXT/Excel through DataFiles, find/replace/undo through its dialogs.
+    /// Data (jobs 17, 18, 20, 21): the data window FrameDataWindow with its grid, importing and
+    /// exporting CSV/TXT/Excel through DataFiles, find/replace/undo through its dialogs; bound and
+    /// macro barcodes and insertion colours follow the record the spinner shows.
     /// Needs an X display (xvfb-run).
     /// </summary>
     public class DataTests : IDisposable
@@ -157,7 +159,7 @@ namespace EvvoDex.Template.Tests
             return array;
         }
 
-        private static TControl Find<TControl>(Form form, string name) where TControl : Control
+        private static TControl Find<TControl>(Control form, string name) where TControl : Control
         {
             return (TControl)form.Controls.Find(name, true)[0];
         }
@@ -356,6 +358,127 @@ namespace EvvoDex.Template.Tests
                     Assert.False(SameImage(expected, first));
                 }
             }
+        }
+
+        [Fact]
+        public void BarcodesBoundOrMacroOnTheirPage_FollowTheRecord()
+        {
+            string path = this.WriteFile("list.csv", "氏名,番号\r\n山田,11\r\n鈴木,22\r\n");
+            using (MainForm form = StartMainForm())
+            {
+                FrameDataWindow window = OpenData(form, path, string.Empty);
+                ViewHost viewHost = (ViewHost)Field<TabControl>(form, "tabControl").TabPages[0].Controls[0];
+                PropertyManager palette = Field<PropertyManager>(form, "_propertyManager");
+                DataFrame bound = BarcodeFrame(window.Table);
+                DataFrame macro = BarcodeFrame(window.Table);
+                viewHost.CurLayout.PartsList.Add(bound);
+                viewHost.CurLayout.PartsList.Add(macro);
+
+                // The 種類 page lists the data columns as "n: name" and binds the chosen one.
+                bound.Selected = true;
+                Find<RadioButton>(palette, "insertionRadioButton").Checked = true;
+                ListBox columns = Find<ListBox>(palette, "insertionListBox");
+                Assert.Equal("2: 番号", columns.Items[1]);
+                columns.SelectedIndex = 1;
+                Assert.Equal("番号", bound.ColumnName);
+                bound.Selected = false;
+                macro.Selected = true;
+                Find<RadioButton>(palette, "macroRadioButton").Checked = true;
+                Find<TextBox>(palette, "macroValueTextBox").Text = "FLD(\"番号\") & \"0\"";
+
+                Page page = viewHost.Page;
+                Draw(form, page, 0).Dispose();
+                Assert.Equal("110", ((FieldBarcodeCft)macro.InternalParts).MacroAns);
+                Draw(form, page, 1).Dispose();
+                Assert.Equal("22", ((FieldBarcodeCft)bound.InternalParts).VariableText);
+                Assert.Equal("220", ((FieldBarcodeCft)macro.InternalParts).MacroAns);
+                // Drawing the same record again is no edit of the page.
+                int changes = 0;
+                page.Changed += delegate { changes++; };
+                Draw(form, page, 1).Dispose();
+                Assert.Equal(0, changes);
+            }
+        }
+
+        /// <summary>A CFT barcode frame on the data table, as the Insert menu leaves it.</summary>
+        private static DataFrame BarcodeFrame(FrameTable table)
+        {
+            DataFrame frame = new DataFrame();
+            frame.Regist(typeof(FieldBarcodeCft));
+            frame.FrameType = FrameTypes.FieldBarcodeCft;
+            frame.FrameTable = table;
+            frame.SetPartsBounds(EvvoDex.Core.Common.UnitType.Mm, new EvvoDex.Core.Common.RectD(10, 10, 60, 20));
+            return frame;
+        }
+
+        [Fact]
+        public void InsertionColourOfAnOpenedDocument_FollowsTheRecordTheSpinnerShows()
+        {
+            string path = this.WriteFile("list.csv", "氏名,番号\r\n山田,11\r\n鈴木,22\r\n");
+            string documentPath = Path.Combine(this.folder, "colour" + Files.GetDocExtension().ToLower());
+            using (MainForm form = StartMainForm())
+            {
+                FrameDataWindow window = OpenData(form, path, string.Empty);
+                Document document = Field<Document>(form, "_document");
+                DataFrame text = TextFrame();
+                FieldText field = (FieldText)text.InternalParts;
+                field.FixText = "■■■■";
+                EvvoDex.Core.Common.SolidBrush fill = new EvvoDex.Core.Common.SolidBrush(EvvoDex.Core.Common.Colors.Black);
+                fill.IsColorTable = true;
+                field.Font.Fill = fill;
+                document.Pages[0].LayoutList[0].PartsList.Add(text);
+                // Table 1: 番号 "22" is red, any other value blue.
+                EvvoDex.Template.CftDrawing.Fx20.InsertColorTable colours = new EvvoDex.Template.CftDrawing.Fx20.InsertColorTable();
+                colours.ColorTable[0].Field = "番号";
+                colours.ColorTable[0].Table[0].Name = "22";
+                colours.ColorTable[0].Table[0].RowColor = Color.Red;
+                colours.ColorTable[0].DefaultColor.RowColor = Color.Blue;
+                document.ColorTables = colours;
+                AppShareCommand.activeDoc = document;
+                Assert.True(Files.SaveDocumentFile(documentPath, document));
+                EvvoDex.Template.CftDrawing.Fx20.Drawing.InsertColortable = new EvvoDex.Template.CftDrawing.Fx20.InsertColorTable();
+
+                typeof(MainForm).GetMethod("OpenDocumentFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { documentPath });
+                Page page = Field<Document>(form, "_document").Pages[0];
+                using (Bitmap bitmap = Draw(form, page, 1))
+                {
+                    Assert.True(HasColour(bitmap, Color.Red));
+                    Assert.False(HasColour(bitmap, Color.Blue));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Steps the record spinner to the record and draws the page's first label with the fields
+        /// of the current record, as the label view does (ToolManager hands them to the page).
+        /// </summary>
+        private static Bitmap Draw(MainForm form, Page page, int record)
+        {
+            EvvoDex.Template.Common.AppShareCommand.realIndex = record;
+            Field<ToolStripNumericUpDown>(form, "toolStripNumeric").Value = record + 1;
+            ArrayList datas = null;
+            ArrayList names = null;
+            EvvoDex.Template.Common.AppShareCommand.ChangeFieldData(ref datas, ref names);
+            Bitmap bitmap = new Bitmap(400, 300);
+            bitmap.SetResolution(96, 96);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                page.RenderLabel(g, page.LayoutList[0], 0, names, datas, new PrintOption());
+            }
+            return bitmap;
+        }
+
+        private static bool HasColour(Bitmap bitmap, Color colour)
+        {
+            for (int y = 0; y < bitmap.Height; y++)
+            {
+                for (int x = 0; x < bitmap.Width; x++)
+                {
+                    if (bitmap.GetPixel(x, y).ToArgb() == colour.ToArgb()) return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>

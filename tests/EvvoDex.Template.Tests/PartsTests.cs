@@ -484,6 +484,32 @@ namespace EvvoDex.Template.Tests
         }
 
         [Fact]
+        public void MovedPoint_IsAChangeOfItsFigure()
+        {
+            // As the editor stores a dragged point handle: the page's batch then reports a change
+            // (its undo snapshot stays and the handles follow), not a cancelled one.
+            PolyLine line = new PolyLine();
+            line.Points.Add(new PointD(0, 0));
+            line.Points.Add(new PointD(10, 0));
+            PartsCollection list = new PartsCollection();
+            list.Add(line);
+            int changed = 0;
+            int cancelled = 0;
+            list.PartsChanged += (s, e) => changed++;
+            list.PartsChangingCancel += (s, e) => cancelled++;
+
+            list.BeginUpdateParts();
+            line.BeginUpdate();
+            line.Points[1] = new PointD(10, 5);
+            line.EndUpdate(false);
+            list.EndUpdateParts(false);
+
+            Assert.Equal(1, changed);
+            Assert.Equal(0, cancelled);
+            Assert.Equal(new RectD(0, 0, 10, 5), line.Bounds);
+        }
+
+        [Fact]
         public void PartsCollection_NotifiesOncePerBatch()
         {
             PartsCollection list = new PartsCollection();

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using EvvoDex.Core.Common;
+using EvvoDex.Core.Parts.Images;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Parts;
 using Xunit;
@@ -254,6 +255,57 @@ namespace EvvoDex.Template.Tests
             int plainOther = RenderInk(TextPart(new RectD(5, 5, 95, 12), "山田 健太郎", TextDirection.Horizontal)).Width;
             name.Text = "山田 健太郎";
             Assert.Equal(plainOther, RenderInk(name).Width);
+        }
+
+        /// <summary>
+        /// Draws the part the way the page view paints: through a Graphics already clipped to the
+        /// damaged area and shifted by the scroll.
+        /// </summary>
+        private static Rectangle ViewInk(EvvoDex.Core.Parts.PartsBase part)
+        {
+            using (Bitmap bitmap = NewBitmap(300, 250, 96f))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.SetClip(new Rectangle(0, 0, 300, 250));
+                    g.TranslateTransform(15, 25);
+                    part.Render(g);
+                }
+                return Ink(bitmap);
+            }
+        }
+
+        [Fact]
+        public void FlippedTextAndImagesLandInTheViewsClippedAndScrolledGraphics()
+        {
+            // Mirrored text keeps its ink inside its frame (10..50 x 10..20 mm, then the scroll).
+            TextBaseAtl text = TextPart(new RectD(10, 10, 40, 10), "ABC", TextDirection.Horizontal);
+            text.FlipType = FlipType.FlipX;
+            Rectangle ink = ViewInk(text);
+            Assert.False(ink.IsEmpty, "mirrored text left no ink");
+            Assert.True(Rectangle.FromLTRB(52, 62, 205, 102).Contains(ink), "ink " + ink);
+
+            // An image fills its bounds (10..30 x 30..40 mm), moved by the scroll like every part.
+            ImageBase image = new ImageBase();
+            image.Unit = UnitType.Mm;
+            image.Bounds = new RectD(10, 30, 20, 10);
+            using (Bitmap black = NewBitmap(8, 4, 96f))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (Graphics g = Graphics.FromImage(black))
+                {
+                    g.Clear(System.Drawing.Color.Black);
+                }
+                black.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                stream.Position = 0;
+                Assert.True(image.Source.Load(stream));
+            }
+            ink = ViewInk(image);
+            double mm = 96 / 25.4;
+            AssertNear(10 * mm + 15, ink.Left);
+            AssertNear(30 * mm + 15, ink.Right);
+            AssertNear(30 * mm + 25, ink.Top);
+            AssertNear(40 * mm + 25, ink.Bottom);
         }
 
         [Fact]

@@ -24,6 +24,7 @@ namespace EvvoDex.Core.Parts.Figures
 		/// </summary>
 		public PointBase()
 		{
+			this.AttachPoints(_points);
 		}
 
 		/// <summary>
@@ -32,7 +33,7 @@ namespace EvvoDex.Core.Parts.Figures
 		protected PointBase(PointBase source)
 			: base(source)
 		{
-			_points = CopyPoints(source._points);
+			this.AttachPoints(CopyPoints(source._points));
 			_closed = source._closed;
 		}
 
@@ -42,7 +43,7 @@ namespace EvvoDex.Core.Parts.Figures
 		protected PointBase(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			_points = new PointCollection();
+			this.AttachPoints(new PointCollection());
 			PointD[] points = (PointD[])info.GetValue("PointBase_Points", typeof(PointD[]));
 			foreach (PointD point in points)
 			{
@@ -65,7 +66,7 @@ namespace EvvoDex.Core.Parts.Figures
 					throw new ArgumentNullException();
 				}
 				BeginUpdate();
-				_points = value;
+				this.AttachPoints(value);
 				EndUpdate(true);
 			}
 		}
@@ -205,7 +206,7 @@ namespace EvvoDex.Core.Parts.Figures
 			}
 			BeginUpdate();
 			base.Copy(source);
-			_points = CopyPoints(source._points);
+			this.AttachPoints(CopyPoints(source._points));
 			_closed = source._closed;
 			EndUpdate(true);
 		}
@@ -232,6 +233,16 @@ namespace EvvoDex.Core.Parts.Figures
 			}
 			info.AddValue("PointBase_Points", points);
 			info.AddValue("PointBase_Closed", _closed);
+		}
+
+		/// <summary>
+		/// 点列を持ち、その変更 (点の移動など) をこの図形の変更として伝えます。
+		/// </summary>
+		private void AttachPoints(PointCollection points)
+		{
+			_points.CollectionChanged -= this.Changed_EventHandler;
+			_points = points;
+			_points.CollectionChanged += this.Changed_EventHandler;
 		}
 
 		/// <summary>

@@ -238,14 +238,12 @@ namespace EvvoDex.Core.Parts.Frames
 		}
 
 		/// <summary>
-		/// 列に結び付いていれば現在の値を内部要素へ渡してから描画します。
+		/// 現在の値 (列に結び付いていなければ Text) を内部要素へ渡してから描画します。
+		/// マクロの内部要素は、渡されたときにその時点のフィールドの値で式を計算し直します。
 		/// </summary>
 		public override void Render(object drawingObject)
 		{
-			if (this.IsBound)
-			{
-				this.UpdateData();
-			}
+			this.UpdateData();
 			base.Render(drawingObject);
 		}
 
