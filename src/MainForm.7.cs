@@ -155,6 +155,8 @@ namespace EvvoDex.Template
 
             this._document = new Document();
             this._document.Name = Resources.DocumentTitle;
+            // 開いたドキュメントと同じく、ドキュメントの印字解像度をアプリケーションに設定する
+            Program.SetResulution(double.Parse(this._document.DocEnv.Resulution));
             // 新しいドキュメントは内部データベースの空の表から始める
             this._document.DbLinkType = DBLink.NONE.ToString();
             this.SetDocumentTable(this._document);

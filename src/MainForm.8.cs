@@ -1026,7 +1026,15 @@ namespace EvvoDex.Template
         {
             string message = AppShareCommand.thEndMessage;
             AppShareCommand.thEndMessage = string.Empty;
-            if (!string.IsNullOrEmpty(message))
+            if (message == dbImportFinishViewForm)
+            {
+                // 外部からのインポートの後は、答えによってデータベース画面を表示する
+                if (MessageBox.Show(this, message, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes && !this._dataWindow.Visible)
+                {
+                    this.SwitchVisibleDataWindow();
+                }
+            }
+            else if (!string.IsNullOrEmpty(message))
             {
                 MessageBox.Show(this, message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }

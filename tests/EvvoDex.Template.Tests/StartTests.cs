@@ -133,6 +133,8 @@ namespace EvvoDex.Template.Tests
         [Fact]
         public void ClosingTheWindow_StoresTheWindowStateInTheSavedUserSettings()
         {
+            // The binder outlives a window; documents left by other tests would be shown (with their guide style) while closing.
+            EvvoDex.Template.Documents.Binder.GetInstance().ClearDocCollection();
             using (MainForm form = StartMainForm())
             {
                 form.Bounds = new System.Drawing.Rectangle(10, 20, 900, 650);

@@ -1,0 +1,266 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using EvvoDex.Core.Common;
+using EvvoDex.Core.Parts;
+using EvvoDex.Core.Parts.Frames;
+using EvvoDex.Core.Parts.Text;
+using EvvoDex.Template.Database;
+using EvvoDex.Template.Documents;
+using EvvoDex.Template.Parts;
+using EvvoDex.Template.Tools;
+using Xunit;
+using ConfigSettings = EvvoDex.Core.Parts.Frames.ConfigSettings;
+using Rectangle = EvvoDex.Core.Parts.Figures.Rectangle;
+
+namespace EvvoDex.Template.Tests
+{
+    /// <summary>
+    /// Main window commands (jobs 3 to 7, 11, 15): MainForm's own file, form, edit and view
+    /// commands, driven the way its menus drive them. Needs an X display (xvfb-run).
+    /// </summary>
+    [Collection("Drawing")]
+    public class MainWindowTests : IDisposable
+    {
+        static MainWindowTests()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "evvo-main-window-tests");
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+        }
+
+        /// <summary>
+        /// The binder is one per process: documents left in it would be shown, and closed, by the
+        /// next window's close.
+        /// </summary>
+        public void Dispose()
+        {
+            Documents.Binder.GetInstance().DocCollection.Clear();
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            Type type = target.GetType();
+            while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        private static object Call(object target, string name, params object[] args)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    if (method.Name == name && method.GetParameters().Length == args.Length)
+                    {
+                        return method.Invoke(target, args);
+                    }
+                }
+            }
+            throw new MissingMethodException(name);
+        }
+
+        /// <summary>Clicks a menu item of the main window the way its menu does.</summary>
+        private static void Click(MainForm form, string handler, string item)
+        {
+            Call(form, handler, Field<object>(form, item), EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Shows the main window with the page focused. Its Shown handler, which would open the test
+        /// host's command-line argument as a document, is left out.
+        /// </summary>
+        private static MainForm StartMainForm()
+        {
+            UserSettings.LoadSettings();
+            MainForm form = new MainForm();
+            typeof(Form).GetEvent("Shown").RemoveEventHandler(form, Delegate.CreateDelegate(typeof(EventHandler), form, "MainForm_Shown"));
+            form.Show();
+            Application.DoEvents();
+            ActiveView(form).ViewControl.Focus();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static ViewHost ActiveView(MainForm form)
+        {
+            return (ViewHost)Field<TabControl>(form, "tabControl").SelectedTab.Controls[0];
+        }
+
+        /// <summary>Answers the next modal dialog as its user would, once it is up.</summary>
+        private static void Answer(Action<Form> answer)
+        {
+            EventHandler idle = null;
+            idle = delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Modal)
+                    {
+                        Application.Idle -= idle;
+                        answer(f);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += idle;
+        }
+
+        /// <summary>
+        /// A text frame dragged out with the text tool, as ToolManager.SetTool sets the tool up once
+        /// ProtectKeys.License lets it through, with the parameter the Insert menu hands it.
+        /// </summary>
+        private static DataFrame InsertText(MainForm form, string text)
+        {
+            ToolManager manager = Field<ToolManager>(form, "_toolManager");
+            ImportParts tool = Field<ImportParts>(manager, "_toolImportDrag");
+            typeof(ToolManager).GetField("_tool", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager, tool);
+            tool.InitializeTool(ToolCursors.Text, Call(form, "ImportToolParam", ToolEvent.ImportText), typeof(Rectangle), typeof(TextBase), ToolEvent.ImportText);
+            float from = (float)Core.Common.Drawing.ToOutputUnit(UnitType.Mm, 10);
+            float to = (float)Core.Common.Drawing.ToOutputUnit(UnitType.Mm, 50);
+            tool.MouseDown(null, new MousePointFEventArgs(MouseButtons.Left, 1, from, from, 0));
+            tool.MouseMove(null, new MousePointFEventArgs(MouseButtons.Left, 1, to, to, 0));
+            tool.MouseUp(null, new MousePointFEventArgs(MouseButtons.Left, 1, to, to, 0));
+            DataFrame frame = (DataFrame)manager.PartsList[manager.PartsList.LastIndex];
+            ((FieldText)frame.InternalParts).FixText = text;
+            return frame;
+        }
+
+        [Fact]
+        public void New_ShowsAnUntitledDocumentWithOneFormAndAnEmptyTable()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                Field<FrameTable>(form, "_frameTable").AddRow(new ArrayList { "Alice" });
+                Document first = Field<Document>(form, "_document");
+
+                Click(form, "menuFile_ItemClicked", "menuFileNew");
+
+                Document document = Field<Document>(form, "_document");
+                Assert.NotSame(first, document);
+                Assert.Equal(1, Field<TabControl>(form, "tabControl").TabCount);
+                Assert.Empty(ActiveView(form).CurLayout.PartsList);
+                Assert.Same(document.FrameTable, Field<FrameTable>(form, "_frameTable"));
+                Assert.Equal(0, document.FrameTable.DataTable.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void InsertedPartAndData_SurviveSaveAsCloseAndOpen()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "evvo-main-window-" + Guid.NewGuid().ToString("N") + Files.GetDocExtension());
+            try
+            {
+                using (MainForm form = StartMainForm())
+                {
+                    InsertText(form, "表面ABC");
+                    FrameTable table = Field<FrameTable>(form, "_frameTable");
+                    table.DataTable.Columns[ConfigSettings.FrameTable.DataColumnFirstIndex].Caption = "Name";
+                    table.AddRow(new ArrayList { "Alice" });
+
+                    Assert.True((bool)Call(form, "SaveAs", MainForm.DOC_TYPE.SE, path));
+                    // Written in the format Settings.Document_FileFormat names (SOAP by default).
+                    Assert.StartsWith("<SOAP-ENV:Envelope", File.ReadAllText(path));
+                    Assert.Equal(Path.GetFileName(path), Field<Document>(form, "_document").Name);
+
+                    // Saved, so the close asks nothing and a new untitled document takes its place.
+                    Assert.True((bool)Call(form, "CloseDoc"));
+                    Assert.Empty(ActiveView(form).CurLayout.PartsList);
+
+                    Assert.Equal("Success", Call(form, "OpenDocumentFile", path).ToString());
+                    PartsCollection parts = ActiveView(form).CurLayout.PartsList;
+                    Assert.Single(parts);
+                    Assert.Equal("表面ABC", ((FieldText)((DataFrame)parts[0]).InternalParts).FixText);
+                    FrameTable opened = Field<FrameDataWindow>(form, "_dataWindow").Table;
+                    Assert.Equal(1, opened.DataTable.Rows.Count);
+                    Assert.Equal("Alice", opened[ConfigSettings.FrameTable.DataColumnFirstIndex, 0].ToString());
+                }
+            }
+            finally
+            {
+                File.SetAttributes(path, FileAttributes.Normal);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void FormTabs_AreInsertedRenamedCopiedMovedAndDeleted()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                TabControl tabs = Field<TabControl>(form, "tabControl");
+                Document document = Field<Document>(form, "_document");
+
+                Click(form, "formIncertToolStripMenuItem_Click", "formInscertToolStripMenuItem");
+                Assert.Equal(2, document.Pages.Count);
+                Assert.Equal(1, tabs.SelectedIndex);
+
+                Answer(delegate (Form dialog)
+                {
+                    ((TabRename)dialog).PageName = "裏面";
+                    dialog.AcceptButton.PerformClick();
+                });
+                Click(form, "formNameChangeToolStripMenuItem_Click", "formNameChangeToolStripMenuItem");
+                Assert.Equal("裏面", document.Pages[1].Name);
+                Assert.Equal("裏面", tabs.TabPages[1].Text);
+
+                Click(form, "formCopyToolStripMenuItem_Click", "formCopyToolStripMenuItem");
+                Assert.Equal(new[] { "フォーム1", "裏面", "裏面(2)" }, new[] { tabs.TabPages[0].Text, tabs.TabPages[1].Text, tabs.TabPages[2].Text });
+                Assert.NotSame(document.Pages[1], document.Pages[2]);
+
+                // Dragging the last tab onto the first moves its form to the front.
+                Call(form, "MoveForm", 2, 0);
+                Assert.Equal("裏面(2)", document.Pages[0].Name);
+                Assert.Same(document.Pages[0], ActiveView(form).Page);
+
+                Answer(delegate (Form dialog) { dialog.DialogResult = DialogResult.Yes; });
+                Click(form, "formDeleteToolStripMenuItem_Click", "formDeleteToolStripMenuItem");
+                Assert.Equal(new[] { "フォーム1", "裏面" }, new[] { document.Pages[0].Name, document.Pages[1].Name });
+                Assert.Equal(2, tabs.TabCount);
+            }
+        }
+
+        [Fact]
+        public void EditUndo_PutsAMovedPartBack()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                DataFrame frame = InsertText(form, "ABC");
+                ToolManager manager = Field<ToolManager>(form, "_toolManager");
+                manager.SetTool(ToolEvent.Editing, null);
+                RectD before = frame.Bounds;
+
+                // The arrow key moves the selected part, as on the page.
+                Call(ActiveView(form).ViewControl, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Right));
+                Application.DoEvents();
+                PartsCollection parts = ActiveView(form).CurLayout.PartsList;
+                Assert.NotEqual(before.X, parts[0].Bounds.X);
+
+                Click(form, "menuEdit_ItemClicked", "menuEditUndo");
+                parts = ActiveView(form).CurLayout.PartsList;
+                Assert.Equal(before.X, parts[0].Bounds.X, 6);
+            }
+        }
+
+        [Fact]
+        public void ViewZoom_SetsTheRatioOrTheFit()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                Click(form, "menuView_ItemClicked", "menuViewZoomRatio200");
+                Assert.Equal(ZoomType.Ratio, ActiveView(form).ZoomType);
+                Assert.Equal(200d, ActiveView(form).ZoomRatio);
+
+                Click(form, "menuView_ItemClicked", "menuViewZoomFitWidth");
+                Assert.Equal(ZoomType.FitWidth, ActiveView(form).ZoomType);
+            }
+        }
+    }
+}
