@@ -2,7 +2,6 @@ using System;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts;
 using EvvoDex.Core.Parts.Barcode;
-using EvvoDex.Core.Parts.CFTBarcode;
 using EvvoDex.Core.Parts.Frames;
 using EvvoDex.Library.Barcode;
 using EvvoDex.Template.Parts;
@@ -42,13 +41,9 @@ namespace EvvoDex.Template.Common
 			}
 
 			bool error = false;
-			if (barcode is BarcodeBase)
+			if (barcode is LinearBarcodeBase)
 			{
-				error = ((BarcodeBase)barcode).IsCodeError;
-			}
-			else if (barcode is CFTBarcodeBase)
-			{
-				error = ((CFTBarcodeBase)barcode).IsCodeError;
+				error = ((LinearBarcodeBase)barcode).IsCodeError;
 			}
 			else if (barcode is BarcodeAd)
 			{

@@ -207,6 +207,7 @@ namespace EvvoDex.Template
 			counter.Minimum = 1;
 			counter.Maximum = 1000;
 			counter.Width = 50;
+			counter.MinimumSize = counter.Size;
 			counter.ValueChanged += delegate { preview.StartPage = (int)counter.Value - 1; };
 			preview.StartPageChanged += delegate { counter.Value = Math.Min(counter.Maximum, preview.StartPage + 1); };
 			ToolStripControlHost counterHost = new ToolStripControlHost(counter);
@@ -685,6 +686,8 @@ namespace EvvoDex.Template
 				pageValueText.Enabled = false;
 			}
 			pageValueText.AutoSize = true;
+			// Mono sizes an auto-sized tool strip text box to its text (none yet); .NET keeps its width.
+			pageValueText.TextBox.MinimumSize = new Size(pageValueText.Width, 0);
 			pageValueText.BackColor = Color.White;
 			tstrip.Items.Insert(insertPosition,tss);
 			tstrip.Items.Insert(insertPosition,pageValueText);

@@ -92,7 +92,6 @@ namespace EvvoDex.Template
 
 		#region 変数
 
-		private LabelPrintManager _printManager;
 		private MainForm.DelegatePermitColumnEdit _permitColumnEdit;
 		private ToolManager _toolManager;
 
@@ -130,7 +129,6 @@ namespace EvvoDex.Template
 		/// <param name="permitColumnEdit">列編集の許可（ユーザーモード画面に渡す）</param>
 		public PropertyManager(LabelPrintManager printManager, MainForm.DelegatePermitColumnEdit permitColumnEdit)
 		{
-			this._printManager = printManager;
 			this._permitColumnEdit = permitColumnEdit;
 
 			this.Name = "PropertyManager";
@@ -249,7 +247,6 @@ namespace EvvoDex.Template
 		/// </summary>
 		public void ChangePrintManager(LabelPrintManager printManager)
 		{
-			this._printManager = printManager;
 			this._paperProperty.ChangePrintManager(printManager);
 		}
 

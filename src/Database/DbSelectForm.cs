@@ -36,7 +36,6 @@ namespace EvvoDex.Template.Database
         private const int DataColumn = 2;
 
         private Printing.CustomSettingInfo printInfo;
-        private Authority.AuthorityManagement aManage;
         private DataTable orgTable;
         private DataTable table;
         private string indexRange = string.Empty;
@@ -52,7 +51,6 @@ namespace EvvoDex.Template.Database
         public DbSelectForm(Printing.CustomSettingInfo info, Authority.AuthorityManagement aManage)
         {
             this.printInfo = info;
-            this.aManage = aManage;
 
             this.Name = "DbSelectForm";
             this.Text = "印刷レコードの選択";

@@ -685,6 +685,10 @@ namespace EvvoDex.Template.Documents
                 security.AddAccessRule(rule);
                 File.SetAccessControl(fileName, security);
             }
+            catch (PlatformNotSupportedException)
+            {
+                // Mono has no file ACLs: the file keeps the rights it was created with.
+            }
             catch
             {
                 return false;

@@ -10,12 +10,12 @@ namespace EvvoDex.Template.Tools
 	/// <summary>
 	/// Draws a free line: pressing the left button starts the figure, every move with the button
 	/// held adds a point, and releasing the button finishes. The last point is a rubber-band point
-	/// that follows the mouse; it is removed when the line is finished. ImportPolyLine builds on
-	/// the same point handling.
+	/// that follows the mouse; it is removed when the line is finished. ImportPolyLine (and
+	/// ImportPolyBezier after it) builds on the same point handling.
 	/// </summary>
 	public class ImportFreeLine : ImportParts
 	{
-		protected PolyLine _polyLine = null;
+		protected PointBase _polyLine = null;
 		protected ToolAction _toolAction = ToolAction.None;
 
 		public ImportFreeLine(ToolManager manager)
@@ -118,17 +118,6 @@ namespace EvvoDex.Template.Tools
 			}
 		}
 
-		public override void KeyUp(object sender, KeyEventArgs e)
-		{
-			base.KeyUp(sender, e);
-		}
-
-		public override void Cancel()
-		{
-			Manager.UpdateToolParts(this, null);
-			this.ResetTool();
-		}
-
 		public override void ResetTool()
 		{
 			base.ResetTool();
@@ -142,7 +131,7 @@ namespace EvvoDex.Template.Tools
 		protected override void SetFigureParts()
 		{
 			base.SetFigureParts();
-			this._polyLine = this._figure as PolyLine;
+			this._polyLine = this._figure as PointBase;
 			if (this._polyLine == null)
 			{
 				throw new InvalidOperationException();

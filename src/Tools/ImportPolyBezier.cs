@@ -3,87 +3,24 @@ using System.Drawing;
 using System.Windows.Forms;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts.Figures;
-using EvvoDex.Template.Properties;
 
 namespace EvvoDex.Template.Tools
 {
 	/// <summary>
-	/// Draws a Bézier curve by clicks: each left click places an anchor, dragging with the button
-	/// held bends the segment that ends at that anchor, and a double click finishes.
-	/// The points are kept as anchor, control 1, control 2, anchor, …; until the user drags, the
-	/// control points lie on the straight line between the anchors, a third of the way from each.
-	/// A right click removes the last anchor, or cancels when only the first is left.
+	/// Draws a Bézier curve by clicks, as ImportPolyLine draws a polyline: each left click places an
+	/// anchor, dragging with the button held bends the segment that ends at that anchor, and a double
+	/// click finishes. The points are kept as anchor, control 1, control 2, anchor, …; until the user
+	/// drags, the control points lie on the straight line between the anchors, a third of the way
+	/// from each. A right click removes the last anchor, or cancels when only the first is left.
+	/// There is no rubber-band point.
 	/// </summary>
-	public class ImportPolyBezier : ImportParts
+	public class ImportPolyBezier : ImportPolyLine
 	{
-		protected PolyBezier _polyBezier = null;
-		protected ToolAction _toolAction = ToolAction.None;
 		private PointD _anchor;
 
 		public ImportPolyBezier(ToolManager manager)
 			: base(manager)
 		{
-		}
-
-		#region ToolBase メンバ
-
-		public override void MouseDown(object sender, MousePointFEventArgs e)
-		{
-			if (e.Button != MouseButtons.Left)
-			{
-				if (!this.RemoveAnchor())
-				{
-					this.Cancel();
-				}
-				return;
-			}
-
-			PointF actualPoint = e.Location;
-			Manager.SnapPoint(ref actualPoint);
-			PointD point = ConvertToSpecifiedUnit(this.UnitOf(), actualPoint);
-
-			switch (this._toolAction)
-			{
-				case ToolAction.None:
-					if (this._figure == null)
-					{
-						this.SetFigureParts();
-						point = ConvertToSpecifiedUnit(this._polyBezier.Unit, actualPoint);
-						this._polyBezier.Points.Add(point);
-						this._anchor = point;
-						this.Manager.UpdateToolParts(this, this._figure);
-						this._toolAction = ToolAction.Begin;
-					}
-					break;
-				case ToolAction.Begin:
-					if (e.Clicks == 1)
-					{
-						this.AddAnchor(point);
-					}
-					else
-					{
-						// The first click of the double click has already placed the last anchor.
-						if (this._polyBezier.Points.Count >= this._polyBezier.MinimumPointCount)
-						{
-							try
-							{
-								this.AddParts(this);
-							}
-							catch
-							{
-								MessageBox.Show("メモリ不足のため、部品の挿入ができませんでした。", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-							}
-						}
-						else
-						{
-							MessageBox.Show("範囲が選択されていません", Resources.Message_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-						}
-						this.Cancel();
-					}
-					break;
-				default:
-					throw new NotSupportedException();
-			}
 		}
 
 		public override void MouseMove(object sender, MousePointFEventArgs e)
@@ -96,7 +33,7 @@ namespace EvvoDex.Template.Tools
 					if (this._figure != null && e.Button == MouseButtons.Left)
 					{
 						Manager.TrackMouseMove(e.Location);
-						this.PullControls(ConvertToSpecifiedUnit(this._polyBezier.Unit, e.Location));
+						this.PullControls(ConvertToSpecifiedUnit(this._polyLine.Unit, e.Location));
 					}
 					break;
 				default:
@@ -104,58 +41,45 @@ namespace EvvoDex.Template.Tools
 			}
 		}
 
-		public override void KeyDown(object sender, KeyEventArgs e)
-		{
-			base.KeyDown(sender, e);
-
-			if (e.KeyCode == Keys.Escape)
-			{
-				this.Cancel();
-			}
-		}
-
-		public override void Cancel()
-		{
-			Manager.UpdateToolParts(this, null);
-			this.ResetTool();
-		}
-
-		public override void ResetTool()
-		{
-			base.ResetTool();
-			this._polyBezier = null;
-			this._toolAction = ToolAction.None;
-			Manager.EndTool(this);
-		}
-
-		#endregion
-
 		protected override void SetFigureParts()
 		{
 			base.SetFigureParts();
-			this._polyBezier = this._figure as PolyBezier;
-			if (this._polyBezier == null)
+			if (!(this._polyLine is PolyBezier))
 			{
 				throw new InvalidOperationException();
 			}
 		}
 
-		private UnitType UnitOf()
+		/// <summary>
+		/// Places the first anchor, or appends a segment ending at the anchor with straight-line
+		/// control points.
+		/// </summary>
+		protected override void AddPoint(PointF point)
 		{
-			return this._polyBezier != null ? this._polyBezier.Unit : EvvoDex.Core.Parts.PartsBase.DefaultUnit;
+			PointD anchor = ConvertToSpecifiedUnit(this._polyLine.Unit, point);
+			PointCollection points = this._polyLine.Points;
+			if (points.Count > 0)
+			{
+				PointD last = points[points.LastIndex];
+				points.Add(new PointD(last.X + (anchor.X - last.X) / 3, last.Y + (anchor.Y - last.Y) / 3));
+				points.Add(new PointD(last.X + (anchor.X - last.X) * 2 / 3, last.Y + (anchor.Y - last.Y) * 2 / 3));
+			}
+			points.Add(anchor);
+			this._anchor = anchor;
 		}
 
 		/// <summary>
-		/// Appends a segment ending at the anchor, with straight-line control points.
+		/// The first click of the double click has already placed the last anchor.
 		/// </summary>
-		protected virtual void AddAnchor(PointD anchor)
+		protected override void FinishPoint()
 		{
-			PointCollection points = this._polyBezier.Points;
-			PointD last = points[points.LastIndex];
-			points.Add(new PointD(last.X + (anchor.X - last.X) / 3, last.Y + (anchor.Y - last.Y) / 3));
-			points.Add(new PointD(last.X + (anchor.X - last.X) * 2 / 3, last.Y + (anchor.Y - last.Y) * 2 / 3));
-			points.Add(anchor);
-			this._anchor = anchor;
+		}
+
+		/// <summary>
+		/// No point follows the mouse without a button held.
+		/// </summary>
+		protected override void UpdatePoint(PointF point)
+		{
 		}
 
 		/// <summary>
@@ -164,7 +88,7 @@ namespace EvvoDex.Template.Tools
 		/// </summary>
 		protected virtual void PullControls(PointD mouse)
 		{
-			PointCollection points = this._polyBezier.Points;
+			PointCollection points = this._polyLine.Points;
 			int last = points.LastIndex;
 			if (last < 3)
 			{
@@ -177,13 +101,13 @@ namespace EvvoDex.Template.Tools
 		/// <summary>
 		/// Removes the last segment. Returns false when only the first anchor is left.
 		/// </summary>
-		protected virtual bool RemoveAnchor()
+		protected override bool RemovePoint()
 		{
-			if (this._polyBezier == null)
+			if (this._polyLine == null)
 			{
 				return false;
 			}
-			PointCollection points = this._polyBezier.Points;
+			PointCollection points = this._polyLine.Points;
 			if (points.Count < 4)
 			{
 				return false;
@@ -193,12 +117,6 @@ namespace EvvoDex.Template.Tools
 			points.RemoveAt(points.LastIndex);
 			this._anchor = points[points.LastIndex];
 			return true;
-		}
-
-		protected enum ToolAction
-		{
-			None,
-			Begin,
 		}
 	}
 }

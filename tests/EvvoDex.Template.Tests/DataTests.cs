@@ -18,6 +18,7 @@ using EvvoDex.Template;
 using EvvoDex.Template.Database;
 using EvvoDex.Template.Documents;
 using Xunit;
+using static EvvoDex.Template.Tests.TestSupport;
 
 namespace EvvoDex.Template.Tests
 {
@@ -34,10 +35,7 @@ namespace EvvoDex.Template.Tests
 
         static DataTests()
         {
-            string home = Path.Combine(Path.GetTempPath(), "evvo-data-tests");
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+            TestSupport.UseHome("evvo-data-tests");
         }
 
         public DataTests()
@@ -56,12 +54,6 @@ namespace EvvoDex.Template.Tests
             string path = Path.Combine(this.folder, name);
             File.WriteAllBytes(path, ShiftJis.GetBytes(text));
             return path;
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            FieldInfo field = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            return (T)field.GetValue(target);
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ using EvvoDex.Template;
 using EvvoDex.Template.Common;
 using EvvoDex.Template.Parts;
 using Xunit;
+using static EvvoDex.Template.Tests.TestSupport;
 
 namespace EvvoDex.Template.Tests
 {
@@ -25,17 +26,7 @@ namespace EvvoDex.Template.Tests
     {
         static PaletteTests()
         {
-            // User settings and temporary folders go to a folder of their own.
-            string home = Path.Combine(Path.GetTempPath(), "evvo-palette-tests");
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            FieldInfo field = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            return (T)field.GetValue(target);
+            TestSupport.UseHome("evvo-palette-tests");
         }
 
         /// <summary>The first control of type T below root whose name is name (any name when null).</summary>

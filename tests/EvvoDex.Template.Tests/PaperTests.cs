@@ -9,6 +9,7 @@ using EvvoDex.Core.Common;
 using EvvoDex.Template.Documents;
 using EvvoDex.Template.Tools;
 using Xunit;
+using static EvvoDex.Template.Tests.TestSupport;
 using ProgramDrawing = EvvoDex.Template.CftDrawing.Fx20.Drawing;
 
 namespace EvvoDex.Template.Tests
@@ -22,16 +23,7 @@ namespace EvvoDex.Template.Tests
     {
         static PaperTests()
         {
-            string home = Path.Combine(Path.GetTempPath(), "evvo-paper-tests");
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            FieldInfo field = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            return (T)field.GetValue(target);
+            TestSupport.UseHome("evvo-paper-tests");
         }
 
         /// <summary>

@@ -19,6 +19,7 @@ using EvvoDex.Template.Parts;
 using EvvoDex.Template.Properties;
 using EvvoDex.Template.Tools;
 using Xunit;
+using static EvvoDex.Template.Tests.TestSupport;
 using Rectangle = EvvoDex.Core.Parts.Figures.Rectangle;
 using ConfigSettings = EvvoDex.Core.Parts.Frames.ConfigSettings;
 
@@ -34,25 +35,7 @@ namespace EvvoDex.Template.Tests
     {
         static PartsTests()
         {
-            string home = Path.Combine(Path.GetTempPath(), "evvo-parts-tests");
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            Type type = target.GetType();
-            while (type != null)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                {
-                    return (T)field.GetValue(target);
-                }
-                type = type.BaseType;
-            }
-            throw new MissingFieldException(name);
+            TestSupport.UseHome("evvo-parts-tests");
         }
 
         private static MainForm StartMainForm()

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using EvvoDex.Template;
 using EvvoDex.Template.Documents;
 using Xunit;
+using static EvvoDex.Template.Tests.TestSupport;
 
 namespace EvvoDex.Template.Tests
 {
@@ -16,30 +17,7 @@ namespace EvvoDex.Template.Tests
     {
         static StartTests()
         {
-            // The user settings and temporary folders go to a folder of their own, not to the
-            // home of whoever runs the tests.
-            string home = Path.Combine(Path.GetTempPath(), "evvo-start-tests");
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            FieldInfo field = typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            return (T)field.GetValue(target);
-        }
-
-        private static object Call(object target, string name, params object[] args)
-        {
-            foreach (MethodInfo method in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
-            {
-                if (method.Name == name && method.GetParameters().Length == args.Length)
-                {
-                    return method.Invoke(target, args);
-                }
-            }
-            throw new MissingMethodException(name);
+            TestSupport.UseHome("evvo-start-tests");
         }
 
         /// <summary>Builds the main window the way Program.Main does and runs its Load.</summary>

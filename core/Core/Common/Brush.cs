@@ -617,7 +617,7 @@ namespace EvvoDex.Core.Common
 		public ImageBrush(ImageSource source)
 		{
 			_source = source;
-			AttachSource();
+			AttachChild(_source);
 		}
 
 		protected ImageBrush(ImageBrush source)
@@ -630,7 +630,7 @@ namespace EvvoDex.Core.Common
 			_tileY = source._tileY;
 			_alignmentX = source._alignmentX;
 			_alignmentY = source._alignmentY;
-			AttachSource();
+			AttachChild(_source);
 		}
 
 		protected ImageBrush(SerializationInfo info, StreamingContext context)
@@ -643,7 +643,7 @@ namespace EvvoDex.Core.Common
 			_tileY = info.GetInt32("TileY");
 			_alignmentX = (ImageAlignmentX)info.GetInt32("AlignmentX");
 			_alignmentY = (ImageAlignmentY)info.GetInt32("AlignmentY");
-			AttachSource();
+			AttachChild(_source);
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -656,26 +656,6 @@ namespace EvvoDex.Core.Common
 			info.AddValue("TileY", _tileY);
 			info.AddValue("AlignmentX", (int)_alignmentX);
 			info.AddValue("AlignmentY", (int)_alignmentY);
-		}
-
-		private void AttachSource()
-		{
-			if (_source != null)
-			{
-				_source.Changing += Changing_EventHandler;
-				_source.ChangingCancel += ChangingCancel_EventHandler;
-				_source.Changed += Changed_EventHandler;
-			}
-		}
-
-		private void DetachSource()
-		{
-			if (_source != null)
-			{
-				_source.Changing -= Changing_EventHandler;
-				_source.ChangingCancel -= ChangingCancel_EventHandler;
-				_source.Changed -= Changed_EventHandler;
-			}
 		}
 
 		public override BrushType Type
@@ -692,9 +672,9 @@ namespace EvvoDex.Core.Common
 				if (value != _source)
 				{
 					BeginUpdate();
-					DetachSource();
+					DetachChild(_source);
 					_source = value;
-					AttachSource();
+					AttachChild(_source);
 					EndUpdate(true);
 				}
 			}

@@ -14,34 +14,27 @@ namespace EvvoDex.Core.Common
 		public ImageAttributes()
 		{
 			_stroke = Pens.Transparent;
-			Attach();
+			AttachChild(_stroke);
 		}
 
 		protected ImageAttributes(ImageAttributes source)
 			: base(source)
 		{
 			_stroke = source._stroke.Clone();
-			Attach();
+			AttachChild(_stroke);
 		}
 
 		protected ImageAttributes(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
 			_stroke = (Pen)info.GetValue("Stroke", typeof(Pen));
-			Attach();
+			AttachChild(_stroke);
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
 			info.AddValue("Stroke", _stroke);
-		}
-
-		private void Attach()
-		{
-			_stroke.Changing += Changing_EventHandler;
-			_stroke.ChangingCancel += ChangingCancel_EventHandler;
-			_stroke.Changed += Changed_EventHandler;
 		}
 
 		/// <summary>画像の枠線。</summary>
@@ -53,11 +46,9 @@ namespace EvvoDex.Core.Common
 				if (value != _stroke)
 				{
 					BeginUpdate();
-					_stroke.Changing -= Changing_EventHandler;
-					_stroke.ChangingCancel -= ChangingCancel_EventHandler;
-					_stroke.Changed -= Changed_EventHandler;
+					DetachChild(_stroke);
 					_stroke = value;
-					Attach();
+					AttachChild(_stroke);
 					EndUpdate(true);
 				}
 			}

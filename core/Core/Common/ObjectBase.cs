@@ -208,6 +208,32 @@ namespace EvvoDex.Core.Common
 			Changed_EventHandler = new EventHandler(ObjectBase_Changed);
 		}
 
+		/// <summary>
+		/// 子オブジェクトの変更通知（Changing、ChangingCancel、Changed）をこのオブジェクトへ転送します。null は無視します。
+		/// </summary>
+		protected void AttachChild(ObjectBase child)
+		{
+			if (child != null)
+			{
+				child.Changing += Changing_EventHandler;
+				child.ChangingCancel += ChangingCancel_EventHandler;
+				child.Changed += Changed_EventHandler;
+			}
+		}
+
+		/// <summary>
+		/// AttachChild で始めた転送をやめます。null は無視します。
+		/// </summary>
+		protected void DetachChild(ObjectBase child)
+		{
+			if (child != null)
+			{
+				child.Changing -= Changing_EventHandler;
+				child.ChangingCancel -= ChangingCancel_EventHandler;
+				child.Changed -= Changed_EventHandler;
+			}
+		}
+
 		/// <summary>子オブジェクトの Changing をこのオブジェクトへ転送するハンドラ。</summary>
 		[NonSerialized]
 		protected EventHandler Changing_EventHandler;

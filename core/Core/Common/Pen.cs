@@ -95,7 +95,7 @@ namespace EvvoDex.Core.Common
 			_brush = brush;
 			_unit = unit;
 			_width = width;
-			AttachBrush();
+			AttachChild(_brush);
 		}
 
 		protected Pen(Pen source)
@@ -112,7 +112,7 @@ namespace EvvoDex.Core.Common
 			_miterLimit = source._miterLimit;
 			_arrowLength = source._arrowLength;
 			_arrowDegrees = source._arrowDegrees;
-			AttachBrush();
+			AttachChild(_brush);
 		}
 
 		protected Pen(SerializationInfo info, StreamingContext context)
@@ -129,7 +129,7 @@ namespace EvvoDex.Core.Common
 			_miterLimit = info.GetDouble("MiterLimit");
 			_arrowLength = info.GetDouble("ArrowLength");
 			_arrowDegrees = info.GetDouble("ArrowDegrees");
-			AttachBrush();
+			AttachChild(_brush);
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -148,26 +148,6 @@ namespace EvvoDex.Core.Common
 			info.AddValue("ArrowDegrees", _arrowDegrees);
 		}
 
-		private void AttachBrush()
-		{
-			if (_brush != null)
-			{
-				_brush.Changing += Changing_EventHandler;
-				_brush.ChangingCancel += ChangingCancel_EventHandler;
-				_brush.Changed += Changed_EventHandler;
-			}
-		}
-
-		private void DetachBrush()
-		{
-			if (_brush != null)
-			{
-				_brush.Changing -= Changing_EventHandler;
-				_brush.ChangingCancel -= ChangingCancel_EventHandler;
-				_brush.Changed -= Changed_EventHandler;
-			}
-		}
-
 		/// <summary>線を塗るブラシ。</summary>
 		public Brush Brush
 		{
@@ -177,9 +157,9 @@ namespace EvvoDex.Core.Common
 				if (value != _brush)
 				{
 					BeginUpdate();
-					DetachBrush();
+					DetachChild(_brush);
 					_brush = value;
-					AttachBrush();
+					AttachChild(_brush);
 					EndUpdate(true);
 				}
 			}

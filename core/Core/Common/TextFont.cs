@@ -91,12 +91,8 @@ namespace EvvoDex.Core.Common
 
 		private void Attach()
 		{
-			_fill.Changing += Changing_EventHandler;
-			_fill.ChangingCancel += ChangingCancel_EventHandler;
-			_fill.Changed += Changed_EventHandler;
-			_stroke.Changing += Changing_EventHandler;
-			_stroke.ChangingCancel += ChangingCancel_EventHandler;
-			_stroke.Changed += Changed_EventHandler;
+			AttachChild(_fill);
+			AttachChild(_stroke);
 		}
 
 		/// <summary>書体名。</summary>
@@ -167,13 +163,9 @@ namespace EvvoDex.Core.Common
 				if (value != _fill)
 				{
 					BeginUpdate();
-					_fill.Changing -= Changing_EventHandler;
-					_fill.ChangingCancel -= ChangingCancel_EventHandler;
-					_fill.Changed -= Changed_EventHandler;
+					DetachChild(_fill);
 					_fill = value;
-					_fill.Changing += Changing_EventHandler;
-					_fill.ChangingCancel += ChangingCancel_EventHandler;
-					_fill.Changed += Changed_EventHandler;
+					AttachChild(_fill);
 					EndUpdate(true);
 				}
 			}
@@ -188,13 +180,9 @@ namespace EvvoDex.Core.Common
 				if (value != _stroke)
 				{
 					BeginUpdate();
-					_stroke.Changing -= Changing_EventHandler;
-					_stroke.ChangingCancel -= ChangingCancel_EventHandler;
-					_stroke.Changed -= Changed_EventHandler;
+					DetachChild(_stroke);
 					_stroke = value;
-					_stroke.Changing += Changing_EventHandler;
-					_stroke.ChangingCancel += ChangingCancel_EventHandler;
-					_stroke.Changed += Changed_EventHandler;
+					AttachChild(_stroke);
 					EndUpdate(true);
 				}
 			}

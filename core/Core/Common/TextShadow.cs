@@ -76,12 +76,8 @@ namespace EvvoDex.Core.Common
 
 		private void Attach()
 		{
-			_fill.Changing += Changing_EventHandler;
-			_fill.ChangingCancel += ChangingCancel_EventHandler;
-			_fill.Changed += Changed_EventHandler;
-			_stroke.Changing += Changing_EventHandler;
-			_stroke.ChangingCancel += ChangingCancel_EventHandler;
-			_stroke.Changed += Changed_EventHandler;
+			AttachChild(_fill);
+			AttachChild(_stroke);
 		}
 
 		public TextShadowType Type
@@ -107,13 +103,9 @@ namespace EvvoDex.Core.Common
 				if (value != _fill)
 				{
 					BeginUpdate();
-					_fill.Changing -= Changing_EventHandler;
-					_fill.ChangingCancel -= ChangingCancel_EventHandler;
-					_fill.Changed -= Changed_EventHandler;
+					DetachChild(_fill);
 					_fill = value;
-					_fill.Changing += Changing_EventHandler;
-					_fill.ChangingCancel += ChangingCancel_EventHandler;
-					_fill.Changed += Changed_EventHandler;
+					AttachChild(_fill);
 					EndUpdate(true);
 				}
 			}
@@ -128,13 +120,9 @@ namespace EvvoDex.Core.Common
 				if (value != _stroke)
 				{
 					BeginUpdate();
-					_stroke.Changing -= Changing_EventHandler;
-					_stroke.ChangingCancel -= ChangingCancel_EventHandler;
-					_stroke.Changed -= Changed_EventHandler;
+					DetachChild(_stroke);
 					_stroke = value;
-					_stroke.Changing += Changing_EventHandler;
-					_stroke.ChangingCancel += ChangingCancel_EventHandler;
-					_stroke.Changed += Changed_EventHandler;
+					AttachChild(_stroke);
 					EndUpdate(true);
 				}
 			}

@@ -7,13 +7,5 @@ namespace EvvoDex.Core.Parts
 	{
 		/// <summary>第 1 組。</summary>
 		public const int SET1 = 0;
-		/// <summary>第 2 組。</summary>
-		public const int SET2 = 1;
-		/// <summary>第 3 組。</summary>
-		public const int SET3 = 2;
-		/// <summary>第 4 組。</summary>
-		public const int SET4 = 3;
-		/// <summary>第 5 組。</summary>
-		public const int SET5 = 4;
 	}
 }

@@ -127,7 +127,6 @@ namespace EvvoDex.Library.Barcode
 
 		/// <summary>
 		/// シリアル化したデータから新しいインスタンスを初期化します。
-		/// コードの種類は派生クラス (FieldBarcodeAd) が入力データを作り直すときに使うので、最初に戻します。
 		/// </summary>
 		protected BarcodeAd(SerializationInfo info, StreamingContext context)
 			: base(info, context)

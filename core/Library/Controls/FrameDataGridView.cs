@@ -45,23 +45,6 @@ namespace EvvoDex.Library.Controls
         /// </summary>
         public class ColumnTitleChangedEventArgs : EventArgs
         {
-            private int columnIndex;
-            private string oldTitle;
-            private string newTitle;
-
-            public ColumnTitleChangedEventArgs(int columnIndex, string oldTitle, string newTitle)
-            {
-                this.columnIndex = columnIndex;
-                this.oldTitle = oldTitle;
-                this.newTitle = newTitle;
-            }
-
-            /// <summary>列番号</summary>
-            public int ColumnIndex { get { return this.columnIndex; } }
-            /// <summary>変更前のタイトル</summary>
-            public string OldTitle { get { return this.oldTitle; } }
-            /// <summary>変更後のタイトル</summary>
-            public string NewTitle { get { return this.newTitle; } }
         }
 
         /// <summary>
@@ -528,7 +511,7 @@ namespace EvvoDex.Library.Controls
                 this.dataIsModified = true;
                 if (this.ColumnTitleChanged != null)
                 {
-                    this.ColumnTitleChanged(this, new ColumnTitleChangedEventArgs(index, old, text));
+                    this.ColumnTitleChanged(this, new ColumnTitleChangedEventArgs());
                 }
                 this.OnColumnsChanged();
             }

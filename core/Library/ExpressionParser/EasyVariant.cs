@@ -17,7 +17,6 @@ namespace EvvoDex.Library.ExpressionParser
         private string _text = string.Empty;
         private decimal _number;
         private int _errorCode;
-        private int _errorPosition;
 
         /// <summary>数値 0 で初期化します。</summary>
         public EasyVariant()
@@ -106,28 +105,15 @@ namespace EvvoDex.Library.ExpressionParser
             get { return this._errorCode; }
         }
 
-        /// <summary>エラーが発生した数式中の位置</summary>
-        public int ErrorPosition
-        {
-            get { return this._errorPosition; }
-        }
-
         /// <summary>
         /// エラーを設定します。値は数値の 0 になります。
         /// </summary>
         /// <param name="code">エラーコード（201:引数の数が不正、202:評価の失敗 など）</param>
-        /// <param name="pos">数式中の位置</param>
+        /// <param name="pos">数式中の位置（保持しません）</param>
         public void SetError(int code, int pos)
         {
             this._errorCode = code;
-            this._errorPosition = pos;
             this.NumericValue = 0M;
-        }
-
-        /// <summary>別の値のエラー情報を引き継ぎます。</summary>
-        internal void CopyError(EasyVariant source)
-        {
-            this.SetError(source._errorCode, source._errorPosition);
         }
 
         /// <summary>文字列を数値として解釈します。空文字列は 0 です。</summary>

@@ -138,15 +138,6 @@ namespace EvvoDex.Core.Parts.Frames
 			}
 		}
 
-		/// <summary>
-		/// 登録した内部要素の型を取得します。
-		/// </summary>
-		[Browsable(false)]
-		public Type[] RegistTypes
-		{
-			get { return _registTypes.ToArray(); }
-		}
-
 		#endregion
 
 		#region 内部要素

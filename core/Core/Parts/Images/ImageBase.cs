@@ -260,18 +260,14 @@ namespace EvvoDex.Core.Parts.Images
 			}
 			_source.Changed += _imageSourceChanged;
 			_adjustment.Changed += _imageSourceChanged;
-			_attributes.Changing += this.Changing_EventHandler;
-			_attributes.ChangingCancel += this.ChangingCancel_EventHandler;
-			_attributes.Changed += this.Changed_EventHandler;
+			this.AttachChild(_attributes);
 		}
 
 		private void DetachAttributes()
 		{
 			_source.Changed -= _imageSourceChanged;
 			_adjustment.Changed -= _imageSourceChanged;
-			_attributes.Changing -= this.Changing_EventHandler;
-			_attributes.ChangingCancel -= this.ChangingCancel_EventHandler;
-			_attributes.Changed -= this.Changed_EventHandler;
+			this.DetachChild(_attributes);
 		}
 
 		private void Attribute_Changed(object sender, EventArgs e)

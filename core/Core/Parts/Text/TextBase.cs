@@ -223,28 +223,16 @@ namespace EvvoDex.Core.Parts.Text
 
 		private void AttachAttributes()
 		{
-			_font.Changing += this.Changing_EventHandler;
-			_font.ChangingCancel += this.ChangingCancel_EventHandler;
-			_font.Changed += this.Changed_EventHandler;
-			_frame.Changing += this.Changing_EventHandler;
-			_frame.ChangingCancel += this.ChangingCancel_EventHandler;
-			_frame.Changed += this.Changed_EventHandler;
-			_shadow.Changing += this.Changing_EventHandler;
-			_shadow.ChangingCancel += this.ChangingCancel_EventHandler;
-			_shadow.Changed += this.Changed_EventHandler;
+			this.AttachChild(_font);
+			this.AttachChild(_frame);
+			this.AttachChild(_shadow);
 		}
 
 		private void DetachAttributes()
 		{
-			_font.Changing -= this.Changing_EventHandler;
-			_font.ChangingCancel -= this.ChangingCancel_EventHandler;
-			_font.Changed -= this.Changed_EventHandler;
-			_frame.Changing -= this.Changing_EventHandler;
-			_frame.ChangingCancel -= this.ChangingCancel_EventHandler;
-			_frame.Changed -= this.Changed_EventHandler;
-			_shadow.Changing -= this.Changing_EventHandler;
-			_shadow.ChangingCancel -= this.ChangingCancel_EventHandler;
-			_shadow.Changed -= this.Changed_EventHandler;
+			this.DetachChild(_font);
+			this.DetachChild(_frame);
+			this.DetachChild(_shadow);
 		}
 
 		#endregion
