@@ -199,7 +199,10 @@ namespace EvvoDex.Template
 			foreach (int pages in new int[] { 1, 2, 3, 4, 6 }) {
 				int rows = pages >= 4 ? 2 : 1;
 				int columns = pages / rows;
-				tstrip.Items.Add(new ToolStripButton(pages + "ページ", null, delegate { preview.Rows = rows; preview.Columns = columns; }));
+				// Numbers only, as narrow as .NET's layout icons, so the page counter stays on the strip.
+				ToolStripButton layout = new ToolStripButton(pages.ToString(), null, delegate { preview.Rows = rows; preview.Columns = columns; });
+				layout.ToolTipText = pages + "ページ";
+				tstrip.Items.Add(layout);
 			}
 			tstrip.Items.Add(new ToolStripSeparator());
 			tstrip.Items.Add(new ToolStripButton("閉じる", null, delegate { Close(); }));

@@ -456,7 +456,6 @@ namespace EvvoDex.Template.Printing
             this.pageListBox.Enabled = false;
             this.pageListBox.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.pageListBox.FormattingEnabled = true;
-            this.pageListBox.ItemHeight = 12;
             this.pageListBox.Location = new System.Drawing.Point(196, 40);
             this.pageListBox.Name = "pageListBox";
             this.pageListBox.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;

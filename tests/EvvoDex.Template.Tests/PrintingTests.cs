@@ -126,11 +126,13 @@ namespace EvvoDex.Template.Tests
         /// Presses buttons in the modal windows that come up while <paramref name="action"/> runs:
         /// message boxes are answered OK, and every other window, once no message box is open, is
         /// handed to <paramref name="onDialog"/> (which posts its clicks with BeginInvoke, so that
-        /// the timer goes on while they run their own modal windows).
+        /// the timer goes on while they run their own modal windows). Returns the number of
+        /// message boxes answered.
         /// </summary>
-        private static void WithDialogs(Action action, Func<Form, bool> onDialog, Form owner)
+        private static int WithDialogs(Action action, Func<Form, bool> onDialog, Form owner)
         {
             HashSet<Form> handled = new HashSet<Form>();
+            int answered = 0;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 200;
             timer.Tick += delegate
@@ -140,6 +142,7 @@ namespace EvvoDex.Template.Tests
                 foreach (Form box in boxes)
                 {
                     handled.Add(box);
+                    answered++;
                     box.DialogResult = DialogResult.OK;
                     box.Close();
                 }
@@ -165,6 +168,7 @@ namespace EvvoDex.Template.Tests
                 timer.Stop();
                 timer.Dispose();
             }
+            return answered;
         }
 
         /// <summary>A checksum of a preview page, to tell which record it shows.</summary>
@@ -344,6 +348,40 @@ namespace EvvoDex.Template.Tests
             Assert.Contains("#", carol);
             Assert.DoesNotContain("#", Ink(pages[1], 20, 80, 80, 40));
             Assert.Equal(3, new HashSet<string> { alice, bob, carol }.Count);
+        }
+
+        /// <summary>
+        /// 適用 (Apply) writes the print settings beside the document, where the program reads
+        /// them back when the document opens again, without a warning.
+        /// </summary>
+        [Fact]
+        public void PrintDialog_Apply_SavesTheSettingsBesideTheDocument()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "evvo-printing-tests", "apply.EDL");
+            IO io = new IO(new CustomSettingInfo(), path);
+            File.Delete(io.Path);
+            using (MainForm form = StartMainForm())
+            {
+                OpenNames(form);
+                Field<Document>(form, "_document").PathName = path;
+                int boxes = WithDialogs(() => form.OnFilePrint(new PrintMaterial()), dialog =>
+                {
+                    PrintDialogEX printDialog = dialog as PrintDialogEX;
+                    if (printDialog == null)
+                    {
+                        return false;
+                    }
+                    printDialog.BeginInvoke((Action)(() =>
+                    {
+                        printDialog.CopiesNumericUpDown.Value = 3;
+                        printDialog.closeButton.PerformClick();
+                    }));
+                    return true;
+                }, form);
+
+                Assert.Equal(0, boxes);
+            }
+            Assert.Equal(3, io.Deserialize().Copies);
         }
 
         private static Bitmap PreviewImage(PrintPreviewDialogEX dialog)
