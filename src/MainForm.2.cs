@@ -657,6 +657,7 @@ namespace EvvoDex.Template
             // 前回ウインドウ位置を記憶しているかどうか
             if (!UserSettings.Current.WindowBounds.IsEmpty)
             {
+                this.StartPosition = FormStartPosition.Manual;
                 this.Bounds = UserSettings.Current.WindowBounds;
             }
             // The splitter is restored only when it is wider than the panel minimum and the window
