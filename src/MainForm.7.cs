@@ -453,6 +453,7 @@ namespace EvvoDex.Template
             {
                 this.RemoveTabPage(this.tabControl.TabPages[this.tabControl.TabCount - 1]);
             }
+            this.SetPropertyDefault();
         }
 
         /// <summary>

@@ -80,7 +80,14 @@ namespace EvvoDex.Template
             this.labelPrinter.Text = "プリンター：" + settings.PrinterName;
             foreach (PaperSize size in settings.PaperSizes)
             {
-                this.paperList.Items.Add(new DriverPaper(size));
+                // 用紙の幅・長さの範囲（Documents.Paper）に収まるサイズだけを出す
+                double width = Math.Round(UnitTypeConverter.ToValue(UnitType.Mm, UnitType.Inch, size.Width / 100.0), 1);
+                double height = Math.Round(UnitTypeConverter.ToValue(UnitType.Mm, UnitType.Inch, size.Height / 100.0), 1);
+                if (width >= Documents.Paper.PaperWidthMinimum && width <= Documents.Paper.PaperWidthMaximum
+                    && height >= Documents.Paper.PaperLengthMinimum && height <= Documents.Paper.PaperLengthMaximum)
+                {
+                    this.paperList.Items.Add(new DriverPaper(size));
+                }
             }
             if (this.paperList.Items.Count > 0)
             {

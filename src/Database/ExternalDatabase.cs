@@ -427,6 +427,12 @@ namespace EvvoDex.Template.Database
                 
                 if (this.DbKind == DbKinds.Oracle)
                 {
+                    // Mono's OleDbConnection throws in its constructor, and the half-made object
+                    // then throws again from its finalizer and ends the process: none is made there.
+                    if (Type.GetType("Mono.Runtime") != null)
+                    {
+                        throw new NotSupportedException("OleDb is not implemented in Mono.");
+                    }
                     this._connOleDb = new OleDbConnection();
                     this._connOleDb.ConnectionString = sqlConnection;
                     this._connOleDb.Open();

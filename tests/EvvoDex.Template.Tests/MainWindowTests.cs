@@ -153,6 +153,27 @@ namespace EvvoDex.Template.Tests
         }
 
         [Fact]
+        public void New_WithTwoSelectedPartsAndARecord_ShowsTheNewDocument()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                InsertText(form, "A");
+                InsertText(form, "B");
+                Field<FrameTable>(form, "_frameTable").AddRow(new ArrayList { "Alice" });
+                Click(form, "dataViewToolStripMenuItem_Click", "dataViewToolStripMenuItem");
+                DataGridView grid = Field<FrameDataWindow>(form, "_dataWindow").GridView;
+                grid.CurrentCell = grid.Rows[0].Cells[ConfigSettings.FrameTable.DataColumnFirstIndex];
+                Assert.True(Field<bool>(Field<PropertyManager>(form, "_propertyManager"), "_lastMultiple"));
+                Answer(delegate (Form dialog) { dialog.DialogResult = DialogResult.No; });
+
+                Click(form, "menuFile_ItemClicked", "menuFileNew");
+
+                Assert.Equal(1, Field<TabControl>(form, "tabControl").TabCount);
+                Assert.Empty(ActiveView(form).CurLayout.PartsList);
+            }
+        }
+
+        [Fact]
         public void InsertedPartAndData_SurviveSaveAsCloseAndOpen()
         {
             string path = Path.Combine(Path.GetTempPath(), "evvo-main-window-" + Guid.NewGuid().ToString("N") + Files.GetDocExtension());
