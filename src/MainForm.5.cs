@@ -128,6 +128,13 @@ namespace EvvoDex.Template
         {
             // RowChanged can fire before any frame table is attached.
             if (_frameTable == null) return;
+            // The new record's fields are handed to the view before SelectionLabelPos repaints
+            // it, so macro text is evaluated for that record.
+            System.Collections.ArrayList datas = null;
+            System.Collections.ArrayList names = null;
+            AppShareCommand.ChangeFieldData(ref datas, ref names);
+            _toolManager.FieldDatas = datas;
+            _toolManager.FieldNames = names;
             _toolManager.SelectionLabelPos = _frameTable.RowIndex;
         }
 

@@ -221,6 +221,21 @@ namespace EvvoDex.Template.Tests
         }
 
         [Fact]
+        public void CsvWithAQuoteOpenAtTheEnd_FailsTheReload_AndKeepsThePreviousRecords()
+        {
+            string path = this.WriteFile("list.csv", "氏名\r\n山田\r\n");
+            using (MainForm form = StartMainForm())
+            {
+                FrameDataWindow window = OpenData(form, path, string.Empty);
+                window.ActiveDocument.FrameDataFullPath = this.WriteFile("open.csv", "氏名,番号\r\n\"abc,1\r\n");
+
+                Assert.False(window.ReRegistrationDB());
+                Assert.Equal(1, window.Table.DataTable.Rows.Count);
+                Assert.Equal("山田", Cell(window, 0, 3));
+            }
+        }
+
+        [Fact]
         public void ExcelImport_ReadsTheChosenSheet_AndKeepsRepeatedNames()
         {
             string path = Path.Combine(this.folder, "book.xlsx");

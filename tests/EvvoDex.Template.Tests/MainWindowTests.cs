@@ -283,5 +283,32 @@ namespace EvvoDex.Template.Tests
                 Assert.Equal(ZoomType.FitWidth, ActiveView(form).ZoomType);
             }
         }
+
+        [Fact]
+        public void RecordSpinner_RepaintsMacroTextWithTheRecordItShows()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "evvo-main-window-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllBytes(path, System.Text.Encoding.GetEncoding("Shift_JIS").GetBytes("氏名,番号\r\n山田,1\r\n鈴木,2\r\n"));
+            try
+            {
+                using (MainForm form = StartMainForm())
+                {
+                    Field<Document>(form, "_document").FrameDataFullPath = path;
+                    Click(form, "updateDBToolStripMenuItem_Click", "updateDBToolStripMenuItem");
+                    FieldText text = (FieldText)InsertText(form, string.Empty).InternalParts;
+                    text.DataType = Common.DataTypes.Macro;
+                    text.MacroText = "FLD(\"氏名\") & \"様\"";
+
+                    Field<ToolStripNumericUpDown>(form, "toolStripNumeric").Value = 2;
+
+                    // The view repainted by the step evaluated the macro on these fields.
+                    Assert.Equal("鈴木", text.FieldDatas[0]);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -257,6 +257,10 @@ namespace EvvoDex.Library.Database
                     lineHasData = true;
                 }
             }
+            if (quoted)
+            {
+                throw new InvalidDataException("引用符が閉じていません。");
+            }
             if (lineHasData || field.Length > 0)
             {
                 record.Add(field.ToString());
