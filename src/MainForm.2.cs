@@ -1061,6 +1061,7 @@ namespace EvvoDex.Template
                 this.viewHost_ZoomShowUpdate_EventHandler = new System.EventHandler(this.viewHost_ZoomShowUpdate);
                 this.viewHost_ViewFocusedOn_EventHandler = new System.EventHandler(this.viewHost_ViewFocusedOn);
                 this.viewHost_ViewFocusedOff_EventHandler = new System.EventHandler(this.viewHost_ViewFocusedOff);
+                this.viewHost_DoubleClickInParts_EventHandler = new System.EventHandler(this.viewHost_DoubleClickInParts);
             }
         }
 

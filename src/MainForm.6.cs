@@ -172,6 +172,29 @@ namespace EvvoDex.Template
 			}
 		}
 
+		private void viewHost_DoubleClickInParts(object sender, System.EventArgs e)
+		{
+			//選択中の固定画像枠に画像ファイルを読み込む
+			PartsCollection parts = _toolManager.PartsList;
+			for (int i = parts.Count - 1; i >= 0; i--)
+			{
+				if (parts[i].Selected)
+				{
+					DataFrame frame = parts[i] as DataFrame;
+					Parts.FieldImage fImage = (frame != null && frame.FrameType == FrameTypes.Image) ? frame.InternalParts as Parts.FieldImage : null;
+					if (fImage != null && fImage.DataType == Common.DataTypes.Fix)
+					{
+						string pathName = PropertyManager.OpenImageFileDialog(string.Empty);
+						if (pathName.Length > 0 && fImage.Source.Load(pathName))
+						{
+							fImage.FixImagePath = pathName;//保存用「ファイル名」
+						}
+					}
+					return;
+				}
+			}
+		}
+
 		private void viewHost_MousePositionChanged(object sender, MouseEventArgs e)
 		{
 			_toolManager.MousePotionChanged(sender, e);

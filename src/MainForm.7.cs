@@ -407,6 +407,7 @@ namespace EvvoDex.Template
             viewHost.ViewDragDrop += this.viewHost_ViewDragDrop_EventHandler;
             viewHost.MousePositionChanged += this.viewHost_MousePositionChanged_EventHandler;
             viewHost.ZoomShowUpdate += this.viewHost_ZoomShowUpdate_EventHandler;
+            viewHost.DoubleClickInParts += this.viewHost_DoubleClickInParts_EventHandler;
 
             viewHost.SetLayoutSize(this._toolManager.IsSheet);
             this.TabPageMenuEnable();
@@ -432,6 +433,7 @@ namespace EvvoDex.Template
                 viewHost.ViewDragDrop -= this.viewHost_ViewDragDrop_EventHandler;
                 viewHost.MousePositionChanged -= this.viewHost_MousePositionChanged_EventHandler;
                 viewHost.ZoomShowUpdate -= this.viewHost_ZoomShowUpdate_EventHandler;
+                viewHost.DoubleClickInParts -= this.viewHost_DoubleClickInParts_EventHandler;
                 viewHost.ViewControl.Enter -= new EventHandler(this.viewHost_ViewFocusedOn_EventHandler);
                 viewHost.ViewControl.Leave -= new EventHandler(this.viewHost_ViewFocusedOff_EventHandler);
             }

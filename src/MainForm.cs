@@ -468,6 +468,9 @@ namespace EvvoDex.Template {
 
         /// <summary>キャンバスがフォーカスを失った際に発生します。</summary>
         private EventHandler viewHost_ViewFocusedOff_EventHandler = null;
+
+        /// <summary>部品がダブルクリックされた際に発生します。</summary>
+        private EventHandler viewHost_DoubleClickInParts_EventHandler = null;
         #endregion
 
         #region ビューホストイベントのコントロールクラス

@@ -46,7 +46,8 @@ namespace EvvoDex.Template.Common
                 using (FileStream fs = new FileStream(this.setting.CommonSettingFile, FileMode.Open, FileAccess.Read))
                 {
                     XmlSerializer ser = new XmlSerializer(typeof(CommonSetting));
-                    return (CommonSetting)ser.Deserialize(fs);
+                    this.setting = (CommonSetting)ser.Deserialize(fs);
+                    return this.setting;
                 }
             }
             catch (Exception e)

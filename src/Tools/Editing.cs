@@ -635,6 +635,8 @@ namespace EvvoDex.Template.Tools
                         }
                     }
                     PointD location = bounds.Location;
+                    // The paste point is kept in points; it is brought into the pasted parts' unit.
+                    offset = UnitTypeConverter.ToRect(copyList[0].Unit, UnitType.Point, new RectD(pastePoint, SizeD.Empty)).Location;
                     offset.Offset(-location.X, -bounds.Location.Y);
                 }
                 foreach (PartsBase pasting in copyList)
@@ -2054,6 +2056,9 @@ namespace EvvoDex.Template.Tools
                     {
                         // 選択部品無しかつガイドバーの上でないならば、エリア選択
                         _toolAction = ToolAction.AreaBegin;
+                        // The band starts at the press point in client coordinates (under Mono the
+                        // first DragEnter comes only after the pointer has moved).
+                        _beginPoint = Manager.TransformPointToClient(ViewControl, e.Location);
                         // Area selection runs as an OLE drag of an empty RectangleF. DragEnter,
                         // DragOver and DragDrop then track the rectangle.
                         ViewControl.DoDragDrop(RectangleF.Empty, DragDropEffects.Move);
@@ -4847,9 +4852,7 @@ namespace EvvoDex.Template.Tools
                         ctl.Cursor = ToolCursors.Select;
                         if (_toolAction == ToolAction.AreaBegin)
                         {
-                            // The first DragEnter of an area drag fixes its start point in client
-                            // coordinates and moves the state to AreaDrag.
-                            _beginPoint = ctl.PointToClient(new System.Drawing.Point(e.X, e.Y));
+                            // The first DragEnter of an area drag moves the state to AreaDrag.
                             _toolAction = ToolAction.AreaDrag;
                             _areaView = false;
                         }

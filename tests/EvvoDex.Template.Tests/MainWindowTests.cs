@@ -271,6 +271,71 @@ namespace EvvoDex.Template.Tests
         }
 
         [Fact]
+        public void EditUndo_AfterPaste_KeepsThePartCopied()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                InsertText(form, "ABC");
+                Field<ToolManager>(form, "_toolManager").SetTool(ToolEvent.Editing, null);
+                Click(form, "menuEdit_ItemClicked", "menuEditCopy");
+                Click(form, "menuEdit_ItemClicked", "menuEditPaste");
+                Assert.Equal(2, ActiveView(form).CurLayout.PartsList.Count);
+
+                Click(form, "menuEdit_ItemClicked", "menuEditUndo");
+                PartsCollection parts = ActiveView(form).CurLayout.PartsList;
+                Assert.Single(parts);
+                Assert.Equal("ABC", ((FieldText)((DataFrame)parts[0]).InternalParts).FixText);
+            }
+        }
+
+        [Fact]
+        public void DoubleClick_OnAnInsertedImageFrame_LoadsThePickedImage()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "evvo-main-window-images");
+            string png = Path.Combine(Directory.CreateDirectory(folder).FullName, Guid.NewGuid().ToString("N") + ".png");
+            // Mono's file dialog opens at its last folder, and hangs listing one (such as /tmp) that holds FIFOs.
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", folder });
+            try
+            {
+                using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(40, 20))
+                {
+                    bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                }
+                using (MainForm form = StartMainForm())
+                {
+                    // Dragged out with the image tool, as InsertText does with the text tool.
+                    ToolManager manager = Field<ToolManager>(form, "_toolManager");
+                    ImportParts tool = Field<ImportParts>(manager, "_toolImportDrag");
+                    typeof(ToolManager).GetField("_tool", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager, tool);
+                    tool.InitializeTool(ToolCursors.Image, Call(form, "ImportToolParam", ToolEvent.ImportImage), typeof(Rectangle), typeof(EvvoDex.Core.Parts.Images.ImageBase), ToolEvent.ImportImage);
+                    float from = (float)Core.Common.Drawing.ToOutputUnit(UnitType.Mm, 10);
+                    float to = (float)Core.Common.Drawing.ToOutputUnit(UnitType.Mm, 50);
+                    tool.MouseDown(null, new MousePointFEventArgs(MouseButtons.Left, 1, from, from, 0));
+                    tool.MouseMove(null, new MousePointFEventArgs(MouseButtons.Left, 1, to, to, 0));
+                    tool.MouseUp(null, new MousePointFEventArgs(MouseButtons.Left, 1, to, to, 0));
+                    FieldImage image = (FieldImage)((DataFrame)manager.PartsList[manager.PartsList.LastIndex]).InternalParts;
+                    Assert.True(image.IsDataEmpty());
+                    // The file dialog's name box has the focus; its Open button is the accept button.
+                    Answer(delegate (Form dialog)
+                    {
+                        dialog.ActiveControl.Text = png;
+                        dialog.AcceptButton.PerformClick();
+                    });
+
+                    // What the editing tool calls on a double-click on the selected part.
+                    manager.DoDoubleClickInParts();
+
+                    Assert.Equal(png, image.FixImagePath);
+                    Assert.Equal(40, image.Source.Width);
+                }
+            }
+            finally
+            {
+                File.Delete(png);
+            }
+        }
+
+        [Fact]
         public void ViewZoom_SetsTheRatioOrTheFit()
         {
             using (MainForm form = StartMainForm())

@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using EvvoDex.Template;
+using EvvoDex.Template.Common;
 using EvvoDex.Template.Documents;
 using Xunit;
 using static EvvoDex.Template.Tests.TestSupport;
@@ -126,6 +127,37 @@ namespace EvvoDex.Template.Tests
             Assert.Equal(new System.Drawing.Rectangle(10, 20, 900, 650), UserSettings.Current.WindowBounds);
             // Enum values come back too (Mono's SoapFormatter would turn an enum into its first member).
             Assert.Equal(EvvoDex.Core.Common.DashStyle.Dash, UserSettings.Current.GuideStyle);
+        }
+
+        [Fact]
+        public void TheAutoSaveFolder_SurvivesTwoRestarts()
+        {
+            // The common settings file is shared by every run on the machine: it is put back afterwards.
+            string file = new CommonSetting().CommonSettingFile;
+            byte[] before = File.Exists(file) ? File.ReadAllBytes(file) : null;
+            string folder = Path.Combine(Path.GetTempPath(), "evvo-start-history");
+            try
+            {
+                using (MainForm form = StartMainForm())
+                {
+                    Call(form, "ReadWriteCommonFile");
+                    Field<CommonSetting>(form, "commonSetting").SetCsvSaveDir(folder);
+                    Call(form, "SaveCommonInfo");
+                }
+                // Each start reads the file and writes it back (MainForm_Shown).
+                for (int start = 0; start < 2; start++)
+                {
+                    using (MainForm form = StartMainForm())
+                    {
+                        Call(form, "ReadWriteCommonFile");
+                        Assert.Equal(folder, Field<CommonSetting>(form, "commonSetting").GetCsvSaveDir());
+                    }
+                }
+            }
+            finally
+            {
+                if (before != null) File.WriteAllBytes(file, before);
+            }
         }
     }
 }

@@ -161,6 +161,10 @@ namespace EvvoDex.Core.Common
 			{
 				RaiseCollectionChanged(this, EventArgs.Empty);
 			}
+			else if (_updateCount > 0)
+			{
+				_refreshRequire = true;
+			}
 		}
 
 		#endregion
