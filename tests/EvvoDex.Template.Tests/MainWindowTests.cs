@@ -13,6 +13,7 @@ using EvvoDex.Template.Documents;
 using EvvoDex.Template.Parts;
 using EvvoDex.Template.Tools;
 using Xunit;
+using static EvvoDex.Template.Tests.TestSupport;
 using ConfigSettings = EvvoDex.Core.Parts.Frames.ConfigSettings;
 using Rectangle = EvvoDex.Core.Parts.Figures.Rectangle;
 
@@ -27,10 +28,7 @@ namespace EvvoDex.Template.Tests
     {
         static MainWindowTests()
         {
-            string home = Path.Combine(Path.GetTempPath(), "evvo-main-window-tests");
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+            TestSupport.UseHome("evvo-main-window-tests");
         }
 
         /// <summary>
@@ -40,31 +38,6 @@ namespace EvvoDex.Template.Tests
         public void Dispose()
         {
             Documents.Binder.GetInstance().DocCollection.Clear();
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            Type type = target.GetType();
-            while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null)
-            {
-                type = type.BaseType;
-            }
-            return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-        }
-
-        private static object Call(object target, string name, params object[] args)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
-                {
-                    if (method.Name == name && method.GetParameters().Length == args.Length)
-                    {
-                        return method.Invoke(target, args);
-                    }
-                }
-            }
-            throw new MissingMethodException(name);
         }
 
         /// <summary>Clicks a menu item of the main window the way its menu does.</summary>

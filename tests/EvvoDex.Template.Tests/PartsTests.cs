@@ -38,14 +38,6 @@ namespace EvvoDex.Template.Tests
             TestSupport.UseHome("evvo-parts-tests");
         }
 
-        private static MainForm StartMainForm()
-        {
-            UserSettings.LoadSettings();
-            MainForm form = new MainForm();
-            typeof(MainForm).GetMethod("OnLoad", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { EventArgs.Empty });
-            return form;
-        }
-
         /// <summary>
         /// What ToolManager.SetTool does once ProtectKeys.License lets the tool through: it makes
         /// the import tool current and initialises it with the import and part types.

@@ -18,6 +18,7 @@ using EvvoDex.Template.Parts;
 using EvvoDex.Template.Printing;
 using EvvoDex.Template.Tools;
 using Xunit;
+using static EvvoDex.Template.Tests.TestSupport;
 
 namespace EvvoDex.Template.Tests
 {
@@ -33,43 +34,7 @@ namespace EvvoDex.Template.Tests
 
         static PrintingTests()
         {
-            string home = Path.Combine(Path.GetTempPath(), "evvo-printing-tests");
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                {
-                    return (T)field.GetValue(target);
-                }
-            }
-            throw new MissingFieldException(name);
-        }
-
-        private static object Call(object target, string name, params object[] args)
-        {
-            foreach (MethodInfo method in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
-            {
-                if (method.Name == name && method.GetParameters().Length == args.Length)
-                {
-                    return method.Invoke(target, args);
-                }
-            }
-            throw new MissingMethodException(name);
-        }
-
-        private static MainForm StartMainForm()
-        {
-            UserSettings.LoadSettings();
-            MainForm form = new MainForm();
-            Call(form, "OnLoad", EventArgs.Empty);
-            return form;
+            TestSupport.UseHome("evvo-printing-tests");
         }
 
         /// <summary>

@@ -21,15 +21,6 @@ namespace EvvoDex.Template.Tests
             TestSupport.UseHome("evvo-start-tests");
         }
 
-        /// <summary>Builds the main window the way Program.Main does and runs its Load.</summary>
-        private static MainForm StartMainForm()
-        {
-            UserSettings.LoadSettings();
-            MainForm form = new MainForm();
-            Call(form, "OnLoad", EventArgs.Empty);
-            return form;
-        }
-
         [Fact]
         public void Load_ShowsOneFormWithAnEmptyPageOfTheDefaultPaper()
         {

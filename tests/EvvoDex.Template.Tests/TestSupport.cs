@@ -23,6 +23,17 @@ namespace EvvoDex.Template.Tests
         }
 
         /// <summary>
+        /// Builds the main window the way Program.Main does and runs its Load.
+        /// </summary>
+        public static MainForm StartMainForm()
+        {
+            UserSettings.LoadSettings();
+            MainForm form = new MainForm();
+            Call(form, "OnLoad", EventArgs.Empty);
+            return form;
+        }
+
+        /// <summary>
         /// The value of the named instance field, declared on the target's type or a base type.
         /// </summary>
         public static T Field<T>(object target, string name)
