@@ -381,6 +381,14 @@ namespace EvvoDex.Template.Authority
             string userPassString = string.Empty;
 
             userPassString = GetUserPassFromDB(userID);
+            if (!UseDBPass && userPassString != null)
+            {
+                string cardPass = GetUserPassFromCardPass(userID);
+                if (cardPass != null)
+                {
+                    userPassString = cardPass;
+                }
+            }
 
             // パスワードが取れたか
             if (userPassString != null)
@@ -465,11 +473,15 @@ namespace EvvoDex.Template.Authority
                     iPassColumn = i;
                 }
             }
+            if (iIDColumn < 0)
+            {
+                return null;
+            }
             for (int i = 0; i < dbTable.Rows.Count; i++)
             {
                 if (dbTable.Rows[i].ItemArray[iIDColumn].ToString() == userID)
                 {
-                    return dbTable.Rows[i].ItemArray[iPassColumn].ToString();
+                    return iPassColumn < 0 ? string.Empty : dbTable.Rows[i].ItemArray[iPassColumn].ToString();
                 }
             }
 
@@ -561,7 +573,7 @@ namespace EvvoDex.Template.Authority
                     return j;
                 }
             }
-            return i;
+            return -1;
         }
         #endregion
 
@@ -666,7 +678,7 @@ namespace EvvoDex.Template.Authority
         /// </summary>
         private string GetAdminPassFromCard()
         {
-            string Pass = string.Empty;
+            string Pass = null;
             //CSV
             for (int i = 0; i < passTable.Rows.Count; i++)
             {
