@@ -42,7 +42,7 @@ namespace EvvoDex.Template
             {
                 _parts.Editable = this.editable.Checked;
                 // Only the editable setting raises editSettingChanged.
-                this.editSettingChanged(sender, EventArgs.Empty);
+                this.editSettingChanged?.Invoke(sender, EventArgs.Empty);
             }
             if (sender == this.printable)
             {
