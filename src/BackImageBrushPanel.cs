@@ -369,6 +369,8 @@ namespace EvvoDex.Template
 				_brush.BeginUpdate();
 				_brush.TileMode = TileMode.None;
 				_brush.TileX = _brush.TileY = 1;
+				tileNumberX.Value = 1;
+				tileNumberY.Value = 1;
 				_brush.EndUpdate(false);
 			}
 			else if (sender == tileModeTile && tileModeTile.Checked)
