@@ -310,7 +310,7 @@ namespace EvvoDex.Template {
 			// count, since ListBox.SelectedIndex throws otherwise.
 			if (barcode.DataType == DataTypes.Variable && _columnNames != null) {
 				int i = _parts.ColumnIndex - ConfigSettings.FrameTable.DataColumnFirstIndex;
-				if (i < 0) {
+				if (i < 0 || i >= listBox1.Items.Count) {
 					i = -1;
 				}
 				listBox1.SelectedIndex = i;
