@@ -301,6 +301,8 @@ namespace EvvoDex.Template
 			{
 				// Unchecking stores the control's current value again in place of 0.
 				_parts.QRversion = Convert.ToInt16(qrVersionAuto.Checked ? 0 : qrVersion.Value);
+				// For Micro QR the offered correction levels depend on the version.
+				setQrControls();
 			}
 
 			// 段数 自動
