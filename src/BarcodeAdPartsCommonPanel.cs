@@ -88,6 +88,8 @@ namespace EvvoDex.Template
 			// Setting Value, Text or SelectedIndex below raises the change handlers; this flag
 			// stops them writing the half-loaded control values back into the part.
 			_initializing = true;
+			try
+			{
 
 			_parts = parts;
 
@@ -110,7 +112,11 @@ namespace EvvoDex.Template
 			this.foreBColor.Color = _parts.ForeBColor;
 			this.foreWColor.Color = _parts.ForeWColor;
 			
-			_initializing = false;
+			}
+			finally
+			{
+				_initializing = false;
+			}
 		}
 		private void codeType_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
