@@ -179,6 +179,7 @@ namespace EvvoDex.Template
                 Marshal.StructureToPtr(record, target, false);
 
                 response =  Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
+                Marshal.WriteInt32(response, 0);
 
                 ret = CFTGetDeviceBarcodeOption(target, response);
 
