@@ -192,9 +192,8 @@ namespace EvvoDex.Template
 				groupBox6.Enabled = enabled;
 				// 30370_画像の欠け
 				SizeCtrlEnable(parts);
-				// rotateAngleComboBox_SelectedIndexChanged has no _initializing check, so setting
-				// the index here also writes RotationAngle and, for a DataFrame, updates
-				// DmOrientation.
+				// rotateAngleComboBox_SelectedIndexChanged returns while _initializing is set, so
+				// setting the index here writes neither RotationAngle nor DmOrientation.
 				rotateAngleComboUISetting();
 				
 				// Reselects the text of the focused field after its text was rewritten above.
@@ -677,6 +676,7 @@ namespace EvvoDex.Template
 		/// <param name="e"></param>
 		private void rotateAngleComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+			if (_initializing) return;
 			string DispAngle = rotateAngleComboBox.Text;
 			int rotationAngle = 0;
 			try
