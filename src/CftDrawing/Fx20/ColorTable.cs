@@ -131,9 +131,9 @@ namespace EvvoDex.Template.CftDrawing.Fx20
             colortable.Field = source.Field;
             colortable.Table = table;
             colortable.TableSet = source.TableSet;
-            // DefaultColor is assigned by reference, so the copy and the source share one
+            // DefaultColor is cloned as well, so the copy and the source each hold their own
             // ColorRows object.
-            colortable.DefaultColor = source.DefaultColor;
+            colortable.DefaultColor = source.DefaultColor.Clone(source.DefaultColor);
             
             return colortable;
         }
