@@ -28,7 +28,7 @@ namespace EvvoDex.Template.Common
 		/// </remarks>
 		public static CompatibilityResult CompatibilityCheck(Document inputDoc, CompatibilityManager manager)
 		{
-			CompatibilityResult returnContinue = CompatibilityResult.Error;
+			CompatibilityResult returnContinue = CompatibilityResult.Continue;
 			
 			for (int index = 0; index < manager.Count; index++)
 			{
