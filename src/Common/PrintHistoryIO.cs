@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
+using System.Threading;
 using EvvoDex.Template.Properties;
 using EvvoDex.Template.Documents;
 using System.Windows.Forms;
@@ -297,8 +298,8 @@ namespace EvvoDex.Template.Common
                 {
                     // ブーリアン型の設定をシフトする。
                     bFirst = true;
+                    bReturn = OutPutCSVFile(filePath, logTime, bSaveLog);
                     bSaveLog = true;
-                    bReturn = OutPutCSVFile(filePath, logTime, bFirst);
                     count = 0;
                 }
             }
@@ -372,16 +373,22 @@ namespace EvvoDex.Template.Common
                 // 保存先のフォルダー変更を画面に要求する。
                 MessageBox.Show("印刷履歴保存を行うフォルダーにアクセスできません。\r\n保存先を指定しなおしてください。", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 FolderBrowserDialog folderDlg;
-                DialogResult res;
-                // The dialog keeps coming back until a folder is picked. The new folder only takes
-                // effect on the next export, and this write still returns false.
+                DialogResult res = DialogResult.None;
+                // The dialog runs on its own STA thread, and cancelling it keeps the current folder.
+                // The new folder only takes effect on the next export, and this write still returns false.
                 do
                 {
                     folderDlg = new FolderBrowserDialog();
                     folderDlg.Description = "印刷履歴を自動的に保存させるディレクトリを選択してください。";
-                    res = folderDlg.ShowDialog();
+                    Thread dlgThread = new Thread(new ThreadStart(delegate() { res = folderDlg.ShowDialog(); }));
+                    dlgThread.SetApartmentState(ApartmentState.STA);
+                    dlgThread.Start();
+                    dlgThread.Join();
 
-                } while (res != DialogResult.OK);
+                } while (res != DialogResult.OK && res != DialogResult.Cancel);
+
+                if (res != DialogResult.OK)
+                    return false;
 
                 // The folder is stored per program type, with Program.pType as the index into
                 // CsvSaveDirs.
