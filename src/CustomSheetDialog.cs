@@ -310,7 +310,15 @@ namespace EvvoDex.Template
             {
                 p = 0;
             }
+            if (g >= groupCollection.Items.Count)
+            {
+                g = groupCollection.Items.Count - 1;
+            }
             groupCollection.SelectedIndex = g;
+            if (p >= paperList.Items.Count)
+            {
+                p = paperList.Items.Count - 1;
+            }
             paperList.SelectedIndex = p;
 
             buttonMaskCtrl();
