@@ -209,10 +209,10 @@ namespace EvvoDex.Template
 				this.formalPapers[0].unit = this._editPaper.Unit;
 				this.formalPapers[0].width = this._editPaper.Width;
 				this.formalPapers[0].height = this._editPaper.Length;
-				this.formalPapers[0].topmargin = this._editPaper.Margins[0];
-				this.formalPapers[0].bottommargin = this._editPaper.Margins[1];
+				this.formalPapers[0].topmargin = this._editPaper.Margins[1];
+				this.formalPapers[0].bottommargin = this._editPaper.Margins[3];
 				this.formalPapers[0].rightmargin = this._editPaper.Margins[2];
-				this.formalPapers[0].leftmargin = this._editPaper.Margins[3];
+				this.formalPapers[0].leftmargin = this._editPaper.Margins[0];
 				this.formalPapers[0].id = this._editPaper.Identity;
 				int systemIndex = 0;
 				int paperIndex = 1;
