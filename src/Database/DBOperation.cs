@@ -121,8 +121,10 @@ namespace EvvoDex.Template.Database {
         /// 検索用の開始位置を初期化する
         /// </summary>
         private void ResetSearchPosition() {
-            this.rowStart = this.dataGrid.CurrentCell.RowIndex;
-            this.columnStart = this.dataGrid.CurrentCell.ColumnIndex;
+            if (this.dataGrid.CurrentCell != null) {
+                this.rowStart = this.dataGrid.CurrentCell.RowIndex;
+                this.columnStart = this.dataGrid.CurrentCell.ColumnIndex;
+            }
             this.firstAllRepRow = -1;
             this.firstAllRepCol = -1;
             this.roopCount = 0;
@@ -376,8 +378,8 @@ namespace EvvoDex.Template.Database {
         /// <param name="item"></param>
         /// <returns></returns>
         private bool FromEndSearchUp(FindItem item) {
-            // An empty grid reports success even though nothing was found or selected.
-            if (this.dataGrid.Rows.Count - 1 < 0) return true;
+            // An empty grid reports no hit.
+            if (this.dataGrid.Rows.Count - 1 < 0) return false;
             for (int rIndex = this.dataGrid.Rows.Count - 1; rIndex >= 0; rIndex--) {
                 // The wrap scan starts each row at the current columnStart. After UpSearchAll
                 // finishes a full pass, that value is the last column.
@@ -782,7 +784,7 @@ namespace EvvoDex.Template.Database {
                 // Right after a Find, the selected cell is the hit itself, so it is taken as the
                 // target. If the selection still equals the last hit after an earlier replace,
                 // that cell was already handled, so the search moves to the next match.
-                if (this.preItem.fKind == DBSearch.SelectType.StartSearch) {
+                if (this.preItem == null || this.preItem.fKind == DBSearch.SelectType.StartSearch) {
                     this.hitRow = this.dataGrid.SelectedCells[0].RowIndex;
                     this.hitCol = this.dataGrid.SelectedCells[0].ColumnIndex;
                 } else {
