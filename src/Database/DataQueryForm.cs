@@ -435,14 +435,18 @@ namespace EvvoDex.Template.Database
             {
                 for (int i = 0; i < this.queryDataGridView.Rows.Count; i++)
                 {
+                    if (queryDataGridView.Rows[i].Cells[0].Value == null || queryDataGridView.Rows[i].Cells[3].Value == null)
+                    {
+                        continue;
+                    }
+
                     QueryCondition query = new QueryCondition();
 
                     query.ConditionIndex = customSettingInfo.QueryCol.GetConditionIndex(QueryDefine.QueryData.Condition, queryDataGridView.Rows[i].Cells[2].Value);
                     query.ConditionKindIndex = customSettingInfo.QueryCol.GetConditionIndex(QueryDefine.QueryData.Kind, queryDataGridView.Rows[i].Cells[1].Value);
                     query.TargetColumns = (queryDataGridView.Rows[i].Cells[0].Value).ToString();
-                    // A null target or value cell makes ToString throw, and the catch below ends
-                    // the loop. Conditions are therefore read from the top down, only until the
-                    // first row with an empty target or value cell.
+                    // Rows with a null target or value cell are skipped above, so a blank row
+                    // does not end the loop and later conditions are still read.
                     query.Word = queryDataGridView.Rows[i].Cells[3].Value.ToString();
 
                     if (queryDataGridView.Rows[i].Cells[4].Value != null)
@@ -681,6 +685,7 @@ namespace EvvoDex.Template.Database
             // collection.
             if (query == null)
             {
+                SetAndOr();
                 query = RegistQuery(ref saveQuery);
 
                 if (query == null)
@@ -723,9 +728,18 @@ namespace EvvoDex.Template.Database
                 try
                 {
                     bool add = true;
+                    SetAndOr();
                     Query query = RegistQuery(ref add);
 
-                    customSettingInfo.QueryCol.AddQuery(query);
+                    if (query == null)
+                    {
+                        return;
+                    }
+
+                    if (add)
+                    {
+                        customSettingInfo.QueryCol.AddQuery(query);
+                    }
                     RefreshQueryCombo();
                 }
                 catch
@@ -931,7 +945,7 @@ namespace EvvoDex.Template.Database
                 bool error = true;
                 for (int j = 3; j < table.Columns.Count; j++)
                 {
-                    string dgvColumn = PrintCommonMethod.RejectColmunHeader(table.Columns[j].Caption);
+                    string dgvColumn = PrintCommonMethod.RejectColmunHeader(table.Columns[j].Caption).Trim();
                     if (dgvColumn == string.Empty)
                     {
                         continue;
