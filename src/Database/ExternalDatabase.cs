@@ -731,9 +731,9 @@ namespace EvvoDex.Template.Database
             {
                 if (bOneLine)
                 {
-                    // This condition matches no rows, so in one-line mode Oracle returns the
-                    // columns with no data.
-                    strSelectSQL = string.Format("select * from {0} where rownum < 1", this.TableName);
+                    // This condition keeps only the first row, so in one-line mode Oracle returns
+                    // the columns with one record.
+                    strSelectSQL = string.Format("select * from {0} where rownum <= 1", this.TableName);
                 }
                 else
                 {
