@@ -1487,6 +1487,15 @@ namespace EvvoDex.Template.Database
             if (res)
             {
                 this.wrapperDataGridView.Rows[index].Cells[unDo.columnIndex].Value = unDo.data;
+                try
+                {
+                    object restored = this.wrapperDataGridView.Rows[index].Cells[unDo.columnIndex].Value;
+                    dtBackUp.Rows[index][unDo.columnIndex] = restored;
+                    FrameTable newTable = this._table.Clone();
+                    newTable.DataTable.Rows[index][unDo.columnIndex] = restored;
+                    this._table = newTable;
+                }
+                catch { }
             }
             try
             {
@@ -1608,6 +1617,11 @@ namespace EvvoDex.Template.Database
                     if (res)
                     {
                         this.wrapperDataGridView.Rows[index].Cells[reDo.columnIndex].Value = reDo.data;
+                        object restored = this.wrapperDataGridView.Rows[index].Cells[reDo.columnIndex].Value;
+                        dtBackUp.Rows[index][reDo.columnIndex] = restored;
+                        FrameTable newTable = this._table.Clone();
+                        newTable.DataTable.Rows[index][reDo.columnIndex] = restored;
+                        this._table = newTable;
                     }
 
                     System.Windows.Forms.DataGridViewCellEventArgs e2 = new DataGridViewCellEventArgs(reDo.columnIndex, index);
@@ -1931,10 +1945,16 @@ namespace EvvoDex.Template.Database
                 if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE)
                 {
                     // CellEnter is unhooked during Load so each row added while loading does not
-                    // publish a selection. The handler is re-added only if Load returns normally.
+                    // publish a selection. The handler is re-added whether or not Load succeeds.
                     this.wrapperDataGridView.CellEnter -= new DataGridViewCellEventHandler(wrapperDataGridView_CellEnter);
-                    EvvoDex.Library.Database.DataFiles.Load(param);
-                    this.wrapperDataGridView.CellEnter += new DataGridViewCellEventHandler(wrapperDataGridView_CellEnter);
+                    try
+                    {
+                        EvvoDex.Library.Database.DataFiles.Load(param);
+                    }
+                    finally
+                    {
+                        this.wrapperDataGridView.CellEnter += new DataGridViewCellEventHandler(wrapperDataGridView_CellEnter);
+                    }
                 }
                 else
                 {
@@ -2263,10 +2283,10 @@ namespace EvvoDex.Template.Database
                 System.Uri baseUri = new Uri(baseDir);
                 System.Uri absoluteUri = new Uri(baseUri, fullPath);
                 // Relative to the document's folder. Example: base C:\docs\a.lbl and
-                // C:\docs\data\x.csv give data\x.csv. UrlDecode turns escaped characters such as
-                // %20 back before the slashes become path separators.
+                // C:\docs\data\x.csv give data\x.csv. UnescapeDataString turns escaped characters
+                // such as %20 back, and keeps a plus sign, before the slashes become path separators.
                 result = baseUri.MakeRelativeUri(absoluteUri).ToString();
-                result = System.Web.HttpUtility.UrlDecode(result).Replace('/', Path.DirectorySeparatorChar);
+                result = Uri.UnescapeDataString(result).Replace('/', Path.DirectorySeparatorChar);
             }
             catch (Exception)
             {
@@ -3749,7 +3769,7 @@ namespace EvvoDex.Template.Database
                             return;
                 }
             }
-            for (int ii = 0; ii < this.dataGridView1.ColumnCount; ii++)
+            for (int ii = 3; ii < this.dataGridView1.ColumnCount; ii++)
             {
                 string[] strs = dataGridView1.Columns[ii].HeaderText.Split(words);
                 string rep = string.Empty;
@@ -3788,9 +3808,9 @@ namespace EvvoDex.Template.Database
             int addClmnCnt = 0;
             #endregion
 
-            // The first free column gets the title Pass. Column 0 is used when no free column is
-            // found.
-            for (int ii = 0; ii < this.dataGridView1.ColumnCount; ii++)
+            // The first free column gets the title Pass. With no free column, 0 is returned and
+            // no column is retitled.
+            for (int ii = 3; ii < this.dataGridView1.ColumnCount; ii++)
             {
                 string[] strs = dataGridView1.Columns[ii].HeaderText.Split(words);
                 string headerText = string.Empty;
@@ -3805,7 +3825,10 @@ namespace EvvoDex.Template.Database
                     break;
                 }
             }
-            dataGridView1.SetColumnText(addClmnCnt, "Pass");
+            if (addClmnCnt != 0)
+            {
+                dataGridView1.SetColumnText(addClmnCnt, "Pass");
+            }
 
             return addClmnCnt;
         }
@@ -3836,6 +3859,10 @@ namespace EvvoDex.Template.Database
             // dataTable rows hold an ID in item 0 and a password in item 1. Only the first grid
             // row whose login cell matches receives the password.
             int passInd = AddCardPassColumn();
+            if (passInd == 0)
+            {
+                return;
+            }
             int userInd = aManage.GetLoginIndex();
 
             for (int ii = 0; ii < dataTable.Rows.Count; ii++)
