@@ -424,7 +424,7 @@ namespace EvvoDex.Template.Database
                 str2 = baseUri.MakeRelativeUri(uri2).ToString();
                 // Example: with base C:\a\b\doc and full path C:\a\data\x y.csv, MakeRelativeUri
                 // gives "../data/x%20y.csv", and this line turns it into "..\data\x y.csv".
-                str2 = HttpUtility.UrlDecode(str2).Replace('/', '\\');
+                str2 = Uri.UnescapeDataString(str2).Replace('/', '\\');
             }
             catch (Exception)
             {
