@@ -371,10 +371,10 @@ namespace EvvoDex.Template.Database {
                 columnHeader.Owner = this;
                 try {
                     DialogResult result = columnHeader.ShowDialog();
-                    if (result == DialogResult.OK && Program.pType == PRODUCT_TYPE.CARD_SE) {
+                    if (result == DialogResult.OK) {
                         // Representative names are not pushed to the authority manager as a normal
                         // rename. Its column list is resynced after any other rename.
-                        if (columnHeader.ColumnHeader != EvvoDex.Template.Properties.Resources.Representation1 && columnHeader.ColumnHeader != EvvoDex.Template.Properties.Resources.Representation2) {
+                        if (Program.pType == PRODUCT_TYPE.CARD_SE && columnHeader.ColumnHeader != EvvoDex.Template.Properties.Resources.Representation1 && columnHeader.ColumnHeader != EvvoDex.Template.Properties.Resources.Representation2) {
                             bool update = this.AManage.UpdateColumn(oldColumnName, columnHeader.ColumnHeader);
                             if (update) {
                                 MessageBox.Show(EvvoDex.Template.Properties.Resources.UpdateRepmodeColumn,
@@ -573,7 +573,9 @@ namespace EvvoDex.Template.Database {
                     break;
                 }
             }
-            this.dataGridView1.SetColumnText(lastIndex, "Pass");
+            if (lastIndex != 0) {
+                this.dataGridView1.SetColumnText(lastIndex, "Pass");
+            }
             return lastIndex;
         }
 
@@ -593,9 +595,12 @@ namespace EvvoDex.Template.Database {
         }
 
         internal void ComibineDB(DataTable dataTable) {
-            // The password column is placed in the first free column before matching, so
-            // passColmun is valid for every row.
+            // The password column is placed in the first free column before matching. With no
+            // free column, nothing is combined.
             int passColmun = this.AddCardPassColumn();
+            if (passColmun == 0) {
+                return;
+            }
             int baseIndex = this.AManage.GetConvertLoginIndex();
             // キーの項目で検索する。
             for (int i = 0; i < dataTable.Rows.Count; i++) {
