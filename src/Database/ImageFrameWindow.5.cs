@@ -151,6 +151,9 @@ namespace EvvoDex.Template.Database
         /// <param name="e"></param>
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // A cell still being edited is committed first, so the checks below and ba read the
+            // values as typed.
+            dataGridView1.CommitEdit(DataGridViewDataErrorContexts.Commit);
             if (setCopiesCheckBox.Checked)
             {
                 if (!CheckCopyNumDBRecord())
@@ -162,9 +165,6 @@ namespace EvvoDex.Template.Database
                     return;
                 }
             }
-            // A cell still being edited is committed before ba runs. The checks above read the
-            // values already stored in the cells.
-            dataGridView1.CommitEdit(DataGridViewDataErrorContexts.Commit);
             ba(this, null);
         }
 
@@ -815,8 +815,9 @@ namespace EvvoDex.Template.Database
             foreach (DataGridViewRow row in rows)
             {
                 //最後の行は空白行）
-                if (((DataGridView)this.dataGridView1).Rows[(remain - 1)].Visible == false)
+                if (row.Visible == false)
                 {
+                    remain--;
                     continue;
                 }
                 // remain stops the loop before the last grid row, so the trailing blank row is
