@@ -73,9 +73,8 @@ namespace EvvoDex.Template.Database
                 // HitQueryAdder collect them as a union.
                 if (this.query.Condition[0].ConditionKindIndex == 0)
                 {
-                    // An empty list is taken as no result yet, so this condition's hits are used
-                    // whole.
-                    if (queryRowIndex != null && queryRowIndex.Count == 0)
+                    // The first condition's hits are used whole.
+                    if (queryCount == 0)
                     {
                         queryRowIndex = this.andIndexList;
                     }
