@@ -378,9 +378,9 @@ namespace EvvoDex.Template.Database
             // The values are copied into a new row of ReturnDataTable. Removing the original keeps
             // a later OR condition from adding the same row twice.
             this.ReturnDataTable.Rows.Add(this.MakeDataTable.Rows[rowCount].ItemArray);
-            this.MakeDataTable.Rows[rowCount].Delete();
-            // The decrement assumes Delete takes the row out of the collection, which DataTable
-            // does only for rows in the Added state.
+            this.MakeDataTable.Rows.RemoveAt(rowCount);
+            // The decrement relies on RemoveAt taking the row out of the collection, whatever its
+            // row state.
             rowCount--;
             return rowCount;
         }
