@@ -142,6 +142,10 @@ namespace EvvoDex.Template {
 			} else if(sender == this.radioButton3 && this.radioButton3.Checked) {
 				this._parts.DateTimeSpecified = DateTimeSpecified.Offset;
 			}
+
+			this.offsetYears.Enabled =
+			this.offsetMonths.Enabled =
+			this.offsetDays.Enabled = this.radioButton3.Checked;
 		}
 
 		private void offsetValues_ValueChanged(object sender, EventArgs e) {
