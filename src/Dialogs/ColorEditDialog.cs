@@ -913,6 +913,9 @@ namespace EvvoDex.Template.Dialogs {
 				return;
 			}
 			//接続
+			this.numericUpDown4.ValueChanged -= this._numericUpDown4ValueChanged;
+			this.numericUpDown5.ValueChanged -= this._numericUpDown5ValueChanged;
+			this.numericUpDown6.ValueChanged -= this._numericUpDown6ValueChanged;
 			this.numericUpDown4.ValueChanged += this._numericUpDown4ValueChanged;
 			this.numericUpDown5.ValueChanged += this._numericUpDown5ValueChanged;
 			this.numericUpDown6.ValueChanged += this._numericUpDown6ValueChanged;
