@@ -247,6 +247,7 @@ namespace EvvoDex.Template.Documents
             // extension differs from path is still replaced. Only the first match is replaced.
             for (int i = 0; i < this.DocCollection.Count; i++)
             {
+                if (string.IsNullOrEmpty(this.DocCollection[i].PathName)) continue;
                 string dir1 = Path.GetDirectoryName(this.DocCollection[i].PathName);
                 string dir2 = Path.GetDirectoryName(path );
                 string fnam1 = Path.GetFileNameWithoutExtension(this.DocCollection[i].PathName);
@@ -368,9 +369,9 @@ namespace EvvoDex.Template.Documents
         {
             bool retend=false;
             int index = NoNameFileIndex();
-            // The test is index > 0, so an unnamed document at position 0 never counts.
+            // The test is index >= 0, so an unnamed document at any position counts.
             // NoNameFileIndex returns -1 when none is found.
-            if (index > 0)
+            if (index >= 0)
             {
                 if (!docCollection[index].IsModified && !docCollection[index].DbModified &&
                     !docCollection[index].AvhModified && !docCollection[index].TmModified)
