@@ -1259,7 +1259,7 @@ namespace EvvoDex.Template.Documents
         /// <returns>Is Flag of success or failre for DB field(Image) Save</returns>
         private bool SaveFieldImages(SerializationInfo info)
         {
-            // Unreadable image files are not added to the list, and the method then reports false.
+            // Unreadable image files are stored as an empty entry, and the method then reports false.
             bool ret = true;
             ArrayList imagelist = new ArrayList();
 
@@ -1285,6 +1285,7 @@ namespace EvvoDex.Template.Documents
                         }
                         catch (Exception)
                         {
+                            imagelist.Add(null);
                             ret = false;
                         }
                     }
