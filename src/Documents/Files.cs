@@ -718,7 +718,7 @@ namespace EvvoDex.Template.Documents
         {
             string baseExt = GetDocExtension();
             string fileExt = Path.GetExtension(path);
-            if (baseExt == fileExt)
+            if (string.Equals(baseExt, fileExt, StringComparison.OrdinalIgnoreCase))
                 return true;
             return false;
         }
