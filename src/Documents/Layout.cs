@@ -64,7 +64,19 @@ namespace EvvoDex.Template.Documents
 				if (!object.ReferenceEquals(value, _backGround))
 				{
 					this.BeginUpdate();
+					if (_backGround != null)
+					{
+						_backGround.Changing -= backGroundChanging_EventHandler;
+						_backGround.ChangingCancel -= backGroundChangingCancel_EventHandler;
+						_backGround.Changed -= backGroundChanged_EventHandler;
+					}
 					_backGround = value;
+					if (_backGround != null)
+					{
+						_backGround.Changing += backGroundChanging_EventHandler;
+						_backGround.ChangingCancel += backGroundChangingCancel_EventHandler;
+						_backGround.Changed += backGroundChanged_EventHandler;
+					}
 					this.EndUpdate(true);
 				}
 			}
@@ -119,6 +131,7 @@ namespace EvvoDex.Template.Documents
 					"# ERROR # Layout Construct Error = {0}",
 					ex.ToString());
 			}
+			this.SetEventHandler();
 		}
 		#endregion
 
@@ -147,6 +160,7 @@ namespace EvvoDex.Template.Documents
 		protected Layout(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 			: base(info, context)
 		{
+			this.SetEventHandler();
 			Version objVersion = (Version)info.GetValue("Layout_Version", typeof(Version));
 			// Content is read for version 1.0 and anything newer. Data stamped below 1.0 loads
 			// with an empty parts list and the default background.
