@@ -118,10 +118,7 @@ namespace EvvoDex.Template.Documents
 		}
 		protected void AddItem(Layout item)
 		{
-			Layout layout = (Layout)item;
-			layout.Changing += Layout_Changing_EventHandler;
-			layout.ChangingCancel += Layout_ChangingCancel_EventHandler;
-			layout.Changed += Layout_Changed_EventHandler;
+			// base.Add goes through InsertItem, which attaches the handlers.
 			base.Add(item);
 
 		}
@@ -150,7 +147,7 @@ namespace EvvoDex.Template.Documents
 
 			if (current > count) {
 				for (int i = 0; i < current - count; i++) {
-					base.RemoveItem(current - 1 - i);
+					RemoveItem(current - 1 - i);
 				}
 				return;
 			}
