@@ -1640,10 +1640,10 @@ namespace EvvoDex.Template.Documents
                 {
                     image.ViewQuality = ImageSourceOperator.imageQuality;
                     thumbInfo.Target = ImageTarget.OutLine;
-                    ImageSourceOperator.CreateThumbnail(ref info);
+                    ImageSourceOperator.CreateThumbnail(ref thumbInfo);
                 }
-                image.ReplaceThumbInfo(info);
-                thumbInfo = info;
+                image.ReplaceThumbInfo(thumbInfo);
+                info = thumbInfo;
                 this.SetBrushThumbnail(iBr, thumbInfo);
             }
         }
@@ -2464,9 +2464,15 @@ namespace EvvoDex.Template.Documents
                     bool modifiedAvoidanceState = AppShareCommand.isModifiedAvoidance;
                     // The stream is loaded with modification tracking suppressed, so swapping in a
                     // thumbnail does not mark the document as edited.
-                    AppShareCommand.isModifiedAvoidance = true;
-                    image.Source.Load(stream);
-                    AppShareCommand.isModifiedAvoidance = modifiedAvoidanceState;
+                    try
+                    {
+                        AppShareCommand.isModifiedAvoidance = true;
+                        image.Source.Load(stream);
+                    }
+                    finally
+                    {
+                        AppShareCommand.isModifiedAvoidance = modifiedAvoidanceState;
+                    }
 
                     // Clears the change flag, so the same image is not reloaded on the next draw
                     // until its data differs again.
@@ -3973,6 +3979,7 @@ namespace EvvoDex.Template.Documents
                         Layout layout = new Layout();
                         this.LayoutList.Insert(page, layout);
                     }
+                    page++;
                 }
             }
         }
