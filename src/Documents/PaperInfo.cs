@@ -128,7 +128,7 @@ namespace EvvoDex.Template.Documents {
         /// <param name="paperInfos">the split lines of one sheet</param>
         /// <param name="paper">the paper to fill</param>
         private static void ParsePaperInfo(List<string[]> paperInfos, Paper paper) {
-            string decimalSeparator = CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
+            string decimalSeparator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             SheetLabel sl = null;
             List<double> tmpPosY = null;
             bool pageSetupFlag = false;
@@ -514,6 +514,21 @@ namespace EvvoDex.Template.Documents {
         }
 
         /// <summary>
+        /// Returns true if the label locations form a complete grid.
+        /// </summary>
+        private static bool IsGridLabel(SheetLabel sl) {
+            List<double> xs = new List<double>();
+            List<double> ys = new List<double>();
+            foreach (PointD pp in sl.Locations) {
+                if (xs.IndexOf(pp.X) == -1)
+                    xs.Add(pp.X);
+                if (ys.IndexOf(pp.Y) == -1)
+                    ys.Add(pp.Y);
+            }
+            return xs.Count * ys.Count == sl.Locations.Count;
+        }
+
+        /// <summary>
         /// Parses the paper info.
         /// </summary>
         /// <param name="paper">The paper.</param>
@@ -576,39 +591,48 @@ namespace EvvoDex.Template.Documents {
             paperInfos.Add(tmpStr);
 
             tmpStr = @"SheetSize = ";
-            tmpStr += string.Format("{0:F2}", paper.Width);
+            tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", paper.Width);
             tmpStr += Dilimitor;
-            tmpStr += string.Format("{0:F2}", paper.Length);
+            tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", paper.Length);
             paperInfos.Add(tmpStr);
 
             foreach (FormdataDeco deco in paper.Decos) {
                 tmpStr = @"SheetDeco = ";
                 tmpStr += deco.type.ToString();
                 tmpStr += Dilimitor;
-                tmpStr += string.Format("{0:F2}", deco.start.X);
+                tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.start.X);
                 tmpStr += Dilimitor;
-                tmpStr += string.Format("{0:F2}", deco.start.Y);
+                tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.start.Y);
                 tmpStr += Dilimitor;
-                tmpStr += string.Format("{0:F2}", deco.end.X);
+                tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.end.X);
                 tmpStr += Dilimitor;
-                tmpStr += string.Format("{0:F2}", deco.end.Y);
+                tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.end.Y);
                 if (deco.radius > 0) {
                     tmpStr += Dilimitor;
-                    tmpStr += string.Format("{0:F2}", deco.radius);
+                    tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.radius);
                 }
 
                 paperInfos.Add(tmpStr);
             }
 
             foreach (SheetLabel sl in paper.LabelList) {
-                tmpStr = @"Fixed = ";
+                bool isGrid = IsGridLabel(sl);
+                tmpStr = isGrid ? @"Fixed = " : @"Free = ";
                 tmpStr += sl.Style.ToString();
                 tmpStr += Dilimitor;
-                tmpStr += string.Format("{0:F2}", sl.Width);
+                tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", sl.Width);
                 tmpStr += Dilimitor;
-                tmpStr += string.Format("{0:F2}", sl.Length);
+                tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", sl.Length);
                 paperInfos.Add(tmpStr);
-                if (sl.Locations.Count > 0) {
+                if (!isGrid) {
+                    foreach (PointD pp in sl.Locations) {
+                        tmpStr = @"FreePos = ";
+                        tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", pp.X);
+                        tmpStr += Dilimitor;
+                        tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", pp.Y);
+                        paperInfos.Add(tmpStr);
+                    }
+                } else if (sl.Locations.Count > 0) {
                     List<double> tmpPosX = new List<double>();
                     List<double> tmpPosY = new List<double>();
                     foreach (PointD pp in sl.Locations) {
@@ -618,18 +642,18 @@ namespace EvvoDex.Template.Documents {
                             tmpPosY.Add(pp.Y);
                     }
                     tmpStr = @"FixedHorzPos = ";
-                    tmpStr += string.Format("{0:F2}", tmpPosX[0]);
+                    tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", tmpPosX[0]);
                     for (int i = 1; i < tmpPosX.Count; i++) {
                         tmpStr += Dilimitor;
-                        tmpStr += string.Format("{0:F2}", tmpPosX[i]);
+                        tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", tmpPosX[i]);
                     }
                     paperInfos.Add(tmpStr);
 
                     tmpStr = @"FixedVertPos = ";
-                    tmpStr += string.Format("{0:F2}", tmpPosY[0]);
+                    tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", tmpPosY[0]);
                     for (int i = 1; i < tmpPosY.Count; i++) {
                         tmpStr += Dilimitor;
-                        tmpStr += string.Format("{0:F2}", tmpPosY[i]);
+                        tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", tmpPosY[i]);
                     }
                     paperInfos.Add(tmpStr);
                 }
@@ -637,32 +661,32 @@ namespace EvvoDex.Template.Documents {
                 // Caliberが0なら書き込まない
                 if (sl.Caliber != 0) {                   
                         tmpStr = @"CDCaliber = ";
-                        tmpStr += string.Format("{0:F2}", sl.Caliber);
+                        tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", sl.Caliber);
                         paperInfos.Add(tmpStr);                   
                 }
 
                 // Radiusが0なら書き込まない
                 if (sl.Radius != 0) {                    
                         tmpStr = @"Radius = ";
-                        tmpStr += string.Format("{0:F2}", sl.Radius);
+                        tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", sl.Radius);
                         paperInfos.Add(tmpStr);                 
                 }
 
 
                 foreach (FormdataDeco deco in sl.Decos) {
-                    tmpStr = @"FixedDeco = ";
+                    tmpStr = isGrid ? @"FixedDeco = " : @"FreeDeco = ";
                     tmpStr += deco.type.ToString();
                     tmpStr += Dilimitor;
-                    tmpStr += string.Format("{0:F2}", deco.start.X);
+                    tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.start.X);
                     tmpStr += Dilimitor;
-                    tmpStr += string.Format("{0:F2}", deco.start.Y);
+                    tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.start.Y);
                     tmpStr += Dilimitor;
-                    tmpStr += string.Format("{0:F2}", deco.end.X);
+                    tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.end.X);
                     tmpStr += Dilimitor;
-                    tmpStr += string.Format("{0:F2}", deco.end.Y);
+                    tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.end.Y);
                     if (deco.radius > 0) {
                         tmpStr += Dilimitor;
-                        tmpStr += string.Format("{0:F2}", deco.radius);
+                        tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", deco.radius);
                     }
 
                     paperInfos.Add(tmpStr);
@@ -670,13 +694,13 @@ namespace EvvoDex.Template.Documents {
             }
 
             tmpStr = @"Margins = ";
-            tmpStr += string.Format("{0:F2}", paper.Margins[0]);
+            tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", paper.Margins[0]);
             tmpStr += Dilimitor;
-            tmpStr += string.Format("{0:F2}", paper.Margins[1]);
+            tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", paper.Margins[1]);
             tmpStr += Dilimitor;
-            tmpStr += string.Format("{0:F2}", paper.Margins[2]);
+            tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", paper.Margins[2]);
             tmpStr += Dilimitor;
-            tmpStr += string.Format("{0:F2}", paper.Margins[3]);
+            tmpStr += string.Format(CultureInfo.InvariantCulture, "{0:F2}", paper.Margins[3]);
             paperInfos.Add(tmpStr);
 
             tmpStr = @"Edgeless = ";
