@@ -475,6 +475,9 @@ namespace EvvoDex.Template.Documents
 		/// <returns>必要な紙サイズ（ラベルサイズ近似オブジェクト）</returns>
 		private SizeD FixPaperChangePortrait(SizeD orgSize, List<PointD> orgLocations)
 		{	int nMatrixN = 0, wSize = 0;	//列数
+			if (orgLocations.Count == 0)
+			{	return orgSize;
+			}
 			//行数
 			double dLMarB = orgLocations[0].Y, dMarX0 = orgLocations[0].X;	//ラベル左余白
 			for (int i=1; i<orgLocations.Count; i++)
