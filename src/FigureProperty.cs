@@ -198,8 +198,10 @@ namespace EvvoDex.Template
                 {
                     // 100 % corresponds to half the side, so the mm fields top out at half the
                     // width and height; a width of 40 gives a maximum of 20 mm.
+                    RectangleMmValueEvent(false);
                     horizontallyNumericUpDown.Maximum = (decimal)_parts.Bounds.Width / 2;
                     verticallyNumericUpDown.Maximum = (decimal)_parts.Bounds.Height / 2;
+                    RectangleMmValueEvent(true);
                     // With a null sender, SetRectangleValue writes nothing; this call only
                     // refreshes the mm fields from the percent fields for the new part.
                     shapeRectangle_ValueChanged(null, null);
