@@ -523,6 +523,7 @@ namespace EvvoDex.Template.MacroWizard
             // 増減値フィールド
             if (DaytimeCalcInfo.DbFluctuationField == null)
             {
+                DaytimeCalcInfo.DbFluctuationField = new List<string>();
                 DaytimeCalcInfo.DbFluctuationField.Add(this.dbFluctuationFieldComboBox.Text);
             }
             
