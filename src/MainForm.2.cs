@@ -506,7 +506,7 @@ namespace EvvoDex.Template
                         // permitted row, so the spin is pulled back onto a row from the list.
                         if (manyRepIndex >= searchList.Count)
                         {
-                            this.toolStripNumeric.Value =searchList[this.representationList.Count -1]+1;
+                            this.toolStripNumeric.Value =searchList[searchList.Count -1]+1;
                         }
                         else if (this.toolStripNumeric.Value == searchList[manyRepIndex] + 1)
                         {
@@ -747,13 +747,13 @@ namespace EvvoDex.Template
                 // once anything was cut, two more characters go and "..." is appended, so
                 // "ABCDEFG" trimmed to "ABCDE" shows "ABC...".
                 SizeF size = e.Graphics.MeasureString(txt, font, e.Bounds.Width, sf);
-                if (size.Height < tab.ItemSize.Height)
+                if (size.Height < tab.ItemSize.Height || txt.Length == 0)
                 {
                     if (find)
                     {
-                        // Assumes at least two characters remain once trimming has happened; a
-                        // very narrow tab gives a shorter string and Remove throws.
-                        txt = txt.Remove(txt.Length - 2, 2);
+                        // Removes up to two more characters; a very narrow tab may leave fewer,
+                        // in which case only "..." remains.
+                        txt = txt.Remove(Math.Max(txt.Length - 2, 0));
                         txt += "...";
                     }
                     break;
@@ -944,8 +944,8 @@ namespace EvvoDex.Template
         private void PrintHistoryAutoSave(DateTime logTime)
         {
             bool isEnd=false;
-            // Repeats until the CSV write succeeds, then clears the live history and its base
-            // file; if the write keeps failing, the loop never exits.
+            // Clears the live history and its base file once the CSV write succeeds; a failed
+            // write ends the attempt and leaves the history for the next startup.
             while(!isEnd)
             {
                 this.historyIO.Setting = commonSetting;
@@ -954,6 +954,10 @@ namespace EvvoDex.Template
                 {
                     this.history.ClearAllHistory();
                     this.historyIO.RemoveBaseHistory();
+                }
+                else
+                {
+                    break;
                 }
             }
         }
