@@ -177,7 +177,7 @@ namespace EvvoDex.Template
         public static bool CheckModifiedDataTable(DataTable dt)
         {
             bool flag = false;
-            foreach (DataRow dataRow in dt.Rows)
+            foreach (DataRow dataRow in new ArrayList(dt.Rows))
             {
                 switch (dataRow.RowState)
                 {
@@ -202,6 +202,7 @@ namespace EvvoDex.Template
                         }
                         // Rows are set back to Added so the table keeps treating them as rows that
                         // are not yet stored.
+                        dataRow.AcceptChanges();
                         dataRow.SetAdded();
                         break;
                     case DataRowState.Unchanged:
