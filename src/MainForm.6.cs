@@ -875,6 +875,10 @@ namespace EvvoDex.Template
 						// Returning here skips setting the reference setting at the end.
 						return;
 					}
+					else
+					{
+						return;
+					}
 				}
 				else
 				{
