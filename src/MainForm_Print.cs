@@ -252,8 +252,10 @@ namespace EvvoDex.Template
             // 印刷システムの状態判断
             if (!this.CheckPrinterState())
             {
-                // This returns before the try block, so the controls are still enabled and nothing
-                // needs releasing.
+                // This returns before the try block, so the controls are still enabled; undo and
+                // the scene are set back here.
+                _toolManager.DoUndo = originalDoUndo;
+                AppShareCommand.scene = RenderScene.RenderLabel;
                 return false;
             }
             // 名刺管理用のデータウィンドウに有効データがない場合
@@ -277,6 +279,8 @@ namespace EvvoDex.Template
                     }
                     if (!ret1)
                     {
+                        _toolManager.DoUndo = originalDoUndo;
+                        AppShareCommand.scene = RenderScene.RenderLabel;
                         return false;
                     }
                 }
@@ -440,7 +444,8 @@ namespace EvvoDex.Template
                     // 印刷前、メインフォームの各ボタンは稼動停止してから画像書き出しをする
                     _printManager.BeforePrintAction(true);
                     // When printing to file, no side is chosen and PrintAct is not called here,
-                    // yet ret still becomes true below.
+                    // yet ret is still true.
+                    ret = true;
                     if (!_printManager.PrinterSettings.PrintToFile)
                     {
                         try
@@ -488,8 +493,6 @@ namespace EvvoDex.Template
                             _printManager.PrintSafetyEndAction();
                         }
                     }
-
-                    ret = true;
                 }
                 else
                 {
@@ -519,7 +522,10 @@ namespace EvvoDex.Template
                 this.PrintingCtrlEnable(true);
 
                 // テーブルコピー
-                frameTable.Dispose();
+                if (frameTable != _dataWindow.Table)
+                {
+                    frameTable.Dispose();
+                }
 
                 // 使用したオブジェクトを忘れずに破棄
                 if (printingDocument != null)
@@ -697,7 +703,7 @@ namespace EvvoDex.Template
             // 印刷・プレビュー用フレームテーブル作成
             try
             {
-                // If the clone fails, the live table is used and later disposed by the caller.
+                // If the clone fails, the live table is used and the caller leaves it undisposed.
                 frameTable = _dataWindow.Table.Clone();
             }
             catch
@@ -828,6 +834,7 @@ namespace EvvoDex.Template
             if (!_printManager.CanPrinterAccess())
             {
                 MessageBox.Show("プリンターにアクセスできません。セキュリティを確認してください。", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                AppShareCommand.scene = RenderScene.RenderLabel;
                 return;
             }
 
@@ -888,7 +895,10 @@ namespace EvvoDex.Template
                 // after the call.
                 if (material.Type == PrintType.Preview && material.From == PreviewFrom.DesignPreview)
                 {
-                    frameTable.Dispose();
+                    if (frameTable != _dataWindow.Table)
+                    {
+                        frameTable.Dispose();
+                    }
 
                     printingDocument.Dispose();
                 }
@@ -902,7 +912,7 @@ namespace EvvoDex.Template
                     printReqList.Clear();
                 }
 
-                if (frameTable != null)
+                if (frameTable != null && frameTable != _dataWindow.Table)
                 {
                     frameTable.Dispose();
                 }
