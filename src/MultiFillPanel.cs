@@ -225,7 +225,7 @@ namespace EvvoDex.Template
                     _solidBrush = textParts.Font.Fill as SolidBrush;
                 }
             }
-            else 
+            else if (BeforePalleteBrushData != null)
             {
                 // 対象オブジェクトの共通設定を初期表示する
                 _fill = BeforePalleteBrushData;
