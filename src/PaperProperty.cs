@@ -288,7 +288,7 @@ namespace EvvoDex.Template
         {
             for (int i = 0; i < this.CustomPapers.Count; i++)
             {
-                if (this.CustomPapers[i].ProductName == paper.ProductName)
+                if ((this.CustomPapers[i].GroupName == paper.GroupName) && (this.CustomPapers[i].ProductName == paper.ProductName))
                 {
                     this.CustomPapers[i] = paper;
                     break;
@@ -803,7 +803,7 @@ namespace EvvoDex.Template
                     this.UpdateCustomInfo(paper);
                     return;
                 }
-                // OK overwrites the first custom paper with the same product name, in any group.
+                // OK overwrites the first custom paper with the same group and product name.
                 // Yes adds the paper under its new name. Cancel leaves the registration prompt
                 // shown and skips saving.
                 if (result == DialogResult.OK)
@@ -1373,6 +1373,7 @@ namespace EvvoDex.Template
             // papers.
             this.groupCollection.SelectedIndexChanged -= new EventHandler(this.groupCollection_SelectedIndexChanged);
             this.groupCollection.SelectedIndex = this.groupCollection.Items.Count - 1;
+            this.groupCollection.SelectedIndexChanged += new EventHandler(this.groupCollection_SelectedIndexChanged);
         }
 
         internal void SetLiteView(bool state)
