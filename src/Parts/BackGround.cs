@@ -143,6 +143,9 @@ namespace EvvoDex.Template.Parts
 			// assigning the field directly would leave the copy's edits unreported.
 			Fill = source.Fill.Clone();
 			ViewQuality = source.ViewQuality;
+			ColumnName = source.ColumnName;
+			FieldNames = source.FieldNames == null ? null : (ArrayList)source.FieldNames.Clone();
+			FieldDatas = source.FieldDatas == null ? null : (ArrayList)source.FieldDatas.Clone();
 			// ImgParam starts as a new list from its field initializer, so this branch always runs
 			// here; the old entries are cleared and each source entry is copied with Cone, so the
 			// two parts never share entries.
@@ -181,9 +184,18 @@ namespace EvvoDex.Template.Parts
 			base.Copy(backGround);
 
 			Fill = backGround.Fill.Clone();
-			// Unlike the copy constructor, this shares the source's list instance, so later adds
-			// or replacements through GetThumbInfo or ReplaceThumbInfo show up in both parts.
-			this.ImgParam = backGround.ImgParam;
+			// As in the copy constructor, each source entry is copied with Cone into a new list,
+			// so the two parts never share the list or its entries.
+			List<ImageSourceParam> imgParam = null;
+			if (backGround.ImgParam != null)
+			{
+				imgParam = new List<ImageSourceParam>();
+				foreach (ImageSourceParam sp in backGround.ImgParam)
+				{
+					imgParam.Add(sp.Cone());
+				}
+			}
+			this.ImgParam = imgParam;
 
 			EndUpdate(false);
 		}
