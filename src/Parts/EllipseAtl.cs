@@ -105,6 +105,10 @@ namespace EvvoDex.Template.Parts
         protected EllipseAtl(EllipseAtl source)
             : base(source)
         {
+            this._columnname = source._columnname;
+            this._fieldNames = source._fieldNames == null ? null : (ArrayList)source._fieldNames.Clone();
+            this._fieldDatas = source._fieldDatas == null ? null : (ArrayList)source._fieldDatas.Clone();
+            this.viewQuality = source.viewQuality;
             // Entries are cloned one by one with Cone, so the copy and the source never share
             // ImageSourceParam objects.
             if (ImgParam != null)
