@@ -88,6 +88,10 @@ namespace EvvoDex.Template.Parts
 		/// <returns></returns>
 		protected LineAtl(LineAtl source) : base(source)
 		{
+            this._columnname = source._columnname;
+            this.viewQuality = source.viewQuality;
+            this._fieldNames = source._fieldNames == null ? null : (ArrayList)source._fieldNames.Clone();
+            this._fieldDatas = source._fieldDatas == null ? null : (ArrayList)source._fieldDatas.Clone();
             //画像情報の複製（さらに下位へ複製するので近い中身も含めて複製する）
             if (ImgParam != null)
             {
