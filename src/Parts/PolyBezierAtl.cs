@@ -127,6 +127,10 @@ namespace EvvoDex.Template.Parts
 		protected PolyBezierAtl( PolyBezierAtl source )
 			: base( source )
 		{
+			this._columnname = source._columnname;
+			this.viewQuality = source.viewQuality;
+			this._fieldNames = source._fieldNames == null ? null : (ArrayList)source._fieldNames.Clone();
+			this._fieldDatas = source._fieldDatas == null ? null : (ArrayList)source._fieldDatas.Clone();
             // ImgParam is never null right after construction, because the field initializer
             // creates an empty list. Each entry is cloned through Cone so the copy does not share
             // parameter objects with the source.
