@@ -191,6 +191,10 @@ namespace EvvoDex.Template.Parts
 		/// </summary>
 		protected PolyLineAtl(PolyLineAtl source) : base(source)
 		{
+			_columnname = source._columnname;
+			viewQuality = source.viewQuality;
+			_fieldNames = source._fieldNames == null ? null : (ArrayList)source._fieldNames.Clone();
+			_fieldDatas = source._fieldDatas == null ? null : (ArrayList)source._fieldDatas.Clone();
 			// ImgParam is the field initializer's list here, so it is cleared and filled with
 			// copies, so that the clone never shares entries with the source.
 			if (ImgParam != null)
