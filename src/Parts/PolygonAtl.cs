@@ -104,6 +104,10 @@ namespace EvvoDex.Template.Parts
             this.Shape = source.Shape;
             this.Corner = source.Corner;
             this.Ratio = source.Ratio;
+            this.ColumnName = source.ColumnName;
+            this.viewQuality = source.viewQuality;
+            this.FieldNames = source.FieldNames == null ? null : (ArrayList)source.FieldNames.Clone();
+            this.FieldDatas = source.FieldDatas == null ? null : (ArrayList)source.FieldDatas.Clone();
             // The list is a fresh field initializer at this point, so cloning each entry gives the
             // copy its own ImageSourceParam objects instead of sharing them with the source.
             if (ImgParam != null)
