@@ -1484,6 +1484,7 @@ namespace EvvoDex.Template.Parts
                             {
                                 // 画像ソースを複製する（範囲で編集するとブラシパラメータに同じ画像インスタンスが設定されるため、相互に影響してしまう）
                                 obj = new ImageBrush(changed.Source) { TileMode = obj.TileMode, TileX = obj.TileX, TileY = obj.TileY, Stretch = obj.Stretch, AlignmentX = obj.AlignmentX, AlignmentY = obj.AlignmentY }.Clone() as ImageBrush;
+                                newField = obj;
                             }
                             if (!propertyNames.Contains("TileMode"))
                             {
@@ -3729,9 +3730,8 @@ namespace EvvoDex.Template.Parts
         /// <param name="endCell">終点セル</param>
         public void Grouping(int startCell, int endCell)
         {
-            // The two corners are put in index order; for a rectangle given by opposite corners
-            // this yields top-left and bottom-right only when the start column is not right of the
-            // end column.
+            // The two corners are put in index order, and the columns are then ordered so the
+            // range runs from top-left to bottom-right.
             int minCell = Math.Min(startCell, endCell);
             int maxCell = Math.Max(startCell, endCell);
             int startColumn;
@@ -3740,6 +3740,12 @@ namespace EvvoDex.Template.Parts
             int endColumn;
             int endRow;
             endRow = GetRowColumnNo(maxCell, out endColumn);
+            if (startColumn > endColumn)
+            {
+                int tmpColumn = startColumn;
+                startColumn = endColumn;
+                endColumn = tmpColumn;
+            }
             int i;
             int j;
             int row;
@@ -3848,6 +3854,12 @@ namespace EvvoDex.Template.Parts
             int endColumn;
             int endRow;
             endRow = GetRowColumnNo(maxCell, out endColumn);
+            if (startColumn > endColumn)
+            {
+                int tmpColumn = startColumn;
+                startColumn = endColumn;
+                endColumn = tmpColumn;
+            }
             int row;
             int column;
             for (row = 0; row < endRow - startRow + 1; row++)
