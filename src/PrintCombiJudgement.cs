@@ -123,9 +123,11 @@ namespace EvvoDex.Template
             }
 
             // レコード単位包含部カットされていたら
-            if (!targetValue[(int)ExclusionTarget.DBCopies] && targetValue[(int)ExclusionTarget.JobRecordInnerCut])
+            if (!targetValue[(int)ExclusionTarget.DBCopies] && !targetValue[(int)ExclusionTarget.RecordCopyPrint] &&
+                targetValue[(int)ExclusionTarget.JobRecordInnerCut])
             {
-                // A record inner cut is only allowed when copies are linked to the database.
+                // A record inner cut is only allowed when copies are linked to the database or
+                // printed per record.
                 return true;
             }
 
