@@ -423,7 +423,7 @@ namespace EvvoDex.Template
                     {
                         cutType = CUT_TYPE.FORM_RECORD_INNER_CUT;
                     }
-                    else
+                    else if (cutType == CUT_TYPE.NONE)
                     {
                         cutType = CUT_TYPE.RECORD_INNER_CUT;
                     }
