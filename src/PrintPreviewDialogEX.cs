@@ -573,7 +573,7 @@ namespace EvvoDex.Template
 			tstrip.Items.Insert(insertPosition ,tss);
 			tstrip.Items.Insert(insertPosition,formSelectCombo);
 			// Select the first entry before attaching the handler. The handler writes spinText,
-			// which stays null until SetPaperLayout runs.
+			// and looks it up itself when SetPaperLayout has not run.
 			formSelectCombo.SelectedIndex = 0;
 			formSelectCombo.SelectedIndexChanged += new EventHandler(tscb_SelectedIndexChanged);
 		}
@@ -581,6 +581,10 @@ namespace EvvoDex.Template
 		private void tscb_SelectedIndexChanged(object sender, EventArgs e) {
 			// With FormReverse, combo position 0 means the back face. spinText "1" or "2" picks
 			// which page of the card the base spinner shows.
+			if (spinText == null) {
+				ToolStrip tstrip = this.Controls[1] as ToolStrip;
+				spinText = tstrip.Items[tstrip.Items.Count - 2];
+			}
 			if (Material.FormReverse) {
 				if (formSelectCombo.SelectedIndex == 0) {
 					AppShareCommand.cardSelect = CARD_FORM_SELECT.BACK;
@@ -921,12 +925,12 @@ namespace EvvoDex.Template
 				if (NowStartIndex < index) jumpPosition = JumpRecPosition.Up;
 				if (jumpPosition == JumpRecPosition.Stay) return false;
 
-				// Going up takes the first listed record greater than index, or the last listed
+				// Going up takes the first listed record not less than index, or the last listed
 				// one when index is beyond it. This assumes RecordIndex is ascending.
 				if (jumpPosition == JumpRecPosition.Up) {
 					if (Material.RecordIndex[Material.RecordIndex.Count - 1] < index) NowStartIndex = Material.RecordIndex[Material.RecordIndex.Count - 1];
 					for (int i = 0; i < Material.RecordIndex.Count; i++) {
-						if (index < Material.RecordIndex[i]) {
+						if (index <= Material.RecordIndex[i]) {
 							NowStartIndex = Material.RecordIndex[i];
 							break;
 						}
@@ -939,7 +943,7 @@ namespace EvvoDex.Template
 						NowStartIndex = Material.RecordIndex[0];
 					}
 					for (int i = Material.RecordIndex.Count - 1; i >= 0; i--) {
-						if (index > Material.RecordIndex[i]) {
+						if (index >= Material.RecordIndex[i]) {
 							NowStartIndex = Material.RecordIndex[i];
 							break;
 						}
