@@ -319,7 +319,7 @@ namespace EvvoDex.Template.Printing
             }
 
             //縦横設定（カード2インチ対応のみ
-            rotateCheckBox.Checked = customInfo.VerhoriTrasFormSet;
+            rotateCheckBox.Checked = customInfo != null && customInfo.VerhoriTrasFormSet;
             UtilityResource.SetIcon(this);
         }
 
