@@ -581,6 +581,7 @@ namespace EvvoDex.Template.Printing
             // DB-count and SheetNumList cases.
             SetTotalPrintNum();
             SetPrinterInfo(SetType.PRINT);
+            bool numberingAdjusted = false;
             if (type == CLOSE_TYPE.PRINT)
             {
                 // When numbering objects are present, there are several uncollated copies and the
@@ -592,11 +593,15 @@ namespace EvvoDex.Template.Printing
                     this.pdA.PManager.PrintingDocument.Pages[0].Paper.SurfacesType == 0)
                 {
                     NumberingAdjust();
+                    numberingAdjusted = true;
                 }
             }
             // CopiesNumericUpDown is limited to 1..9999 by the designer, so the short cast cannot
             // overflow.
-            pdA.PManager.SetCopies((short)CopiesNumericUpDown.Value, perCopiesPrintCheckBox.Checked);
+            // After the numbering adjustment the printer keeps one collated copy, and SheetNumList
+            // carries the count.
+            pdA.PManager.SetCopies(numberingAdjusted ? (short)1 : (short)CopiesNumericUpDown.Value,
+                numberingAdjusted || perCopiesPrintCheckBox.Checked);
             SetNumberOfCopies();
             pdA.SetArrayFromDev(printerSelectComboBox.Text);
             SetPrinter(CustomInfo.Dev);
