@@ -203,7 +203,12 @@ namespace EvvoDex.Template
             else
             {
                 //  コマンドラインの第一引数を渡して、このアプリケーションを終了  
-                if (IpcCreateClient(path))
+                if (otherProcess || args.Length == 0)
+                {
+                    //他プロセスが起動した場合は、通信開始
+                    IpcCreateServer();
+                }
+                else if (IpcCreateClient(path))
                 {
                     // With two or more copies open, the path goes to the first copy that accepts
                     // it.
