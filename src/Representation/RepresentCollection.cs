@@ -52,7 +52,7 @@ namespace EvvoDex.Template.Representation
 			if (info != null)
 			{
 				//逆シリアル生成の場合
-				rep = new Representation(info, context);
+				rep = new Representation();
 			}
 			else
 			{
