@@ -114,8 +114,8 @@ namespace EvvoDex.Template.Representation
             }
 
             searchResultDataGridView.Rows.Clear();
-            // Grid row i is built from hitUsers[i]. SetRepresenter maps the checked row back
-            // through that same index, so the two orders must stay aligned.
+            // Grid row i is built from hitUsers[i], and each row keeps its hitUsers entry in Tag
+            // so SetRepresenter can map the checked row back even after the grid is sorted.
             foreach(int index in hitUsers)
             {
                 List<string> addList = new List<string>();
@@ -126,7 +126,8 @@ namespace EvvoDex.Template.Representation
                 {
                     addList.Add(db.Rows[index].ItemArray[j].ToString());
                 }
-                searchResultDataGridView.Rows.Add(addList.ToArray()); 
+                int rowIndex = searchResultDataGridView.Rows.Add(addList.ToArray()); 
+                searchResultDataGridView.Rows[rowIndex].Tag = index;
             }
 
             // The checkbox column is inserted after the rows exist, so each box starts as null
@@ -238,15 +239,16 @@ namespace EvvoDex.Template.Representation
                     {
                         // Only the first checked row is used. InputCheck has already required that
                         // exactly one row is ticked.
-                        if(aManage.GetLoginUserIndex() == hitUsers[i])
+                        int userIndex = (int)searchResultDataGridView.Rows[i].Tag;
+                        if(aManage.GetLoginUserIndex() == userIndex)
                         {
                             MessageBox.Show("自分自身を代行者に設定出来ません。", "警告",
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);  
                             return true;
                         }
                         
-                        representUser = hitUsers[i];
-                        SetUserInfo(hitUsers[i]);
+                        representUser = userIndex;
+                        SetUserInfo(userIndex);
                         
                         return false;
                     }
