@@ -107,6 +107,10 @@ namespace EvvoDex.Template
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ColorPalette.PaletteChanged -= colorPalette_PaletteChanged;
+            }
             if (disposing && this.components != null)
             {
                 this.components.Dispose();
