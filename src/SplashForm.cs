@@ -47,6 +47,7 @@ namespace EvvoDex.Template
         private static SplashForm _splash = null;
         private static bool tickTimeEnd = false;
         private static bool appliIdle = false;
+        private static int splashClosing = 0;
         /// <summary>
         /// In milliseconds. It is compared against ticks / 10000, because one tick is 100 ns. For
         /// example, 12,000,000 ticks is 1200 ms, which is past the limit.
@@ -98,7 +99,7 @@ namespace EvvoDex.Template
                     if ((elapsedTime - startTime) / 10000 > SplashWaitTime)
                     {
                         tickTimeEnd = true;
-                        if (appliIdle)
+                        if (appliIdle && Interlocked.CompareExchange(ref splashClosing, 1, 0) == 0)
                         {
                             //スプラッシュ終了処理の起動
                             EndSplash endsplash = new EndSplash(SplashEnd);
@@ -127,7 +128,7 @@ namespace EvvoDex.Template
             if (_splash != null && !_splash.IsDisposed)
             {
                 //一定時間を通過した場合は強制的にスプラッシュ終了
-                if (tickTimeEnd)
+                if (tickTimeEnd && Interlocked.CompareExchange(ref splashClosing, 1, 0) == 0)
                 {
                     SplashEnd();
                 }
