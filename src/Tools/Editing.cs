@@ -909,8 +909,8 @@ namespace EvvoDex.Template.Tools
         /// </summary>
         public void Grouping()
         {
-            // The check passes with two or more editable parts, or with any locked part selected.
-            if (SelectingEditablePartsCount < 2 && !IsSelectUneditableParts)
+            // The check passes only with two or more editable parts and no locked part selected.
+            if (SelectingEditablePartsCount < 2 || IsSelectUneditableParts)
                 return;
             PartsCollection list = Manager.PartsList;
             list.BeginUpdateCollection();
