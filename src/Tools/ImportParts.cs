@@ -290,7 +290,7 @@ namespace EvvoDex.Template.Tools
 						}
 
 						// 枠内の改行でオートフィットの上方向の領域拡張が起こる分のズレを調整する。
-						var tf = text.Frame;
+						var tf = text != null ? text.Frame : null;
 						if(tf != null)
 						{
 							tf.Wrapping = TextWrapping.On;
