@@ -2596,6 +2596,7 @@ namespace EvvoDex.Template.Tools
             Page restore = this.ViewHost.DoEditUndo();
             if (restore == null)
             {
+                this.doEditUndoRedo = false;
                 return;
             }
             // The current page is disposed before the restored one replaces it.
@@ -2614,6 +2615,7 @@ namespace EvvoDex.Template.Tools
             Page restore = this.ViewHost.DoEditRedo();
             if (restore == null)
             {
+                this.doEditUndoRedo = false;
                 return;
             }
             this.Page.Dispose();
