@@ -105,6 +105,10 @@ namespace EvvoDex.Template.Parts
             this.StartAngle = source.StartAngle;
             this.EndAngle = source.EndAngle;
             this.IsClockwise = source.IsClockwise;
+            this._columnname = source._columnname;
+            this.viewQuality = source.viewQuality;
+            this._fieldNames = source._fieldNames == null ? null : (ArrayList)source._fieldNames.Clone();
+            this._fieldDatas = source._fieldDatas == null ? null : (ArrayList)source._fieldDatas.Clone();
             // After the field initializer this list is a new empty list, so only the source's
             // items are added.
             if( ImgParam != null )

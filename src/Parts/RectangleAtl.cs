@@ -102,6 +102,7 @@ namespace EvvoDex.Template.Parts
             // The field lists are shared with the source by reference, while the image parameters
             // below are copied item by item.
             this.ColumnName = source.ColumnName;
+            this.ViewQuality = source.ViewQuality;
             this.FieldNames = source.FieldNames;
             this.FieldDatas = source.FieldDatas;
             // The initializer has already created this list, so it is emptied before the copies
