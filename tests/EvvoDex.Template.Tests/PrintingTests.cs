@@ -432,5 +432,59 @@ namespace EvvoDex.Template.Tests
                 Assert.True(SameImage(images[0], images[2]));
             }
         }
+
+        /// <summary>
+        /// The print settings name a printer that is gone and the user cancels its warning: the
+        /// page goes back to showing the records, as after a print.
+        /// </summary>
+        [Fact]
+        public void OnFilePrint_CancelledForAMissingPrinter_SetsTheSceneBack()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                Field<LabelPrintManager>(form, "_printManager").PrintCustomInfo.PrinterName = "Gone";
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 200;
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToList())
+                    {
+                        box.DialogResult = DialogResult.Cancel;
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                bool printed = form.OnFilePrint(new PrintMaterial());
+                timer.Dispose();
+
+                Assert.False(printed);
+                Assert.Equal(RenderScene.RenderLabel, AppShareCommand.scene);
+            }
+        }
+
+        /// <summary>
+        /// Output to CSV over a file that the save dialog let the user replace: a history
+        /// of more than 1000 rows replaces it, header first, as a shorter one does.
+        /// </summary>
+        [Fact]
+        public void PrintHistoryCsv_LongHistoryReplacesTheChosenFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "evvo-printing-tests", "history.csv");
+            File.WriteAllText(path, "old\r\n");
+            PrintHistory history = new PrintHistory();
+            for (int i = 0; i < 1500; i++)
+            {
+                history.HistoryViewCollection.Add(new HistoryParts { RecordNo = i });
+            }
+            PrintHistoryIO io = new PrintHistoryIO();
+            ManualResetEvent saved = new ManualResetEvent(false);
+            io.HistorySaveEnd += delegate { saved.Set(); };
+            io.SelealizeCSV(history, path, DateTime.Now);
+
+            Assert.True(saved.WaitOne(60000));
+            string[] lines = File.ReadAllLines(path, System.Text.Encoding.GetEncoding("Shift_JIS"));
+            Assert.StartsWith("印刷開始時間", lines[0]);
+            Assert.Equal(1500, lines.Count(l => l.StartsWith("\"")));
+        }
     }
 }
