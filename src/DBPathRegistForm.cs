@@ -885,7 +885,7 @@ namespace EvvoDex.Template
 
                 // MakeRelativeUri escapes characters such as spaces (%20) and separates with '/'.
                 // The result is decoded and converted back to a Windows path.
-                relativePath = HttpUtility.UrlDecode(
+                relativePath = Uri.UnescapeDataString(
                     relativePath).Replace('/', Path.DirectorySeparatorChar);
             }
             catch

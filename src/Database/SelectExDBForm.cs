@@ -1086,7 +1086,7 @@ namespace EvvoDex.Template.Database
                 // The relative URI string is percent-encoded, for example a space becomes "%20".
                 // Decoding restores the real file name before the separators are changed to
                 // the system path separator.
-                newPath = System.Web.HttpUtility.UrlDecode(newPath);
+                newPath = System.Uri.UnescapeDataString(newPath);
                 newPath = newPath.Replace('/', Path.DirectorySeparatorChar);
             }
             catch
