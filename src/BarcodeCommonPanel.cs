@@ -167,9 +167,11 @@ namespace EvvoDex.Template
             
 			if(barcodePart.DataType == DataTypes.Variable && _columnNames != null)
 			{
-				// ColumnIndex must lie between -1 and the item count minus one. This selection
-				// does not store a column name, because the guard in the list handler skips it.
-				this.insertionListBox.SelectedIndex = this._parts.ColumnIndex;
+				// The list index is ColumnIndex − DataColumnFirstIndex; one outside the list selects
+				// nothing. This selection does not store a column name, because the guard in the
+				// list handler skips it.
+				int i = this._parts.ColumnIndex - EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex;
+				this.insertionListBox.SelectedIndex = (i >= 0 && i < this.insertionListBox.Items.Count) ? i : -1;
 			}
 
             
