@@ -172,5 +172,30 @@ namespace EvvoDex.Template.Tests
                 }
             }
         }
+
+        [Fact]
+        public void MergedBarcodeTypePages_SelectTheBoundColumnOrNone()
+        {
+            // The type page lists the data columns (list position = column number - first data
+            // column); a frame bound to a column the list does not hold selects nothing.
+            string[] columns = { "1: 品名", "2: 価格" };
+            int first = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex;
+            DataFrame barcode = NewFrame(FrameTypes.Barcode, new RectD(10, 10, 40, 15));
+            ((FieldBarcode)barcode.InternalParts).DataType = DataTypes.Variable;
+            barcode.ColumnIndex = first + 1;
+            using (BarcodeCommonPanel panel = new BarcodeCommonPanel())
+            {
+                panel.Initialize(barcode, columns);
+                Assert.Equal(1, Field<ListBox>(panel, "insertionListBox").SelectedIndex);
+            }
+            DataFrame barcodeAd = NewFrame(FrameTypes.FieldBarcodeAd, new RectD(10, 30, 20, 20));
+            ((FieldBarcodeAd)barcodeAd.InternalParts).DataType = DataTypes.Variable;
+            barcodeAd.ColumnIndex = first + 2;
+            using (BarcodeAdCommonPanel panel = new BarcodeAdCommonPanel())
+            {
+                panel.Initialize(barcodeAd, columns);
+                Assert.Equal(-1, Field<ListBox>(panel, "listBox1").SelectedIndex);
+            }
+        }
     }
 }
