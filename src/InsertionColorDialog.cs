@@ -171,7 +171,7 @@ namespace EvvoDex.Template
             table.Field = (string)this.fieldComboBox.SelectedItem ?? string.Empty;
             if (table.DefaultColor.RowColor != this.defaultColorButton.BackColor)
             {
-                // 既定の色は複製元と共有されているので、新しい行に置き換える
+                // 既定の色を新しい行に置き換える
                 ColorRows defaultColor = new ColorRows();
                 defaultColor.Name = string.Empty;
                 defaultColor.RowColor = this.defaultColorButton.BackColor;

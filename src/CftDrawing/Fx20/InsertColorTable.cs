@@ -63,8 +63,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20
             ColorTable[] colortable = new ColorTable[source.ColorTable.Length];
             for (int i = 0; i < source.ColorTable.Length; i++)
             {
-                // Each table is copied through ColorTable.Clone, so its rows are copied too. Each
-                // copy's DefaultColor stays shared with its source table.
+                // Each table is copied through ColorTable.Clone, so its rows and DefaultColor are
+                // copied too.
                 colortable[i] = source.ColorTable[i].Clone(source.ColorTable[i]);
             }
             colortables.ColorTable = colortable;
