@@ -197,5 +197,40 @@ namespace EvvoDex.Template.Tests
                 Assert.Equal(-1, Field<ListBox>(panel, "listBox1").SelectedIndex);
             }
         }
+
+        [Fact]
+        public void DateHost_OffsetModeEnablesTheOffsetBoxes()
+        {
+            DateBase date = new DateBase();
+            date.Regist(typeof(FieldText));
+            date.FrameType = FrameTypes.Data;
+            date.Bounds = new RectD(10, 10, 40, 10);
+            using (DateProperty host = new DateProperty())
+            {
+                // A new date part prints the current date, so its offset boxes start disabled.
+                host.Parts = date;
+                Find<RadioButton>(host, "radioButton3").Checked = true;
+                Assert.Equal(DateTimeSpecified.Offset, date.DateTimeSpecified);
+                Assert.True(Find<NumericUpDown>(host, "offsetDays").Enabled);
+            }
+        }
+
+        [Fact]
+        public void ColourEditor_HueTypedAfterDraggingTheLightnessPointerStaysAsTyped()
+        {
+            using (EvvoDex.Template.Dialogs.ColorEditDialog dialog = new EvvoDex.Template.Dialogs.ColorEditDialog())
+            {
+                dialog.Color = System.Drawing.Color.FromArgb(200, 60, 60);
+                Call(dialog, "ColorEditDialog_Load", dialog, EventArgs.Empty);
+                // The lightness pointer is dragged 30 pixels up, then a hue is typed.
+                Call(dialog, "trianglePointer_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 8, 0));
+                Call(dialog, "trianglePointer_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, 5, -22, 0));
+                Call(dialog, "trianglePointer_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 5, -22, 0));
+                NumericUpDown[] hsl = { Find<NumericUpDown>(dialog, "numericUpDown1"), Find<NumericUpDown>(dialog, "numericUpDown2"), Find<NumericUpDown>(dialog, "numericUpDown3") };
+                decimal[] typed = { 200, hsl[1].Value, hsl[2].Value };
+                hsl[0].Value = 200;
+                Assert.Equal(typed, hsl.Select(n => n.Value));
+            }
+        }
     }
 }

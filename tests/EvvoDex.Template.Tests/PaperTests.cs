@@ -136,5 +136,28 @@ namespace EvvoDex.Template.Tests
                 }
             }
         }
+
+        [Fact]
+        public void OverwritingACustomPaper_ReplacesTheOneInItsOwnGroup()
+        {
+            using (PaperProperty paperPage = new PaperProperty(null))
+            {
+                // Two groups hold a sheet of the same name; OK in the rename prompt (AddNewPaper)
+                // overwrites the sheet of the registered paper's group.
+                Paper first = new Paper();
+                first.GroupName = "Group A";
+                first.ProductName = "Sheet";
+                Paper second = new Paper();
+                second.GroupName = "Group B";
+                second.ProductName = "Sheet";
+                paperPage.CustomPapers.AddRange(new[] { first, second });
+                Paper edited = new Paper();
+                edited.GroupName = "Group B";
+                edited.ProductName = "Sheet";
+                Call(paperPage, "ReplacePaper", edited);
+                Assert.Same(first, paperPage.CustomPapers[0]);
+                Assert.Same(edited, paperPage.CustomPapers[1]);
+            }
+        }
     }
 }
