@@ -10,6 +10,9 @@ namespace EvvoDex.Template {
 		/// </summary>
 		/// <param name="disposing">マネージ リソースが破棄される場合 true、破棄されない場合は false です。</param>
 		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				ColorPalette.PaletteChanged -= colorPalette_PaletteChanged;
+			}
 			if (disposing && (components != null)) {
 				components.Dispose();
 			}

@@ -214,6 +214,10 @@ namespace EvvoDex.Template
 		/// <param name="disposing">マネージリソースを破棄するか？</param>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				ColorPalette.PaletteChanged -= colorPalette_PaletteChanged;
+			}
 			if (disposing && components != null)
 			{
 				components.Dispose();
