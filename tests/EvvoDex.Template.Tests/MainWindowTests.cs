@@ -348,5 +348,37 @@ namespace EvvoDex.Template.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void ImagesOfTheData_AfterOneThatCannotBeRead_ReadBackInTheirOwnCells()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "evvo-main-window-" + Guid.NewGuid().ToString("N") + Files.GetDocExtension());
+            try
+            {
+                using (MainForm form = StartMainForm())
+                {
+                    // Two image cells as MainForm.CreateImage marks them; the first one's file is gone.
+                    string first = "\0*ImageData[0][0]*", second = "\0*ImageData[1][0]*";
+                    Field<FrameTable>(form, "_frameTable").AddRow(new ArrayList { first, second });
+                    Common.AppShareCommand.MakeImageDataPath(ref first);
+                    Common.AppShareCommand.MakeImageDataPath(ref second);
+                    using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(4, 4))
+                    {
+                        bitmap.Save(second, System.Drawing.Imaging.ImageFormat.Png);
+                    }
+
+                    // Written and read back as Save and Open do, into this document's image folder.
+                    Assert.True(Files.SaveDocumentFile(path, Field<Document>(form, "_document")));
+                    Assert.NotNull(Files.LoadDocumentFile(path));
+                    Assert.False(File.Exists(first));
+                    Assert.True(File.Exists(second));
+                }
+            }
+            finally
+            {
+                File.SetAttributes(path, FileAttributes.Normal);
+                File.Delete(path);
+            }
+        }
     }
 }

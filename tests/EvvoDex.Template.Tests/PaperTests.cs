@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using EvvoDex.Core.Common;
 using EvvoDex.Template.Documents;
@@ -158,6 +160,78 @@ namespace EvvoDex.Template.Tests
                 Assert.Same(first, paperPage.CustomPapers[0]);
                 Assert.Same(edited, paperPage.CustomPapers[1]);
             }
+        }
+
+        [Fact]
+        public void CustomPaperFile_WrittenUnderADecimalCommaCulture_ReadsBackTheSamePapers()
+        {
+            List<Paper> papers = LoadSystemPapers();
+            string file = Path.Combine(Path.GetTempPath(), "evvo-paper-tests-UserPaper-de.txt");
+            List<Paper> reread = new List<Paper>();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // A user whose number format writes 86,40 (the field delimiter is a comma too).
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(0, PaperInfo.SavePaper(file, papers, new[] { "ID = 1.0" }, false));
+                PaperInfo.LoadPaper(file, reread);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                File.Delete(file);
+            }
+            Assert.Equal(papers.Count, reread.Count);
+            for (int i = 0; i < papers.Count; i++)
+            {
+                Assert.True(papers[i].IsEqual(reread[i]), papers[i].ProductName);
+            }
+        }
+
+        [Fact]
+        public void CustomSheetEdit_PickingThePapersOwnSizeAgain_KeepsItsMargins()
+        {
+            Paper paper = LoadSystemPapers().Single(p => p.ProductName == "A4 210×297").Clone();
+            paper.Margins = new double[] { 5, 10, 15, 20 };
+            using (CustomSheetEditDialog dialog = new CustomSheetEditDialog(null))
+            {
+                // FileReadCheck would read the preset sizes from the test host's folder.
+                List<Paper> presets = (List<Paper>)typeof(CustomSheetEditDialog).GetField("_systemPapers", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                presets.AddRange(LoadSystemPapers());
+                dialog.CustomPapers = new List<Paper> { paper };
+                dialog.EditPaper = paper;
+                dialog.IsNew = false;
+                Call(dialog, "CustomSheetEditDialog_Load", dialog, EventArgs.Empty);
+                ComboBox sheetSize = Field<ComboBox>(dialog, "sheetSize");
+                Assert.Equal(0, sheetSize.SelectedIndex);
+
+                sheetSize.SelectedIndex = 1;
+                sheetSize.SelectedIndex = 0;
+                Assert.Equal(new[] { 5.0, 10.0, 15.0, 20.0 }, dialog.EditPaper.Margins);
+            }
+        }
+
+        [Fact]
+        public void LabelSheetOfTwoLabelKinds_OwnLayoutPerLocation_KeepsTheSecondKindsLayoutAtItsFirstLocation()
+        {
+            Page page = new Page();
+            Paper paper = LoadSystemPapers().Single(p => p.ProductName == "A4 10面 86.4×50.8").Clone();
+            SheetLabel second = new SheetLabel();
+            second.Width = 50;
+            second.Length = 20;
+            second.Locations.Add(new PointD(10, 270));
+            second.Locations.Add(new PointD(110, 270));
+            paper.LabelList.Add(second);
+            page.Paper = paper;
+            page.SameLayout = true;
+            page.UpdateLayoutList();
+            Layout secondLayout = page.LayoutList[1];
+
+            // As ToolManager.Page_LayoutTypeChanged does when the same-layout setting is turned off.
+            page.SameLayout = false;
+            page.ReconstructLayoutList();
+            Assert.Equal(12, page.LayoutList.Count);
+            Assert.Same(secondLayout, page.LayoutList[10]);
         }
     }
 }
