@@ -186,7 +186,7 @@ namespace EvvoDex.Template
                 #endregion
                 // Opening the panel changes the part itself: a width of zero or less is written
                 // back as 0.10. The height is left as it is.
-                if (this._parts.Bounds.Width <= 0)  // バグ361対応(線の高さに０を入力するとコントロールが表示されなくなる)
+                if (this._parts.Bounds.Width <= 0)  // 線の高さに０を入力するとコントロールが表示されなくなる
                 {
                     RectD pr = this._parts.Bounds;
                     pr.Width = 0.10;

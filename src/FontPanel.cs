@@ -245,7 +245,6 @@ namespace EvvoDex.Template
 
             if (_config.FontSizeMode == FontSizeMode.Size)
             {
-                //障害No1257対応
                 if (!DataChangeFlag)
                 {
                     //フォントサイズ表示
@@ -390,7 +389,6 @@ namespace EvvoDex.Template
             text = comboBoxFontSize.Text;
             UpdateFontPoint(text);
 
-            //障害No1257対応
             this.DataChangeFlag = true;
         }
 
@@ -655,7 +653,6 @@ namespace EvvoDex.Template
                 textStyle = TextStyle.Character;
                 if (_parts.DataType == DataTypes.Fix)
                 {
-                    //障害No1424対応
                     #region 
                     TextBaseAtl textBase = _parts;
                     textBase.FrameSizeToCharaSize = _parts.FrameSizeToCharaSize = _config.FrameSizeToCharaSize = this.frameSizeToCharaSizeCheck.Checked;
@@ -837,7 +834,6 @@ namespace EvvoDex.Template
 
             _config.SetFontHeight(size);
 
-            //障害No1250対応
             fontWidth.Value = Convert.ToDecimal(_config.GetFontWidth(UnitType.Mm));
             fontHeight.Value = Convert.ToDecimal(_config.GetFontHeight(UnitType.Mm));
 

@@ -1148,7 +1148,7 @@ namespace EvvoDex.Template
             }
             else if (sender == importToolStrip)
             {
-                //No.6314 由来不明の赤枠(?)が表示される件
+                //由来不明の赤枠(?)が表示される件
                 //挿入ツールバーのボタンを押したらとりあえずキャンセル
                 menu = menuImport;
                 // Any running tool is cancelled before a new insert tool is chosen, even when the

@@ -134,7 +134,6 @@ namespace EvvoDex.Template.Tools
         /// ドラッグ中の部品リストを格納するフィールドです。
         /// </summary>
         protected PartsCollection _dstPartsList = new PartsCollection();
-        //--->2011.05.31 No.121 Start
         /// <summary>
         /// 移動中の部品位置リストを格納するフィールドです。
         /// </summary>
@@ -143,7 +142,6 @@ namespace EvvoDex.Template.Tools
         /// 移動中の部品位置リストを格納するフィールドです。(回転枠含む)
         /// </summary>
         protected List<RectD> _dstPartsRenderBounds = new List<RectD>();
-        //---<2011.05.31 No.121 End
         /// <summary>
         /// 動作対象の線インデックスを格納するフィールドです。
         /// </summary>
@@ -644,7 +642,6 @@ namespace EvvoDex.Template.Tools
                     PointD location = pasting.Location;
                     location.Offset(offset.X, offset.Y);
                     pasting.Location = location;
-                    //--->2011.04.04 No.58/No.83 Start
                     if (pasting is DataFrame)
                     {
                         DataFrame df = pasting as DataFrame;
@@ -666,7 +663,6 @@ namespace EvvoDex.Template.Tools
                             numberingFrame.FramePages = pasteFramePage.Clone();
                         }
                     }
-                    //---<2011.04.04 No.58/No.83 End
                     Manager.AddParts(this, pasting);
                 }
                 page.EndUpdateCollection(false);
@@ -1909,10 +1905,8 @@ namespace EvvoDex.Template.Tools
                         }
                         else
                         {
-                            //--->2011.10.25 No.139 Start
                             if (selectedList.Count <= 1)
                             {
-                                //--->2011.10.25 No.139 End
                                 for (int i = list.LastIndex; i >= 0; i--)
                                 {
                                     PartsBase parts = list[i];
@@ -1940,9 +1934,7 @@ namespace EvvoDex.Template.Tools
                                         }
                                     }
                                 }
-                                //--->2011.10.25 No.139 Start
                             }
-                            //--->2011.10.25 No.139 End
                             bool hitParts = false;
                             for (int i = list.LastIndex; i >= 0; i--)
                             {
@@ -2032,9 +2024,7 @@ namespace EvvoDex.Template.Tools
                             {
                                 GuideBarPosDialog guideBarPos = new GuideBarPosDialog();
                                 guideBarPos.GuideBar = bar;
-                                //--->2011.06.10 No.1 Start
                                 guideBarPos.ClientBounds = Manager.GetClientRect(PageDrawing.MarginVisible);
-                                //---<2011.06.10 No.1 End
                                 if (guideBarPos.ShowDialog() == DialogResult.OK)
                                 {
                                     Manager.UpdateGuideBarPos(this, guideBarPos.GuideBar);
@@ -2067,9 +2057,7 @@ namespace EvvoDex.Template.Tools
                         {
                             Cancel();
                         }
-                        //--->2012.04.05 No.323 Start
                         Manager.SetPastePoint(ConvertToSpecifiedUnit(UnitType.Point, e.Location), true);
-                        //<---2012.04.05 No.323 End
                     }
                     break;
                 case ToolAction.Move:
@@ -2111,12 +2099,10 @@ namespace EvvoDex.Template.Tools
                 }
             }
 
-            //--->2011.06.16/No.10 Start
             if (rightClick)
             {
                 return;
             }
-            //---<2011.06.16/No.10 End
 
             switch (_toolAction)
             {
@@ -2178,10 +2164,8 @@ namespace EvvoDex.Template.Tools
                             // one part selected, the same condition MouseDown uses.
                             if (!(Control.ModifierKeys == Keys.Shift))
                             {
-                                //--->2011.06.16/No.10/No.35 Start
                                 if (delList.Count <= 1)
                                 {
-                                    //--->2011.06.16/No.10/No.35 End
                                     for (int i = list.LastIndex; i >= 0; i--)
                                     {
                                         PartsBase parts = list[i];
@@ -2198,7 +2182,7 @@ namespace EvvoDex.Template.Tools
                                                     // On a table rotated by a quarter turn, horizontal
                                                     // and vertical appear swapped on screen, so the line
                                                     // type is swapped before choosing the cursor.
-                                                    if (parts.RotationAngle == 90 || parts.RotationAngle == 270)//--->2011.06.01/No.35 回転している表枠を行列どちらも移動できない問題
+                                                    if (parts.RotationAngle == 90 || parts.RotationAngle == 270)// 回転している表枠を行列どちらも移動できない問題
                                                     {
                                                         line = (line == 1) ? 2 : 1;
                                                     }
@@ -2215,9 +2199,7 @@ namespace EvvoDex.Template.Tools
                                             }
                                         }
                                     }
-                                    //--->2011.06.16/No.10/No.35 Start
                                 }
-                                //---<2011.06.16/No.10/No.35 End
                                 if (found)
                                 {
                                     break;
@@ -2290,13 +2272,11 @@ namespace EvvoDex.Template.Tools
                                 ViewControl.Cursor = ToolCursors.Move;
                             }
                         }
-                        //--->2012/07/02 No.10/No.35 Start
                         if (e.Location == _beginPoint)
                         {
                             _soonSelected = true;
                             break;
                         }
-                        //--->2012/07/02 No.10 End
                         if (_dstPartsList.Count == 0)
                         {
                             ViewControl.Cursor = ToolCursors.Move;
@@ -2312,7 +2292,6 @@ namespace EvvoDex.Template.Tools
                                 MessageBox.Show("メモリ不足のため、編集操作ができませんでした。", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 break;
                             }
-                            //--->2011.05.31 No.121 Start
                             if (UserSettings.Current.ViewFrameOnly)
                             {
                                 _startMoving = true;
@@ -2325,9 +2304,7 @@ namespace EvvoDex.Template.Tools
                                     parts.Temporary = true;
                                 }
                             }
-                            //---<2011.05.31 No.121 End
                             Manager.UpdateToolPartsList(this, _dstPartsList);
-                            //--->2011.05.31 No.121 Start
                             if (UserSettings.Current.ViewFrameOnly)
                             {
                                 // In frame-only mode the tool-parts change notification is
@@ -2336,7 +2313,6 @@ namespace EvvoDex.Template.Tools
                                 Manager.CancelPartsChangedToolPartsList();
                                 _reqAddPartsChangedToToolPartsList = true;
                             }
-                            //---<2011.05.31 No.121 End
                         }
                         PointD begin = new PointD(_beginPoint.X, _beginPoint.Y);
                         PointD end = new PointD(e.Location.X, e.Location.Y);
@@ -2370,13 +2346,11 @@ namespace EvvoDex.Template.Tools
                         {
                             PartsBase parts = _srcPartsList[i];
                             RectD bounds2 = parts.Bounds;
-                            //--->2012.04.27 No.323 Start
                             // 部品をコピー回転後移動させると、部品枠が元の位置に点滅する
                             if (parts.RotationAngle == 90 || parts.RotationAngle == 270)
                             {
                                 bounds2 = new RectD(bounds2.Center.X - bounds2.Height / 2, bounds2.Center.Y - bounds2.Width / 2, bounds2.Height, bounds2.Width);
                             }
-                            //<--2012.04.27 No.323 End
                             RectangleF rc = ConvertToOutputUnit(parts.Unit, bounds2);
                             if (i == 0)
                             {
@@ -2437,7 +2411,6 @@ namespace EvvoDex.Template.Tools
                         }
                         for (int i = 0; i < _srcPartsList.Count; i++)
                         {
-                            //--->2011.05.31 No.121 Start
                             PartsBase srcParst = _srcPartsList[i];
                             PartsBase dstParst = _dstPartsList[i];
 
@@ -2490,7 +2463,6 @@ namespace EvvoDex.Template.Tools
                                     _dstPartsRenderBounds.Insert(i, boundsDrawn);
                                 }
                             }
-                            //--->2012.04.27 No.323 Start
                             // 再印字設定を使用すると、メモリ不足になる。
                             if (!UserSettings.Current.ViewFrameOnly)
                             {
@@ -2500,8 +2472,6 @@ namespace EvvoDex.Template.Tools
                                 // mouse up.
                                 dstParst.Location = PointD.Add(srcParst.Location, offsetSize);
                             }
-                            //<--2012.04.27 No.323 End
-                            //---<2011.05.31 No.121 End
                         }
                         _startMoving = false;
                         // Frame-only mode never called BeginUpdateToolParts, so it must not call
@@ -2530,7 +2500,6 @@ namespace EvvoDex.Template.Tools
                                 MessageBox.Show("メモリ不足のため、編集操作ができませんでした。", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 break;
                             }
-                            //--->2011.05.31 No.121 Start
                             if (UserSettings.Current.ViewFrameOnly)
                             {
                                 _startMoving = true;
@@ -2540,15 +2509,12 @@ namespace EvvoDex.Template.Tools
                                     parts.Temporary = true;
                                 }
                             }
-                            //---<2011.05.31 No.121 End
                             Manager.UpdateToolPartsList(this, _dstPartsList);
-                            //--->2011.05.31 No.121 Start
                             if (UserSettings.Current.ViewFrameOnly)
                             {
                                 Manager.CancelPartsChangedToolPartsList();
                                 _reqAddPartsChangedToToolPartsList = true;
                             }
-                            //---<2011.05.31 No.121 End
                         }
                         for (int i = 0; i < _srcPartsList.Count; i++)
                         {
@@ -2564,13 +2530,11 @@ namespace EvvoDex.Template.Tools
                             double staAng = EvvoDex.Core.Common.Angles.CalculateLineDegree(center, begin);//最初のコピー部品の中心点からクリック時の始点までの角度
                             double endAng = EvvoDex.Core.Common.Angles.CalculateLineDegree(center, end);//最初のコピー部品の中心点からドラッグ時の終点までの角度
                             double sabAng = endAng - staAng;//始点と終点の角度の差
-                            //--->2011.10.19 No.137 Start
                             if (srcParst.FlipType == FlipType.FlipX ||
                                 srcParst.FlipType == FlipType.FlipY)
                             {
                                 sabAng = sabAng * -1;
                             }
-                            //--->2011.10.19 No.137 End
                             double angle = srcParst.RotationAngle + sabAng;//コピー部品そのものが傾いて描かれた時のために、角度の差を足す
 
                             // Snapping to right angles works on the absolute value and then
@@ -2676,7 +2640,6 @@ namespace EvvoDex.Template.Tools
                                 MessageBox.Show("メモリ不足のため、編集操作ができませんでした。", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 break;
                             }
-                            //--->2011.05.31 No.121 Start
                             if (UserSettings.Current.ViewFrameOnly)
                             {
                                 _startMoving = true;
@@ -2688,15 +2651,12 @@ namespace EvvoDex.Template.Tools
                                     parts.Temporary = true;
                                 }
                             }
-                            //---<2011.05.31 No.121 End
                             Manager.UpdateToolPartsList(this, _dstPartsList);
-                            //--->2011.05.31 No.121 Start
                             if (UserSettings.Current.ViewFrameOnly)
                             {
                                 Manager.CancelPartsChangedToolPartsList();
                                 _reqAddPartsChangedToToolPartsList = true;
                             }
-                            //---<2011.05.31 No.121 End
                         }
                         bool isEqualRatio = (Control.ModifierKeys == Keys.Shift);
                         PartsBase tempParts = null;
@@ -2748,7 +2708,6 @@ namespace EvvoDex.Template.Tools
 
                             // リサイズ後のサイズを拡大時、
                             // 画面もしくは印刷物内に留まるように制御する
-                            //--->2011.10.19 No.139 Start
                             RectD dstRectD = tempParts.Bounds;
                             // The bounds check uses the on-screen box, so width and height are
                             // swapped for quarter-turn parts, in the same way as in the move
@@ -2757,7 +2716,6 @@ namespace EvvoDex.Template.Tools
                             {
                                 dstRectD = new RectD(dstRectD.Center.X - dstRectD.Height / 2, dstRectD.Center.Y - dstRectD.Width / 2, dstRectD.Height, dstRectD.Width);
                             }
-                            //--->2011.10.19 No.139 End
                             RectangleF dstRect = ConvertToOutputUnit(tempParts.Unit, dstRectD);
                             RectD rc = new RectD(dstRect.Left, dstRect.Top, dstRect.Width, dstRect.Height);
                             PointD pt = PointD.Empty;
@@ -3231,7 +3189,6 @@ namespace EvvoDex.Template.Tools
                             {
                                 dstParst.Bounds = tempParts.Bounds;
                             }
-                            //--->2012.04.27 No.323 Start
                             // 再印字設定を使用すると、メモリ不足になる。
                             else
                             {
@@ -3261,7 +3218,6 @@ namespace EvvoDex.Template.Tools
                                     _dstPartsRenderBounds.Insert(i, drawPartsRect2);
                                 }
                             }
-                            //<--2012.04.27 No.323 End
 
                             tempParts.Dispose();
                         }
@@ -3342,7 +3298,7 @@ namespace EvvoDex.Template.Tools
                                 shiftKeyPush = (Control.ModifierKeys == Keys.Shift);
                             }
 
-                            //--->2011.03.10 No.9 : 両端の矢印の位置を調整
+                            // 両端の矢印の位置を調整
                             if (_handle.Type != HandleTypes.Radius
                                 && _handle.Type != HandleTypes.ArcPoint 
                                 && shiftKeyPush == false
@@ -3357,15 +3313,12 @@ namespace EvvoDex.Template.Tools
                                 end = ConvertToSpecifiedUnit(srcParst.Unit, pointf);
 
                             }
-                            //---<2011.03.10 No.9 : 両端の矢印の位置を調整
 
                             SizeD offset = PointD.Subtract(end, begin);
 
-                            //--->2011.06.20/No.10/No.35 Start
                             Matrix m = srcParst.RenderMatrix;
                             m.Invert();
                             offset = PointD.Subtract(m.Transform(end), m.Transform(begin));
-                            //---<2011.06.20/No.10/No.35 End
                             switch (_handle.Type)
                             {
                                 case HandleTypes.LinePoint:
@@ -3379,7 +3332,7 @@ namespace EvvoDex.Template.Tools
                                             {
                                                 PointD pt = srcFigure.Points[_pointsIndex];
                                                 pt = PointD.Add(pt, offset);
-                                                //--->2011.06.02 No.35 : 線を斜めに動かしたい
+                                                // 線を斜めに動かしたい
                                                 pt = srcFigure.RenderMatrix.Transform(pt);
                                                 dstFigure.Points[_pointsIndex] = pt;
                                                 // A closed figure repeats its first point as its
@@ -3399,7 +3352,6 @@ namespace EvvoDex.Template.Tools
                                         EvvoDex.Core.Parts.Figures.Rectangle dstRectangle = dstParst as EvvoDex.Core.Parts.Figures.Rectangle;
                                         if (srcRectangle != null && dstRectangle != null)
                                         {
-                                            //--->2011.06.20/No.10/No.35 Start
                                             SizeD radisSize = srcRectangle.RadiusSize;
                                             if (Control.ModifierKeys != Keys.Shift)
                                             {
@@ -3418,7 +3370,6 @@ namespace EvvoDex.Template.Tools
                                                 sameRadisSize = Math.Min(sameRadisSize, borderMax);
                                                 dstRectangle.RadiusSize = new SizeD(sameRadisSize, sameRadisSize);
                                             }
-                                            //---<2011.06.20/No.10/No.35 End
                                         }
                                     }
                                     break;
@@ -3428,7 +3379,6 @@ namespace EvvoDex.Template.Tools
                                         EvvoDex.Core.Parts.Figures.Arc dstArc = dstParst as EvvoDex.Core.Parts.Figures.Arc;
                                         if (srcArc != null && dstArc != null)
                                         {
-                                            //--->2011.06.20/No.10/No.35 Start
                                             Matrix matrix = srcArc.RenderMatrix;
                                             PointD start = srcArc.StartPoint;
                                             PointD end2 = srcArc.EndPoint;
@@ -3444,7 +3394,6 @@ namespace EvvoDex.Template.Tools
                                             {
                                                 dstArc.EndPoint = PointD.Add(end2, offset);
                                             }
-                                            //---<2011.06.20/No.10/No.35 End
 
                                         }
                                     }
@@ -3459,11 +3408,9 @@ namespace EvvoDex.Template.Tools
                                             PointBase dstFigure = dstParst as PointBase;
                                             if (srcFigure != null && dstFigure != null)
                                             {
-                                                //--->2011.06.20/No.10/No.35 Start
                                                 PointD pt = srcFigure.Points[_pointsIndex];
                                                 pt = PointD.Add(pt, offset);
                                                 pt = srcFigure.RenderMatrix.Transform(pt);
-                                                //---<2011.06.20/No.10/No.35 End
                                                 dstFigure.Points[_pointsIndex] = pt;
                                                 if (_pointsIndex == 0 && srcFigure.Closed)
                                                 {
@@ -3636,7 +3583,6 @@ namespace EvvoDex.Template.Tools
                                             try
                                             {
                                                 tempParts = dstParst.Clone();
-                                                //--->2011.06.18 No.121 Start
                                                 if (UserSettings.Current.ViewFrameOnly)
                                                 {
                                                     // In frame-only mode the clone never moved, so the
@@ -3644,7 +3590,6 @@ namespace EvvoDex.Template.Tools
                                                     tempParts.Location = _dstPartsBounds[i].Location;
                                                     tempParts.Temporary = false;
                                                 }
-                                                //---<2011.06.18 No.121 End
                                                 tempParts.ReGroupID = 0; // コピー＆ペースト時に再グルーピングID解除
                                                 Manager.AddParts(this, tempParts);
                                             }
@@ -3660,7 +3605,6 @@ namespace EvvoDex.Template.Tools
                                     }
                                     else if (srcParst.Editable)
                                     {
-                                        //--->2011.06.28 No.121 Start
                                         if (!UserSettings.Current.ViewFrameOnly)
                                         {
                                             srcParst.Location = dstParst.Location;
@@ -3673,7 +3617,6 @@ namespace EvvoDex.Template.Tools
                                         {
                                             srcParst.Location = dstParst.Location;
                                         }
-                                        //---<2011.06.28 No.121 End
                                     }
                                 }
                                 if (outOfMemory)
@@ -3765,7 +3708,6 @@ namespace EvvoDex.Template.Tools
                                     srcAlign.Resized(dstAlign);
                                 }
 
-                                //--->2011.05.31 No.121 Start
                                 else if (!UserSettings.Current.ViewFrameOnly)
                                 {
                                     srcParst.Bounds = dstParst.Bounds;
@@ -3778,7 +3720,6 @@ namespace EvvoDex.Template.Tools
                                 {
                                     srcParst.Bounds = dstParst.Bounds;
                                 }
-                                //---<2011.05.31 No.121 End
 
                             }
                             list.EndUpdateParts(false);
@@ -3786,7 +3727,6 @@ namespace EvvoDex.Template.Tools
                         Cancel();
                         goto case ToolAction.None;
                     }
-                //--->2011.05.19 No.10 Start
                 case ToolAction.MovePoints:
                     {
                         if (e.Button != MouseButtons.Left && !rightClick)
@@ -3822,9 +3762,7 @@ namespace EvvoDex.Template.Tools
                                                     {
                                                         srcFigure.Points[srcFigure.Points.LastIndex] = dstFigure.Points[dstFigure.Points.LastIndex];
                                                     }
-                                                    //--->2011.05.20 No.10 Start
                                                     srcFigure.ResetMatrix();
-                                                    //---<2011.05.20 No.10 End
                                                     srcFigure.EndUpdate(false);
                                                 }
                                             }
@@ -3889,7 +3827,6 @@ namespace EvvoDex.Template.Tools
                         Cancel();
                         goto case ToolAction.None;
                     }
-                //---<2011.05.19 No.10 End
                 default:
                     throw new NotSupportedException();
                 case ToolAction.None:
@@ -3970,7 +3907,6 @@ namespace EvvoDex.Template.Tools
         private HandleTypes ResizeParts(PartsBase srcParts, HandleTypes srcHType, bool isEqualRatio, SizeD offset, ref PartsBase tmpParts)
         {
             HandleTypes handle = srcHType;
-            //--->2012.04.06 No.323 Start
             //フレームにビットマップを取り込み、コード枠からはみ出して印刷した後、そのコード枠の右下を
             //拡大すると、印刷できなくなる不具合を修正 
             if (CheckImagFrameMode(srcParts))
@@ -3979,7 +3915,6 @@ namespace EvvoDex.Template.Tools
                 // regardless of Shift.
                 isEqualRatio = true;
             }
-            //<--2012.04.06 No.323 End
             PointD loc;
             PointD moved;
 
@@ -4007,9 +3942,7 @@ namespace EvvoDex.Template.Tools
                         size.Width -= offset.Width;
                     }
 
-                    //--->2012.04.16 No.323 Start
                     PartsSizeCheck((int)ViewInclination.X, ref size);
-                    //<--2012.04.16 No.323 End
 
                     tmpParts.Bounds = new RectD(point, size);
 
@@ -4047,9 +3980,7 @@ namespace EvvoDex.Template.Tools
                             size.Height -= offset.Height;
                         }
 
-                        //--->2012.04.13 No.323 Start
                         PartsSizeCheck((int)ViewInclination.Y, ref size);
-                        //<--2012.04.13 No.323 End
 
                         tmpParts.Bounds = new RectD(point, size);
 
@@ -4084,9 +4015,7 @@ namespace EvvoDex.Template.Tools
                             handle = HandleTypes.BoundsLeft;
                         }
 
-                        //--->2012.04.13 No.323 Start
                         PartsSizeCheck((int)ViewInclination.X, ref size);
-                        //<--2012.04.13 No.323 End
 
                         tmpParts.Bounds = new RectD(point, size);
 
@@ -4118,9 +4047,7 @@ namespace EvvoDex.Template.Tools
                             handle = HandleTypes.BoundsTop;
                         }
 
-                        //--->2012.04.13 No.323 Start
                         PartsSizeCheck((int)ViewInclination.Y, ref size);
-                        //<--2012.04.13 No.323 End
 
                         tmpParts.Bounds = new RectD(point, size);
 
@@ -4179,9 +4106,7 @@ namespace EvvoDex.Template.Tools
                             size.Height -= offset.Height;
                         }
 
-                        //--->2012.04.16 No.323 Start
                         PartsSizeCheck((int)ViewInclination.XY, ref size);
-                        //<--2012.04.16 No.323 End
 
                         size = GetEqualRatioSize(isEqualRatio, src, size);
 
@@ -4246,9 +4171,7 @@ namespace EvvoDex.Template.Tools
                                 handle = HandleTypes.BoundsBottomLeft;
                         }
 
-                        //--->2012.04.16 No.323 Start
                         PartsSizeCheck((int)ViewInclination.XY, ref size);
-                        //<--2012.04.16 No.323 End
 
                         size = GetEqualRatioSize(isEqualRatio, src, size);
 
@@ -4310,9 +4233,7 @@ namespace EvvoDex.Template.Tools
                                 handle = HandleTypes.BoundsTopRight;
                         }
 
-                        //--->2012.04.16 No.323 Start
                         PartsSizeCheck((int)ViewInclination.XY, ref size);
-                        //<--2012.04.16 No.323 End
 
                         size = GetEqualRatioSize(isEqualRatio, src, size);
 
@@ -4368,9 +4289,7 @@ namespace EvvoDex.Template.Tools
                             handle = HandleTypes.BoundsTopLeft;
                     }
 
-                    //--->2012.04.16 No.323 Start
                     PartsSizeCheck((int)ViewInclination.XY, ref size);
-                    //<--2012.04.16 No.323 End
 
                     size = GetEqualRatioSize(isEqualRatio, src, size);
 
@@ -4402,7 +4321,6 @@ namespace EvvoDex.Template.Tools
             }
             return handle;
         }
-        //--->2012.04.16 No.323 Start
         /// <summary>
         /// 大きさの最大値チェックと補正
         /// </summary>
@@ -4443,7 +4361,6 @@ namespace EvvoDex.Template.Tools
 
 
         }
-        //<--2012.04.16 No.323 End
         #endregion
         #region GetPhysicalHandle
         /// <summary>
@@ -4544,15 +4461,12 @@ namespace EvvoDex.Template.Tools
         protected virtual bool IsContains(PartsBase parts, PointF point)
         {
             PointD pt = ConvertToSpecifiedUnit(parts.Unit, point);
-            //--->2012.04.23 No.10/No.33/No.35 Start
             Matrix m = parts.RenderMatrix;
             m.Invert();
-            //---<2012.04.23 No.10/No.33/No.35 End
 
             RectD rc = parts.Bounds;
 
             Graphics graphics = ViewControl.CreateGraphics();
-            //--->2012/07/03 No.35 Start
             double dpiX = UnitTypeConverter.ToValue(parts.Unit, graphics.DpiX, 1);
             double dpiY = UnitTypeConverter.ToValue(parts.Unit, graphics.DpiY, 1);
 
@@ -4664,7 +4578,6 @@ namespace EvvoDex.Template.Tools
                 new PointF(System.Convert.ToSingle(points[3].X), System.Convert.ToSingle(points[3].Y))});
             
             bool done = false;
-            //--->2011.05.20 No.10 Start
             Region regi = new Region(gPath);
 
             // If the region is still empty, the test falls back to whether the first corner lies
@@ -4679,9 +4592,7 @@ namespace EvvoDex.Template.Tools
                 regi.Intersect(rect);
                 done = !regi.IsEmpty(graphics);
             }
-            //--->2012.04.23 No.10/No.33/No.35 Start
             regi.Dispose();
-            //---<2012.04.23 No.10/No.33/No.35 End
 
             gPath.Dispose();
             graphics.Dispose();
@@ -4832,12 +4743,10 @@ namespace EvvoDex.Template.Tools
                         bar.overGuide = true;
                         _guideBar = bar;
                         e.Effect = e.AllowedEffect;
-                        //--->2011.06.23 No.71 Start
                         if (!Program.LimitUserLogin)
                         {
                             ctl.Cursor = bar.Cursor;
                         }
-                        //---<2011.06.23 No.71 End
                         if (_toolAction == ToolAction.None)
                         {
                             _toolAction = ToolAction.GuideImport;
@@ -5555,7 +5464,6 @@ namespace EvvoDex.Template.Tools
                 parts.Dispose();
             }
             _dstPartsList.Clear();
-            //--->2011.06.20 No.121 Start
             if (UserSettings.Current.ViewFrameOnly)
             {
                 _startMoving = false;
@@ -5568,7 +5476,6 @@ namespace EvvoDex.Template.Tools
                     _reqAddPartsChangedToToolPartsList = false;
                 }
             }
-            //--->2011.06.20 No.121 End
             _toolAction = ToolAction.None;
             Manager.EndTool(this);
         }
