@@ -15,7 +15,7 @@ using ZXing;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// Barcodes (job: place a barcode field and print it): the program's barcode parts encode their
+    /// Barcodes: the program's barcode parts encode their
     /// data and draw it at their own widths; data a symbology refuses shows the error box.
     /// Parts are drawn into bitmaps the way Page draws them and read back with ZXing.Net's reader.
     /// </summary>

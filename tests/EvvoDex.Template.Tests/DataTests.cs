@@ -23,7 +23,7 @@ using static EvvoDex.Template.Tests.TestSupport;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// Data (jobs 17, 18, 20, 21): the data window FrameDataWindow with its grid, importing and
+    /// Data: the data window FrameDataWindow with its grid, importing and
     /// exporting CSV/TXT/Excel through DataFiles, find/replace/undo through its dialogs; bound and
     /// macro barcodes and insertion colours follow the record the spinner shows.
     /// Needs an X display (xvfb-run).

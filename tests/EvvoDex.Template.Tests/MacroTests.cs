@@ -8,7 +8,7 @@ using Xunit;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// Macro text (job 20): evaluated through the program's own Expression (src/Common/Expression.cs) on
+    /// Macro text: evaluated through the program's own Expression (src/Common/Expression.cs) on
     /// the core parser, and the date macros the macro wizard writes and reads back
     /// (src/MacroWizard/MacroWizardConvertMacroString.cs).
     /// </summary>

@@ -20,7 +20,7 @@ using Rectangle = EvvoDex.Core.Parts.Figures.Rectangle;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// Main window commands (jobs 3 to 7, 11, 15): MainForm's own file, form, edit and view
+    /// Main window commands: MainForm's own file, form, edit and view
     /// commands, driven the way its menus drive them. Needs an X display (xvfb-run).
     /// </summary>
     [Collection("Drawing")]

@@ -16,8 +16,8 @@ using static EvvoDex.Template.Tests.TestSupport;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// The property palette (job 13): selecting parts in the main window fills the palette with the
-    /// program's hosts, and edits made in a host reach the part; the colour palette (job 26).
+    /// The property palette: selecting parts in the main window fills the palette with the
+    /// program's hosts, and edits made in a host reach the part; the colour palette.
     /// Needs an X display (xvfb-run).
     /// Runs in the "Drawing" collection: Mono's WinForms and printer list are not thread-safe.
     /// </summary>
@@ -150,7 +150,7 @@ namespace EvvoDex.Template.Tests
         [Fact]
         public void EditedPaletteIsSavedAndReachesTheColourPickers()
         {
-            // Job 26: the palette dialog saves through ColorPalette.Save; the next start loads the
+            // The palette dialog saves through ColorPalette.Save; the next start loads the
             // user's file, and open fill panels take the new colours at once.
             ColorPalette.Load();
             using (SolidBrushPanel panel = new SolidBrushPanel(PropertyManager.System_Drawing_Color_Array))

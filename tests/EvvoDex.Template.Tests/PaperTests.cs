@@ -17,7 +17,7 @@ using ProgramDrawing = EvvoDex.Template.CftDrawing.Fx20.Drawing;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// Paper (job 14): picking papers in the palette's paper page, the system paper file shipped
+    /// Paper: picking papers in the palette's paper page, the system paper file shipped
     /// beside the program, and label sheets drawn in the sheet view. Needs an X display (xvfb-run).
     /// </summary>
     [Collection("Drawing")]

@@ -26,7 +26,7 @@ using ConfigSettings = EvvoDex.Core.Parts.Frames.ConfigSettings;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// Parts (jobs 5, 8, 16): parts inserted with the insert tools are saved in both document
+    /// Parts: parts inserted with the insert tools are saved in both document
     /// formats, read back the same, and drawn where they stand; and the rules the parts rest on
     /// (numbering, data binding, transforms about the centre, groups, change notices).
     /// </summary>

@@ -23,7 +23,7 @@ using static EvvoDex.Template.Tests.TestSupport;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// Printing (jobs 22, 23): the print engine lays out forms × records × copies, File > Print
+    /// Printing: the print engine lays out forms × records × copies, File > Print
     /// prints the labels on the CUPS PDF queue (stubs/printer/start-printer.sh), and the print
     /// preview pages forward and back. Needs an X display and the queue.
     /// </summary>

@@ -11,7 +11,7 @@ using static EvvoDex.Template.Tests.TestSupport;
 namespace EvvoDex.Template.Tests
 {
     /// <summary>
-    /// Start (job 1, 2): the main window as Program.Main builds it, its Load, the command-line
+    /// Start: the main window as Program.Main builds it, its Load, the command-line
     /// open, and the user settings written at exit. Needs an X display (xvfb-run).
     /// </summary>
     public class StartTests
