@@ -72,11 +72,11 @@ namespace EvvoDex.Template.Database
         {
           // The key column in the destination sits at TargetColumNum + 3 because the first three
           // columns are skipped in every comparison and copy.
-          string dataTemp = DstTable.Rows[k][TargetColumNum + 3].ToString().Trim();
+          string dataTemp = DstTable.Rows[k][TargetColumNum + EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex].ToString().Trim();
           if (dataTemp == addDataTemp)
           {
             // Columns 0 to 2 are never copied; updated rows keep their own values there.
-            for (int j = 3; j < AddTable.Columns.Count; j++)
+            for (int j = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; j < AddTable.Columns.Count; j++)
             {
               // Matches are found in DstTable but written to the backup copy; both have the same
               // row order, so index k addresses the same row.
@@ -94,7 +94,7 @@ namespace EvvoDex.Template.Database
         if (flag)
         {
           dstTemp.Rows.Add();
-          for (int j = 3; j < AddTable.Columns.Count; j++)
+          for (int j = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; j < AddTable.Columns.Count; j++)
           {
             dstTemp.Rows[dstTemp.Rows.Count - 1][j] = AddTable.Rows[i][j].ToString();
           }
@@ -120,8 +120,8 @@ namespace EvvoDex.Template.Database
       bool flag = false;
       // The key column caption is taken from the destination so it can be located by name in the
       // import.
-      string dstTargetColumn = DstTable.Columns[TargetColumNum + 3].Caption.Trim();       //ターゲットはキーになるものだけ0は１とみなして比較する
-      for (int i = 3; i < AddTable.Columns.Count; i++)
+      string dstTargetColumn = DstTable.Columns[TargetColumNum + EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex].Caption.Trim();       //ターゲットはキーになるものだけ0は１とみなして比較する
+      for (int i = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; i < AddTable.Columns.Count; i++)
       {
         // An import with more columns than the destination is rejected as a layout mismatch.
         if (i >= DstTable.Columns.Count)

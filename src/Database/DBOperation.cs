@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using EvvoDex.Library.Controls;
+using FrameConfig = EvvoDex.Core.Parts.Frames.ConfigSettings;
 
 namespace EvvoDex.Template.Database {
     public class DBOperation {
@@ -15,7 +16,7 @@ namespace EvvoDex.Template.Database {
         /// <summary>
         /// Index 3 is the first searchable column. Columns 0 to 2 are always left out of searches.
         /// </summary>
-        private int columnStart = 3;
+        private int columnStart = FrameConfig.FrameTable.DataColumnFirstIndex;
         private int rowStart;
         private int hitRow;
         private int hitCol;
@@ -279,7 +280,7 @@ namespace EvvoDex.Template.Database {
                 for (int rIndex = rowStart; rIndex >= 0; rIndex--) {
                     // Columns 0 to 2 are never searched. Every cell loop stops at index 3, and
                     // TargetColumnIndex also starts matching at 3.
-                    for (int cIndex = columnStart; cIndex >= 3; cIndex--) {
+                    for (int cIndex = columnStart; cIndex >= FrameConfig.FrameTable.DataColumnFirstIndex; cIndex--) {
 
                         string searchWord = item.searchWord;
                         string cellDateText = string.Empty;
@@ -299,7 +300,7 @@ namespace EvvoDex.Template.Database {
                             // The next search resumes at the cell to the left. If the hit was in
                             // column 3, it moves to the last column of the row above, or of the
                             // last row when the hit was in row 0.
-                            if (cIndex - 1 >= 3) {
+                            if (cIndex - 1 >= FrameConfig.FrameTable.DataColumnFirstIndex) {
                                 columnStart = cIndex - 1;
                             } else {
                                 if (rIndex - 1 >= 0) {
@@ -352,7 +353,7 @@ namespace EvvoDex.Template.Database {
             if (all) {
                 // Column 3 is the leftmost searchable column. Leaving it moves to the last column
                 // of the previous row, and from row 0 to the last row.
-                if (columnStart == 3) {
+                if (columnStart == FrameConfig.FrameTable.DataColumnFirstIndex) {
                     if (rowStart - 1 >= 0) {
                         rowStart--;
                     } else {
@@ -383,7 +384,7 @@ namespace EvvoDex.Template.Database {
             for (int rIndex = this.dataGrid.Rows.Count - 1; rIndex >= 0; rIndex--) {
                 // The wrap scan starts each row at the current columnStart. After UpSearchAll
                 // finishes a full pass, that value is the last column.
-                for (int cIndex = columnStart; cIndex >= 3; cIndex--) {
+                for (int cIndex = columnStart; cIndex >= FrameConfig.FrameTable.DataColumnFirstIndex; cIndex--) {
                     string searchWord = item.searchWord;
                     string cellDateText = string.Empty;
                     if (this.dataGrid.Rows[rIndex].Visible == false) continue;
@@ -397,7 +398,7 @@ namespace EvvoDex.Template.Database {
                     if (cellDateText.Contains(searchWord)) {
                         this.dataGrid.CurrentCell = this.dataGrid.Rows[rIndex].Cells[cIndex];
                         rowStart = rIndex;
-                        if (cIndex - 1 >= 3) {
+                        if (cIndex - 1 >= FrameConfig.FrameTable.DataColumnFirstIndex) {
                             columnStart = cIndex - 1;
                         } else {
                             if (rIndex - 1 >= 0) {
@@ -522,14 +523,14 @@ namespace EvvoDex.Template.Database {
             // header that matches no column falls back to column 3.
             if (column == Properties.Resources.DatabaseAllItem) return -1;
 
-            for (int cIndex = 3; cIndex < this.dataGrid.ColumnCount; cIndex++) {
+            for (int cIndex = FrameConfig.FrameTable.DataColumnFirstIndex; cIndex < this.dataGrid.ColumnCount; cIndex++) {
                 // Header text is compared with surrounding spaces trimmed from both sides. The
                 // first matching column from index 3 onward wins.
                 if (this.dataGrid.Columns[cIndex].HeaderText.Trim() == column.Trim()) {
                     return cIndex;
                 }
             }
-            return 3;
+            return FrameConfig.FrameTable.DataColumnFirstIndex;
         }
 
         /// <summary>
@@ -543,7 +544,7 @@ namespace EvvoDex.Template.Database {
             }
             for (int rIndex = rowStart; rIndex <= this.dataGrid.Rows.Count - 1; rIndex++) {
                 for (int cIndex = columnStart; cIndex < this.dataGrid.ColumnCount; cIndex++) {
-                    if (cIndex < 3) continue;
+                    if (cIndex < FrameConfig.FrameTable.DataColumnFirstIndex) continue;
                     if (this.dataGrid.Rows[rIndex].Visible == false) continue;
                     string searchWord = item.searchWord;
                     string cellDateText = string.Empty;
@@ -598,7 +599,7 @@ namespace EvvoDex.Template.Database {
                     } else {
                         rowStart = 0;
                     }
-                    columnStart = 3;
+                    columnStart = FrameConfig.FrameTable.DataColumnFirstIndex;
                 } else {
                     columnStart++;
                 }
@@ -625,7 +626,7 @@ namespace EvvoDex.Template.Database {
             }
             for (int rIndex = 0; rIndex <= this.dataGrid.Rows.Count - 1; rIndex++) {
                 for (int cIndex = columnStart; cIndex < this.dataGrid.ColumnCount; cIndex++) {
-                    if (cIndex < 3) continue;
+                    if (cIndex < FrameConfig.FrameTable.DataColumnFirstIndex) continue;
                     string searchWord = item.searchWord;
                     // This loop checks cell visibility, while the other loops check row
                     // visibility.
@@ -696,7 +697,7 @@ namespace EvvoDex.Template.Database {
             string searchWord = item.searchWord;
             if(this.dataGrid.SelectedCells != null &&
                 this.dataGrid.SelectedCells.Count != 0 &&
-                this.dataGrid.SelectedCells[0].ColumnIndex >= 3){
+                this.dataGrid.SelectedCells[0].ColumnIndex >= FrameConfig.FrameTable.DataColumnFirstIndex){
                 string cellDateText = "";
                 if(this.dataGrid.SelectedCells[0].Value == null){
                     cellDateText = string.Empty;

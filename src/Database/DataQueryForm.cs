@@ -160,7 +160,7 @@ namespace EvvoDex.Template.Database
                 }
 
                 // 3がけで書けるように修順　Ver2.10 (14.03.27)
-                if (i >= 3)
+                if (i >= EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex)
                 {
                     string columnsName = PrintCommonMethod.RejectColmunHeader(table.Columns[i].Caption).Trim();
                     if (columnsName != string.Empty)
@@ -328,7 +328,7 @@ namespace EvvoDex.Template.Database
 
             afterdt = querydt.Copy();
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.ControlColumns; i++)
             {
                 afterdt.Columns[i].Caption = table.Columns[i].Caption;
             }
@@ -346,7 +346,7 @@ namespace EvvoDex.Template.Database
             // Works on a copy so the caller's table keeps its captions.
             beforedt = table.Copy();
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.ControlColumns; i++)
             {
                 beforedt.Columns[i].Caption = string.Empty;
             }
@@ -943,7 +943,7 @@ namespace EvvoDex.Template.Database
                 // Saved names are trimmed before matching. Headers are searched from column 3 on,
                 // the same first-three exclusion as SetTargetColumns.
                 bool error = true;
-                for (int j = 3; j < table.Columns.Count; j++)
+                for (int j = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; j < table.Columns.Count; j++)
                 {
                     string dgvColumn = PrintCommonMethod.RejectColmunHeader(table.Columns[j].Caption).Trim();
                     if (dgvColumn == string.Empty)

@@ -335,7 +335,7 @@ namespace EvvoDex.Template.Database
             List<string> list = new List<string>();
             #endregion
             #region カラム表示処理
-            for (int i = 3; i < colmunsName.Count; i++)
+            for (int i = ConfigSettings.FrameTable.DataColumnFirstIndex; i < colmunsName.Count; i++)
             {
                 string[] subStrs = colmunsName[i].Split(separators);
                 if (subStrs.Length >= 2)
@@ -429,7 +429,7 @@ namespace EvvoDex.Template.Database
                         {
                             // The first data cell of row 0. The empty catch covers a table with no
                             // rows.
-                            this.GridView.CurrentCell = this.GridView.Rows[0].Cells[3];
+                            this.GridView.CurrentCell = this.GridView.Rows[0].Cells[ConfigSettings.FrameTable.DataColumnFirstIndex];
                         }
                         catch{  }
                     }
@@ -454,7 +454,7 @@ namespace EvvoDex.Template.Database
                     #region 基本列の非表示設定
                     // This loop leaves all three control columns hidden, whatever Visible values
                     // were set above.
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < ConfigSettings.FrameTable.ControlColumns; i++)
                     {
                         this.GridView.Columns[i].Visible = false;
                     }
@@ -2051,7 +2051,7 @@ namespace EvvoDex.Template.Database
             // ColmunsNameList(param) skips blank ones.
             for (int ii = 0; ii < colmunsName.Count; ii++)
             {
-                this.dataGridView1.SetColumnText(ii + 3, colmunsName[ii]);
+                this.dataGridView1.SetColumnText(ii + ConfigSettings.FrameTable.DataColumnFirstIndex, colmunsName[ii]);
             }
         }
 
@@ -2656,7 +2656,7 @@ namespace EvvoDex.Template.Database
                 return;
             }
 
-            if (columnIndex < 3)
+            if (columnIndex < ConfigSettings.FrameTable.DataColumnFirstIndex)
             {
                 menuImportCell.Enabled = false;
                 menuImportRow.Enabled = false;
@@ -2683,7 +2683,7 @@ namespace EvvoDex.Template.Database
             }
             else
             {
-                this.dataGridView1.CurrentCell = this.dataGridView1.Rows[row].Cells[3];
+                this.dataGridView1.CurrentCell = this.dataGridView1.Rows[row].Cells[ConfigSettings.FrameTable.DataColumnFirstIndex];
             }
             if (Program.pType == PRODUCT_TYPE.LABEL_CREATE_LITE)
             {
@@ -2707,7 +2707,7 @@ namespace EvvoDex.Template.Database
         {
             if (dataGridView1.Rows.Count > 0)
             {
-                this.dataGridView1.CurrentCell = this.dataGridView1.Rows[0].Cells[3];
+                this.dataGridView1.CurrentCell = this.dataGridView1.Rows[0].Cells[ConfigSettings.FrameTable.DataColumnFirstIndex];
             }
         }
 
@@ -3269,7 +3269,7 @@ namespace EvvoDex.Template.Database
             // CellEndEdit compares against it.
             dtBackUp = WrapperClone();
 
-            for (int ii = 0; ii < 3; ii++)
+            for (int ii = 0; ii < ConfigSettings.FrameTable.ControlColumns; ii++)
             {
                 this.wrapperDataGridView.Columns[ii].Visible = false;
             }
@@ -3445,7 +3445,7 @@ namespace EvvoDex.Template.Database
         internal List<string> GetOneLineData()
         {         
             List<string> comuns = new List<string>();
-            for (int ii = 3; ii < this.dataGridView1.ColumnCount; ii++)
+            for (int ii = ConfigSettings.FrameTable.DataColumnFirstIndex; ii < this.dataGridView1.ColumnCount; ii++)
             {
                 string header = EvvoDex.Template.Printing.PrintCommonMethod.RejectColmunHeader(this.dataGridView1.Columns[ii].HeaderText);
                 if (header != string.Empty)
@@ -3769,7 +3769,7 @@ namespace EvvoDex.Template.Database
                             return;
                 }
             }
-            for (int ii = 3; ii < this.dataGridView1.ColumnCount; ii++)
+            for (int ii = ConfigSettings.FrameTable.DataColumnFirstIndex; ii < this.dataGridView1.ColumnCount; ii++)
             {
                 string[] strs = dataGridView1.Columns[ii].HeaderText.Split(words);
                 string rep = string.Empty;
@@ -3810,7 +3810,7 @@ namespace EvvoDex.Template.Database
 
             // The first free column gets the title Pass. With no free column, 0 is returned and
             // no column is retitled.
-            for (int ii = 3; ii < this.dataGridView1.ColumnCount; ii++)
+            for (int ii = ConfigSettings.FrameTable.DataColumnFirstIndex; ii < this.dataGridView1.ColumnCount; ii++)
             {
                 string[] strs = dataGridView1.Columns[ii].HeaderText.Split(words);
                 string headerText = string.Empty;
@@ -4217,7 +4217,7 @@ namespace EvvoDex.Template.Database
                 menuEditFind.Enabled = true;
                 return;
             } 
-            if (columnIndex < 3)
+            if (columnIndex < ConfigSettings.FrameTable.DataColumnFirstIndex)
             {
                 menuEditFind.Enabled = true;
                 return;
@@ -4305,7 +4305,7 @@ namespace EvvoDex.Template.Database
                 return;
             }
 
-            if (columnIndex < 3)
+            if (columnIndex < ConfigSettings.FrameTable.DataColumnFirstIndex)
             {
                 menuEditUndo.Enabled = this.dataGridView1.CanUndo;
                 menuEditRedo.Enabled = this.dataGridView1.CanRedo;
@@ -4488,7 +4488,7 @@ namespace EvvoDex.Template.Database
         internal int GetSelectedCulmnIndex(string columnName)
         {
             // Falls back to column 3, the first data column, when no header matches.
-            for(int ii = 3; ii<dataGridView1.Columns.Count;ii++)
+            for(int ii = ConfigSettings.FrameTable.DataColumnFirstIndex; ii<dataGridView1.Columns.Count;ii++)
             {
                 string str = Printing.PrintCommonMethod.RejectColmunHeader(dataGridView1.Columns[ii].HeaderText);
                 if(columnName == str)
@@ -4496,7 +4496,7 @@ namespace EvvoDex.Template.Database
                     return ii;
                 }
             }
-            return 3;
+            return ConfigSettings.FrameTable.DataColumnFirstIndex;
         }
 
         internal void MyRefresh()
@@ -4774,7 +4774,7 @@ namespace EvvoDex.Template.Database
                 }
 
                 bool mergeIrosu = true;
-                for (int i = 3; i < dataGridView1.Columns.Count; i++)
+                for (int i = ConfigSettings.FrameTable.DataColumnFirstIndex; i < dataGridView1.Columns.Count; i++)
                 {
                     string after = Printing.PrintCommonMethod.RejectColmunHeader(dataGridView1.Columns[i].HeaderText);
                     if (after != string.Empty)
@@ -4849,7 +4849,7 @@ namespace EvvoDex.Template.Database
             // If no header matches idColumn, column 0 is used as the ID column. Only the header
             // text is trimmed, not idColumn.
             int idColmun = 0;
-            for (int i = 3; i < dataGridView1.Columns.Count; i++)
+            for (int i = ConfigSettings.FrameTable.DataColumnFirstIndex; i < dataGridView1.Columns.Count; i++)
             {
                 String ColuminName = Printing.PrintCommonMethod.RejectColmunHeader(dataGridView1.Columns[i].HeaderText);
                 if (ColuminName.Trim() == idColumn)

@@ -56,7 +56,7 @@ namespace EvvoDex.Template.Database
                 this.andIndexList = new List<int>();
                 // Columns 0 to 2 are never searched. Every column whose caption matches is
                 // searched, without trimming, so two columns sharing a caption both add hits.
-                for (int colIndex = 3; colIndex < this.targetTable.Columns.Count; colIndex++)
+                for (int colIndex = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; colIndex < this.targetTable.Columns.Count; colIndex++)
                 {
                     if (PrintCommonMethod.RejectColmunHeader(this.targetTable.Columns[colIndex].Caption) == this.query.Condition[queryCount].TargetColumns)
                     {
