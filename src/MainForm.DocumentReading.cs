@@ -152,7 +152,7 @@ namespace EvvoDex.Template
             this.InitModified();
             // The counter is 1-based and grid rows are 0-based, so counter value 5 selects row 4.
             AppShareCommand.activeDoc = this._document;
-            ((DataGridView)this._dataWindow.GridView).CurrentCell = ((DataGridView)this._dataWindow.GridView).Rows[(int)this.toolStripNumeric.Value - 1].Cells[3];
+            ((DataGridView)this._dataWindow.GridView).CurrentCell = ((DataGridView)this._dataWindow.GridView).Rows[(int)this.toolStripNumeric.Value - 1].Cells[EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex];
         }
 
         /// <summary>
@@ -267,7 +267,7 @@ namespace EvvoDex.Template
                 if (UserSettings.Current.ReferenceDBSetting && Program.pType == PRODUCT_TYPE.CARD_SE)
                     ((DataGridView)this._dataWindow.dataGridView1).CurrentCell = ((DataGridView)this._dataWindow.dataGridView1).Rows[AppShareCommand.realIndex].Cells[0];
                 else
-                    ((DataGridView)this._dataWindow.dataGridView1).CurrentCell = ((DataGridView)this._dataWindow.dataGridView1).Rows[AppShareCommand.realIndex].Cells[3];
+                    ((DataGridView)this._dataWindow.dataGridView1).CurrentCell = ((DataGridView)this._dataWindow.dataGridView1).Rows[AppShareCommand.realIndex].Cells[EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex];
             }
         }
 

@@ -1299,7 +1299,7 @@ namespace EvvoDex.Template
                 // 3..12.
                 for (int i = 0; i < Settings.Default.DBMaxCount; i++)
                 {
-                    table.DataTable.Columns[i + 3].Caption = colmuns[i].ToString();
+                    table.DataTable.Columns[i + EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex].Caption = colmuns[i].ToString();
                 }
             }
 

@@ -1269,9 +1269,9 @@ namespace EvvoDex.Template
                 try
                 {
                     ArrayList names = eDB.GetFieldNames();
-                    for (int i = 0; i < names.Count && i + 3 < table.DataTable.Columns.Count; i++)
+                    for (int i = 0; i < names.Count && i + EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex < table.DataTable.Columns.Count; i++)
                     {
-                        table.DataTable.Columns[i + 3].Caption = names[i].ToString();
+                        table.DataTable.Columns[i + EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex].Caption = names[i].ToString();
                     }
                     for (int i = 0; i < eDB.GetRecordsCount(); i++)
                     {

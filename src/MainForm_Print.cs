@@ -572,7 +572,7 @@ namespace EvvoDex.Template
 
                     // Refocuses the grid on the record shown in the numeric box, column 3; this
                     // needs that row to exist.
-                    _dataWindow.GridView.CurrentCell = _dataWindow.GridView.Rows[(int)toolStripNumeric.Value - 1].Cells[3];
+                    _dataWindow.GridView.CurrentCell = _dataWindow.GridView.Rows[(int)toolStripNumeric.Value - 1].Cells[EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex];
                 }
 
                 // バーコード調整用にプリンター名を設定する

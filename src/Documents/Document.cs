@@ -1240,9 +1240,9 @@ namespace EvvoDex.Template.Documents
             // Only columns from 3 onward are renumbered, and the image index counts from the
             // fourth column. For example, column 5 in row 2 becomes "\0*ImageData[2][2]*". Columns
             // below 3 are returned unchanged.
-            if (iCol >= 3)
+            if (iCol >= EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex)
             {
-                strVal = String.Format("\0*ImageData[{0}][{1}]*", iCol - 3, iRow);
+                strVal = String.Format("\0*ImageData[{0}][{1}]*", iCol - EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex, iRow);
                 // The rebuilt value is written back into the table, so a later save stores the
                 // indexed form.
                 this._frameTable[iCol, iRow] = strVal;
