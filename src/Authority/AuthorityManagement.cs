@@ -558,7 +558,7 @@ namespace EvvoDex.Template.Authority
             //db列名の取得
             string colmnName = CCollection.GetColumnName(ColumnAttrib.UserID);
             //indexを取得
-            for (int col = 3; col < dbTable.Columns.Count; col++)
+            for (int col = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; col < dbTable.Columns.Count; col++)
             {
                 if (dbTable.Columns[col].Caption == colmnName)
                 {
@@ -752,7 +752,7 @@ namespace EvvoDex.Template.Authority
                         for (int j = 0; j < iViews.Count; j++)
                         {
                             //3カラム(ID・色番号)を足して0始まりのdbに対応
-                            showItem.Add(dbTable.Rows[i].ItemArray[iViews[j] + 3].ToString());
+                            showItem.Add(dbTable.Rows[i].ItemArray[iViews[j] + EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex].ToString());
                         }
 
                         string key = ",";
@@ -790,7 +790,7 @@ namespace EvvoDex.Template.Authority
                 return 0;
             }
             //indexを取得
-            for (int i = 3; i < dbTable.Columns.Count; i++)
+            for (int i = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; i < dbTable.Columns.Count; i++)
             {
                 if (dbTable.Columns[i].Caption == CCollection.GetLoginColumn())
                 {
@@ -875,7 +875,7 @@ namespace EvvoDex.Template.Authority
                 return 0;
             }
             //indexを取得
-            for (int i = 3; i < dbTable.Columns.Count; i++)
+            for (int i = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; i < dbTable.Columns.Count; i++)
             {
                 if (dbTable.Columns[i].Caption == cardConvertID)
                 {
@@ -893,7 +893,7 @@ namespace EvvoDex.Template.Authority
         internal int GetIDColmnIndex()
         {
             int index = 0;
-            index = CCollection.GetColumnIndex(ColumnAttrib.UserID) + 3;
+            index = CCollection.GetColumnIndex(ColumnAttrib.UserID) + EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex;
             return index;
         }
 
@@ -907,7 +907,7 @@ namespace EvvoDex.Template.Authority
                 return 0;
             }
             //indexを取得
-            for (int i = 3; i < dbTable.Columns.Count; i++)
+            for (int i = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; i < dbTable.Columns.Count; i++)
             {
                 if (dbTable.Columns[i].Caption == colName)
                 {

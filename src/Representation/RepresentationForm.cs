@@ -307,7 +307,7 @@ namespace EvvoDex.Template.Representation
                 if ( dbTable.Rows[ i ].ItemArray[ uid ].ToString() == id )
                 {
                     // ユーザー情報を配列に格納する
-                    for (int j = 3; j < dbTable.Columns.Count; j++)
+                    for (int j = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; j < dbTable.Columns.Count; j++)
                     {
                         for ( int k=0; k<visible.Count; k++ )
                         {

@@ -122,7 +122,7 @@ namespace EvvoDex.Template.Representation
 
                 // The first three db columns are skipped. The rest must match the DbColmns headers
                 // one-to-one and in order.
-                for(int j = 3; j < db.Columns.Count; j++)
+                for(int j = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; j < db.Columns.Count; j++)
                 {
                     addList.Add(db.Rows[index].ItemArray[j].ToString());
                 }

@@ -266,7 +266,7 @@ namespace EvvoDex.Template.Representation
             int keyIndex = 0;
             // Captions are compared from column 3 on, so the first three columns cannot be
             // searched by name.
-            for (int i = 3; i < this.dbTable.Columns.Count; i++)
+            for (int i = EvvoDex.Core.Parts.Frames.ConfigSettings.FrameTable.DataColumnFirstIndex; i < this.dbTable.Columns.Count; i++)
             {
                 if(this.dbTable.Columns[i].Caption == key)
                 {
