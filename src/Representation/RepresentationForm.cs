@@ -95,7 +95,7 @@ namespace EvvoDex.Template.Representation
         /// <summary>
         /// 代行者のユーザーID
         /// </summary>
-		private string[] representors=new string[2];
+		private string[] representors=new string[repNum];
 
         #endregion
 
