@@ -2209,8 +2209,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         sz.cy = tmp;
       }
       //描画オブジェクトの設定 END
-      double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (25.4 / dpiX)) / viewRatio);
-      double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (25.4 / dpiY)) / viewRatio);
+      double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
+      double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
 
       float left = rectangle.Left;
       float top = rectangle.Top;
@@ -2293,8 +2293,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           }
 
           //描画オブジェクトの設定 END
-          stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (25.4 / dpiX)) / viewRatio);
-          stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (25.4 / dpiY)) / viewRatio);
+          stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
+          stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
 
           RectangleF regionBounds;
           regionBounds = new RectangleF(PointF.Empty, new SizeF((float) stretchX, (float) stretchY));
@@ -2683,7 +2683,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       // wordH is the mean glyph height in pixels, converted to render units, and it scales the
       // name spacings.
       float wordH = wordHlength / wordHlen;
-      wordH = Convert.ToSingle(UnitTypeConverter.ToValue(unit, UnitType.Document, wordH * (25.4 / dpiX)) / viewRatio);
+      wordH = Convert.ToSingle(UnitTypeConverter.ToValue(unit, UnitType.Document, wordH * (Resulution.inchMagnification / dpiX)) / viewRatio);
 
       float left = rectangle.Left;
       float top = rectangle.Top;
@@ -2750,8 +2750,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         }
 
         //描画オブジェクトの設定 END
-        double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (25.4 / dpiX)) / viewRatio);
-        double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (25.4 / dpiY)) / viewRatio);
+        double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
+        double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
 
         RectangleF regionBounds;
         regionBounds = new RectangleF(PointF.Empty, new SizeF((float)stretchX, (float)stretchY));
@@ -2804,8 +2804,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           sz.cy = tmp;
         }
 
-        double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (25.4 / dpiX)) / viewRatio);
-        double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (25.4 / dpiY)) / viewRatio);
+        double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
+        double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
 
         RectangleF regionBounds;
         regionBounds = new RectangleF(PointF.Empty, new SizeF((float) stretchX, (float) stretchY));
@@ -2887,10 +2887,10 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       // The clip rectangle is converted from the frame's render-unit bounds to device pixels. For
       // vertical-left text it starts one frame width to the left, because the origin sits at the
       // frame's right edge.
-      int cx1 = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, moveValue.Width + frmLeft) / (25.4 / dpiX)) * viewRatio);     // 左
-      int cy1 = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, moveValue.Height) / (25.4 / dpiY)) * viewRatio);                 // 上
-      int cx2 = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, moveValue.Width + frmWidth + frmLeft) / (25.4 / dpiX)) * viewRatio);   // 右
-      int cy2 = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, moveValue.Height + rect.Height) / (25.4 / dpiY)) * viewRatio);   // 下
+      int cx1 = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, moveValue.Width + frmLeft) / (Resulution.inchMagnification / dpiX)) * viewRatio);     // 左
+      int cy1 = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, moveValue.Height) / (Resulution.inchMagnification / dpiY)) * viewRatio);                 // 上
+      int cx2 = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, moveValue.Width + frmWidth + frmLeft) / (Resulution.inchMagnification / dpiX)) * viewRatio);   // 右
+      int cy2 = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, moveValue.Height + rect.Height) / (Resulution.inchMagnification / dpiY)) * viewRatio);   // 下
       // The rectangle is recorded as a path and selected as a clip with RGN_AND, so TextOut output
       // is limited to the frame. AbortPath below discards any leftover path.
       bpathflg = BeginPath(hDc);
@@ -2929,8 +2929,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
             // plus margins is added to move them back into the clip.
             workOfsetX = rect.Width + frame.Mergin.Left + frame.Mergin.Right;
           }
-          int xx = (int)System.Math.Round(((UnitTypeConverter.ToValue(UnitType.Document, unit, pointF.X + moveValue.Width) + workOfsetX) / (25.4 / dpiX)) * viewRatio);
-          int yy = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, pointF.Y + moveValue.Height) / (25.4 / dpiY)) * viewRatio);
+          int xx = (int)System.Math.Round(((UnitTypeConverter.ToValue(UnitType.Document, unit, pointF.X + moveValue.Width) + workOfsetX) / (Resulution.inchMagnification / dpiX)) * viewRatio);
+          int yy = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, pointF.Y + moveValue.Height) / (Resulution.inchMagnification / dpiY)) * viewRatio);
           string targetString = text.Substring(range.First, range.Length);
           TextOut(hDc, xx, yy, targetString, LengthB(targetString));
         }
@@ -3014,8 +3014,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           if (frame.Direction == TextDirection.VerticalLeft) {
             workOfsetX = rect.Width + frame.Mergin.Left + frame.Mergin.Right;
           }
-          int workAddPositionW = (int)System.Math.Round(((UnitTypeConverter.ToValue(UnitType.Document, unit, pointF.X + moveValue.Width) + workOfsetX) / (25.4 / dpiX)) * viewRatio);
-          int workAddPositionH = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, pointF.Y + moveValue.Height) / (25.4 / dpiY)) * viewRatio);
+          int workAddPositionW = (int)System.Math.Round(((UnitTypeConverter.ToValue(UnitType.Document, unit, pointF.X + moveValue.Width) + workOfsetX) / (Resulution.inchMagnification / dpiX)) * viewRatio);
+          int workAddPositionH = (int)System.Math.Round((UnitTypeConverter.ToValue(UnitType.Document, unit, pointF.Y + moveValue.Height) / (Resulution.inchMagnification / dpiY)) * viewRatio);
           string targetString = text.Substring(range.First, range.Length);
           System.Drawing.Drawing2D.GraphicsPath gp = GetFontOutline(hDc, workAddPositionW, workAddPositionH, targetString, unit, viewRatio, dpiX, dpiY, moveValue);
           if (gp != null) {
@@ -3100,8 +3100,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       SelectObject(hDc, _hFontOld);
       g.ReleaseHdc(hDc);
 
-      double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (25.4 / dpiX)) / viewRatio);
-      double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (25.4 / dpiY)) / viewRatio);
+      double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
+      double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
 
       g.Dispose();
       img.Dispose();
@@ -3164,8 +3164,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
               // multiplying by 25.4/dpi gives millimetres, and subtracting offs removes the
               // translation that was added before TextOut. For example, pt.x 300 at dpi 300 and
               // ratio 1 gives 25.4, minus offs.Width.
-              double xx = pt.x / ratio * (25.4 / dpiX) - offs.Width;
-              double yy = pt.y / ratio * (25.4 / dpiY) - offs.Height;
+              double xx = pt.x / ratio * (Resulution.inchMagnification / dpiX) - offs.Width;
+              double yy = pt.y / ratio * (Resulution.inchMagnification / dpiY) - offs.Height;
               points[i].X = Convert.ToSingle(UnitTypeConverter.ToValue(UnitType.Document, unit, xx));
               points[i].Y = Convert.ToSingle(UnitTypeConverter.ToValue(UnitType.Document, unit, yy));
               next += Marshal.SizeOf(typeof(POINT));
