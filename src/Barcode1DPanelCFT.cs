@@ -928,8 +928,8 @@ namespace EvvoDex.Template
             // The dot maximum is 12.7 mm expressed in dots. At 300 dpi that is 25.4 / 300 =
             // 0.0847, shown as 0.08 mm, and 12.7 * 300 / 25.4 = 150 dots. At 1200 dpi it is 0.02
             // mm and 600 dots.
-            decimal decMin = Math.Round((decimal)25.4 / _parts.TargetDpi, 2, MidpointRounding.ToEven);
-            decimal decMax = Math.Round((decimal)12.7 * _parts.TargetDpi / (decimal)25.4, 0, MidpointRounding.ToEven);
+            decimal decMin = Math.Round(Resulution.inchMagnification_decimal / _parts.TargetDpi, 2, MidpointRounding.ToEven);
+            decimal decMax = Math.Round((decimal)12.7 * _parts.TargetDpi / Resulution.inchMagnification_decimal, 0, MidpointRounding.ToEven);
             mmBlackBarWidthNumeric.Minimum = decMin;
             // The mm maximum stays at 12.7 at any dpi, so it matches decMax, which is always that
             // length in dots.

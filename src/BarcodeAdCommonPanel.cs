@@ -1089,7 +1089,7 @@ namespace EvvoDex.Template {
 			cellPitch_mm.ValueChanged -= new EventHandler(cellPitch_mm_ValueChanged);
 
 			//mmの最小値は1dot分の長さ
-			cellPitch_mm.Minimum = Math.Round(((decimal)1 / (decimal)barcode.CellPitchRes) * 25.4M, 2, MidpointRounding.ToEven);
+			cellPitch_mm.Minimum = Math.Round(((decimal)1 / (decimal)barcode.CellPitchRes) * Resulution.inchMagnification_decimal, 2, MidpointRounding.ToEven);
 
 			// newMax is the largest dot count whose value newMax * 0.254 / CellPitchRes stays at
 			// or below 0.2, and the cast truncates. With CellPitchRes 1200: 0.2 * 1200 / 0.254 =

@@ -949,14 +949,14 @@ namespace EvvoDex.Template
                     //インチからミリメートルに変換
                     List<SheetLabel> labelList = ActiveViewHost.Page.Paper.LabelList;
                     // Multiplies by 25.4 mm per inch: a 2 x 3 inch label becomes 50.8 x 76.2.
-                    size.Width = labelList[0].Size.Width * 25.4;
-                    size.Height = labelList[0].Size.Height * 25.4;
+                    size.Width = labelList[0].Size.Width * Resulution.inchMagnification;
+                    size.Height = labelList[0].Size.Height * Resulution.inchMagnification;
                 }
                 else
                 {
                     //インチからミリメートルに変換
-                    size.Width = ActiveViewHost.Page.PaperSize.Width * 25.4;
-                    size.Height = ActiveViewHost.Page.PaperSize.Height * 25.4;
+                    size.Width = ActiveViewHost.Page.PaperSize.Width * Resulution.inchMagnification;
+                    size.Height = ActiveViewHost.Page.PaperSize.Height * Resulution.inchMagnification;
                 }
             }
 

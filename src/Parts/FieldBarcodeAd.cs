@@ -313,7 +313,7 @@ namespace EvvoDex.Template.Parts
                 // Converts the requested pitch in dots to millimetres at CellPitchRes. Example at
                 // 300 dpi: 24 dots is 24*25.4/300 = 2.032 mm, which exceeds maxCellPitch_mm, so 23
                 // is stored. The value is stepped down by one only, not searched.
-                decimal maxCellPitch = value * 25.4M / this.CellPitchRes;
+                decimal maxCellPitch = value * Resulution.inchMagnification_decimal / this.CellPitchRes;
 
                 if (maxCellPitch > maxCellPitch_mm)
                 {
@@ -441,7 +441,7 @@ namespace EvvoDex.Template.Parts
             this.CellPitchRes = (int)Program.App_Resulution;
 
             // 解像度副走査方向ならセルピッチを計算
-            cellPitch = (int)(defaultCellSize_mm * CellPitchRes / 25.4);
+            cellPitch = (int)(defaultCellSize_mm * CellPitchRes / Resulution.inchMagnification);
             if (cellPitch < 1)
             {
                 cellPitch = 1;
@@ -1140,7 +1140,7 @@ namespace EvvoDex.Template.Parts
             this.CellPitchRes = (int)Program.App_Resulution;
 
             // 解像度副走査方向ならセルピッチを計算
-            cellPitch = (int)(FieldBarcodeAd.defaultCellSize_mm * CellPitchRes / 25.4);
+            cellPitch = (int)(FieldBarcodeAd.defaultCellSize_mm * CellPitchRes / Resulution.inchMagnification);
             if (cellPitch < 1)
             {
                 cellPitch = 1;

@@ -731,8 +731,8 @@ namespace EvvoDex.Template.Tools
                                             {
                                                 image.Source.Load(ms);
                                             }
-                                            double dpiX = image.Source.DpiX / 25.4;
-                                            double dpiY = image.Source.DpiY / 25.4;
+                                            double dpiX = image.Source.DpiX / Resulution.inchMagnification;
+                                            double dpiY = image.Source.DpiY / Resulution.inchMagnification;
                                             {
                                                 PointD pastePoint = PointD.Empty;
                                                 Manager.GetPastePoint(ref pastePoint);
