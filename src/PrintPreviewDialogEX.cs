@@ -772,18 +772,18 @@ namespace EvvoDex.Template
 			ToolStripSeparator tsSepa = new ToolStripSeparator();
 
 			// Clone the image because the original item is removed just below.
-			tButton.Image = tstrip.Items[0].Image.Clone() as Image;
-			tButton.ToolTipText = tstrip.Items[0].ToolTipText;
+			tButton.Image = tstrip.Items[printButtonIndex].Image.Clone() as Image;
+			tButton.ToolTipText = tstrip.Items[printButtonIndex].ToolTipText;
 			tButton.Click += new EventHandler(printerselectAndPrint);
 
 			// The base print button is swapped for one that closes the dialog with OpenPrint, so
 			// the caller decides how to print.
-			tstrip.Items.RemoveAt(0);
-			tstrip.Items.Insert(0,tButton);
-			tstrip.Items.Insert(1,tsSepa);
+			tstrip.Items.RemoveAt(printButtonIndex);
+			tstrip.Items.Insert(printButtonIndex,tButton);
+			tstrip.Items.Insert(afterPrintSepa,tsSepa);
 			if(Material.From == PreviewFrom.PrintDlg) {
 				// In the print dialog, the replacement print button starts disabled.
-				tstrip.Items[0].Enabled = false;
+				tstrip.Items[printButtonIndex].Enabled = false;
 			}
 			// Clearing FirstView stops a later print-dialog load from replacing the button again.
 			FirstView = false;
