@@ -303,19 +303,19 @@ namespace EvvoDex.Template
             {
                 // The last QuadrangleCtrl call receives false for LineAtl, ArcAtl and EllipseAtl,
                 // and true for every other figure.
-                bool t = false != (_parts is LineAtl);
-                bool b = 0 != (t ? 0 : 1);
-                this._strokePanel.QuadrangleCtrl(b);
-                if (b)
+                bool isLine = false != (_parts is LineAtl);
+                bool notLine = 0 != (isLine ? 0 : 1);
+                this._strokePanel.QuadrangleCtrl(notLine);
+                if (notLine)
                 {
-                    bool e = false != (_parts is ArcAtl);
-                    bool t2 = 0 != (e ? 0 : 1);
-                    this._strokePanel.QuadrangleCtrl(t2);
-                    if (t2)
+                    bool isArc = false != (_parts is ArcAtl);
+                    bool notArc = 0 != (isArc ? 0 : 1);
+                    this._strokePanel.QuadrangleCtrl(notArc);
+                    if (notArc)
                     {
-                        bool zx = false != (_parts is EllipseAtl);
-                        bool x = 0 != (zx ? 0 : 1);
-                        this._strokePanel.QuadrangleCtrl(x);
+                        bool isEllipse = false != (_parts is EllipseAtl);
+                        bool notEllipse = 0 != (isEllipse ? 0 : 1);
+                        this._strokePanel.QuadrangleCtrl(notEllipse);
                     }
                 }
             }
