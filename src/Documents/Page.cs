@@ -648,7 +648,7 @@ namespace EvvoDex.Template.Documents
             // Builds one history entry from the names in recordInfoArray. Empty names are skipped,
             // and a name with no matching field leaves its slot unchanged.
             HistoryParts history = new HistoryParts();
-            string ravu = "画像ファイル";
+            string imageFileCaption = "画像ファイル";
             string nullstr = "\0";
             if (this.recordInfoArray != null && this.recordInfoArray.Length > 0)
             {
@@ -678,7 +678,7 @@ namespace EvvoDex.Template.Documents
                                     // history stores a fixed caption instead of the raw bytes.
                                     if (this.FieldDatas[j].ToString().Contains(nullstr))
                                     {
-                                        history.RecordInfo[i] = ravu;
+                                        history.RecordInfo[i] = imageFileCaption;
                                         break;
                                     }
                                     history.RecordInfo[i] = this.FieldDatas[j].ToString();
