@@ -521,13 +521,13 @@ namespace EvvoDex.Template.Dialogs
             /// <summary>
             /// Arguments map in order to Func, SrcCode, Format, Comment, Example.
             /// </summary>
-            internal MacroData(string s1, string s2, string s3, string s4, string s5)
+            internal MacroData(string func, string srcCode, string format, string comment, string example)
             {
-                this.Func    = s1;
-                this.SrcCode = s2;
-                this.Format  = s3;
-                this.Comment = s4;
-                this.Example = s5;
+                this.Func    = func;
+                this.SrcCode = srcCode;
+                this.Format  = format;
+                this.Comment = comment;
+                this.Example = example;
             }
         }
 
