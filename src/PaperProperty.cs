@@ -495,30 +495,30 @@ namespace EvvoDex.Template
             Rectangle rc = clientRectangle;
             rc.Inflate(-4, -4);
             UnitType unit = this.Page.Paper.Unit;
-            double num = UnitTypeConverter.ToValue((double) graphics.DpiX, unit, Page.Paper.SheetWidth);
-            double num2 = UnitTypeConverter.ToValue((double) graphics.DpiY, unit, Page.Paper.SheetLength);
+            double sheetWidth = UnitTypeConverter.ToValue((double) graphics.DpiX, unit, Page.Paper.SheetWidth);
+            double sheetLength = UnitTypeConverter.ToValue((double) graphics.DpiY, unit, Page.Paper.SheetLength);
             // The scale is taken from whichever side is tighter, so the whole sheet fits inside
             // the box inset by 4 px. Example: client 156x87 gives an inset of 148x79. A 210x297
             // sheet has ratio 0.71, below the box ratio 1.87, so height limits: the sheet is drawn
             // 79 high and about 56 wide, centred roughly 50 from the left.
-            double num3 = num / num2;
-            double num4 = ((double) rc.Width) / ((double) rc.Height);
-            double num5 = 1.0;
-            if (num4 >= num3)
+            double sheetRatio = sheetWidth / sheetLength;
+            double boxRatio = ((double) rc.Width) / ((double) rc.Height);
+            double scale = 1.0;
+            if (boxRatio >= sheetRatio)
             {
-                num5 = rc.Height / num2;
+                scale = rc.Height / sheetLength;
             }
             else
             {
-                num5 = rc.Width / num;
+                scale = rc.Width / sheetWidth;
             }
-            num *= num5;
-            num2 *= num5;
-            double num6 = (((double) clientRectangle.Width) - num) / 2.0;
-            double num7 = (((double) clientRectangle.Height) - num2) / 2.0;
-            num6 = UnitTypeConverter.ToValue(UnitType.Mm, (double) graphics.DpiX, num6);
-            num7 = UnitTypeConverter.ToValue(UnitType.Mm, (double) graphics.DpiY, num7);
-            Matrix matrix = new Matrix(Convert.ToSingle(num5), 0f, 0f, Convert.ToSingle(num5), Convert.ToSingle(num6), Convert.ToSingle(num7));
+            sheetWidth *= scale;
+            sheetLength *= scale;
+            double offsetX = (((double) clientRectangle.Width) - sheetWidth) / 2.0;
+            double offsetY = (((double) clientRectangle.Height) - sheetLength) / 2.0;
+            offsetX = UnitTypeConverter.ToValue(UnitType.Mm, (double) graphics.DpiX, offsetX);
+            offsetY = UnitTypeConverter.ToValue(UnitType.Mm, (double) graphics.DpiY, offsetY);
+            Matrix matrix = new Matrix(Convert.ToSingle(scale), 0f, 0f, Convert.ToSingle(scale), Convert.ToSingle(offsetX), Convert.ToSingle(offsetY));
             // Landscape rotates about the sheet centre; the direction, 270 or 90 degrees, follows
             // the LandscapeCCW setting.
             if (this.Page.Landscape)
