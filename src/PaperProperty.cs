@@ -627,16 +627,16 @@ namespace EvvoDex.Template
             // Example: sheet width 210, x origins 5 and 105, label width 95 gives a gap of 5 and a
             // right margin of 210 - (5 + 190 + 5) = 10. The last label's size stands for all
             // labels, and at least one origin and one label are required.
-            double num = (xOriginList.Count <= 1) ? 0.0 : (xOriginList[1] - (xOriginList[0] + label.Width));
-            double num2 = (yOriginList.Count <= 1) ? 0.0 : (yOriginList[1] - (yOriginList[0] + label.Length));
-            double num3 = ActivePaper.Width - ((xOriginList[0] + (label.Width * xOriginList.Count)) + (num * (xOriginList.Count - 1)));
-            double num4 = ActivePaper.Length - ((yOriginList[0] + (label.Length * yOriginList.Count)) + (num2 * (yOriginList.Count - 1)));
+            double xGap = (xOriginList.Count <= 1) ? 0.0 : (xOriginList[1] - (xOriginList[0] + label.Width));
+            double yGap = (yOriginList.Count <= 1) ? 0.0 : (yOriginList[1] - (yOriginList[0] + label.Length));
+            double rightMargin = ActivePaper.Width - ((xOriginList[0] + (label.Width * xOriginList.Count)) + (xGap * (xOriginList.Count - 1)));
+            double bottomMargin = ActivePaper.Length - ((yOriginList[0] + (label.Length * yOriginList.Count)) + (yGap * (yOriginList.Count - 1)));
             // The value is rounded to one decimal, away from zero, before it becomes a string,
             // because the format's precision does not apply to a string argument.
             this.leftMargineLabel.Text = string.Format(formatStr, Math.Round(xOriginList[0], 1, MidpointRounding.AwayFromZero).ToString());
             this.upMargineLabel.Text = string.Format(formatStr, Math.Round(yOriginList[0], 1, MidpointRounding.AwayFromZero).ToString());
-            this.rightMargineLabel.Text = string.Format(formatStr, Math.Round(num3, 1, MidpointRounding.AwayFromZero).ToString());
-            this.downMargineLabel.Text = string.Format(formatStr, Math.Round(num4, 1, MidpointRounding.AwayFromZero).ToString());
+            this.rightMargineLabel.Text = string.Format(formatStr, Math.Round(rightMargin, 1, MidpointRounding.AwayFromZero).ToString());
+            this.downMargineLabel.Text = string.Format(formatStr, Math.Round(bottomMargin, 1, MidpointRounding.AwayFromZero).ToString());
         }
 
         protected void InitializeProperty()
@@ -674,15 +674,15 @@ namespace EvvoDex.Template
 
         private void SetEdgeLessPaperUI(bool EdgLessPaper)
         {
-            bool flag = !EdgLessPaper;
-            this.label9.Enabled = flag;
-            this.label10.Enabled = flag;
-            this.label12.Enabled = flag;
-            this.label13.Enabled = flag;
-            this.upMargineLabel.Enabled = flag;
-            this.downMargineLabel.Enabled = flag;
-            this.leftMargineLabel.Enabled = flag;
-            this.rightMargineLabel.Enabled = flag;
+            bool hasMargins = !EdgLessPaper;
+            this.label9.Enabled = hasMargins;
+            this.label10.Enabled = hasMargins;
+            this.label12.Enabled = hasMargins;
+            this.label13.Enabled = hasMargins;
+            this.upMargineLabel.Enabled = hasMargins;
+            this.downMargineLabel.Enabled = hasMargins;
+            this.leftMargineLabel.Enabled = hasMargins;
+            this.rightMargineLabel.Enabled = hasMargins;
             // dLongPapOffset is shared state and is reset on every call, including for papers with
             // margins, so a long sheet never leaves its offset behind for a short one.
             if (Page.Paper.SheetLength >= Settings.Default.LongPapThreshold)
@@ -704,9 +704,9 @@ namespace EvvoDex.Template
                 // The design area grows by the offset on both sides. For example, with an offset
                 // of 1.5 a 100.0 mm width shows as 103.0 mm. Long sheets add dLongPapOffset to the
                 // vertical offset as well.
-                string str2 = string.Format(format, paper.Width + (Settings.Default.EdgeLessOffSetWidth * 2.0));
-                string str3 = string.Format(format, paper.Length + ((Settings.Default.EdgeLessOffSetHeight + AppShareCommand.dLongPapOffset) * 2.0));
-                this.labeldesignArea.Text = string.Format("(デザイン領域：幅 {0} x 高さ {1})", str2, str3);
+                string widthText = string.Format(format, paper.Width + (Settings.Default.EdgeLessOffSetWidth * 2.0));
+                string heightText = string.Format(format, paper.Length + ((Settings.Default.EdgeLessOffSetHeight + AppShareCommand.dLongPapOffset) * 2.0));
+                this.labeldesignArea.Text = string.Format("(デザイン領域：幅 {0} x 高さ {1})", widthText, heightText);
                 this.labeldesignArea.Visible = true;
             }
             else
