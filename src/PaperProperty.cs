@@ -118,17 +118,17 @@ namespace EvvoDex.Template
         internal CPAPER_DIFFTYPE CheckExistPaper(Paper targetPaper)
         {
             CPAPER_DIFFTYPE cptype_ng;
-            bool flag = false;
-            bool flag2 = false;
+            bool groupFound = false;
+            bool productFound = false;
             ICollection customPapers = this.CustomPapers;
             foreach (Paper paper in customPapers)
             {
                 if (paper.GroupName == targetPaper.GroupName)
                 {
-                    flag = true;
+                    groupFound = true;
                     if (paper.ProductName == targetPaper.ProductName)
                     {
-                        flag2 = true;
+                        productFound = true;
                         if (this.SizeCheck(paper, targetPaper))
                         {
                             return CPAPER_DIFFTYPE.NONE;
@@ -137,11 +137,11 @@ namespace EvvoDex.Template
                     }
                 }
             }
-            if (!flag)
+            if (!groupFound)
             {
                 cptype_ng = CPAPER_DIFFTYPE.GROUP_NAME;
             }
-            else if (flag2)
+            else if (productFound)
             {
                 cptype_ng = CPAPER_DIFFTYPE.NOT_EXIST;
             }
@@ -764,7 +764,7 @@ namespace EvvoDex.Template
             this.UpdateProduct();
             // The handler ignores changes during initialization, so the flag is cleared for this
             // one call and restored afterwards, even if the call throws.
-            bool flag = this._initializing;
+            bool wasInitializing = this._initializing;
             try
             {
                 this._initializing = false;
@@ -776,7 +776,7 @@ namespace EvvoDex.Template
             }
             finally
             {
-                this._initializing = flag;
+                this._initializing = wasInitializing;
             }
         }
 
@@ -876,10 +876,10 @@ namespace EvvoDex.Template
             }
             foreach (Paper paper2 in _customPapers)
             {
-                string str2 = paper2.GroupName;
-                if (!this._groupNameList.Contains(str2))
+                string groupName = paper2.GroupName;
+                if (!this._groupNameList.Contains(groupName))
                 {
-                    this._groupNameList.Add(str2);
+                    this._groupNameList.Add(groupName);
                 }
             }
         }
