@@ -363,16 +363,16 @@ namespace EvvoDex.Template
 
         private void RepModeSetting()
         {
-            bool flag1 = false;
+            bool hasRequests = false;
             // Delegate requests are only reported in management mode, to users without management
             // rights who have at least one pending request.
             if (!this._document.Authority.ManagementMode)
                 return;
-            flag1 = this._document.RCollection != null && this._document.RCollection.Count > 0;
-            if (!flag1 || this._document.Authority.IsAuthorityManagement)
+            hasRequests = this._document.RCollection != null && this._document.RCollection.Count > 0;
+            if (!hasRequests || this._document.Authority.IsAuthorityManagement)
                 return;
-            bool flag2 = this._document.RCollection.GetRepList(this._document.Authority.LoginUser).Count > 0;
-            if (!flag2)
+            bool hasOwnRequests = this._document.RCollection.GetRepList(this._document.Authority.LoginUser).Count > 0;
+            if (!hasOwnRequests)
                 return;
             // Rendering is allowed to go on while the message box is shown.
             AppShareCommand.mainRenderStop = false;
