@@ -521,10 +521,10 @@ namespace EvvoDex.Template
                             this.UnauthorizedAccessExceptionMsg(ex.Message);
                             return false;
                         }
-                        bool Flg = true;
+                        bool isChange = true;
                         // Empty parts are removed before the document is cloned, so they are not
                         // written to the file.
-                        this._toolManager.DeleteEmptyParts(ref Flg);
+                        this._toolManager.DeleteEmptyParts(ref isChange);
                         this.OnlyColunmNameSave();
                         doc.FrameTable = this._frameTable;
                         if (code == DOC_TYPE.NEW_SE)
@@ -665,8 +665,8 @@ namespace EvvoDex.Template
                             this.UnauthorizedAccessExceptionMsg(ex.Message);
                             return false;
                         }
-                        bool Flg = true;
-                        this._toolManager.DeleteEmptyParts(ref Flg);
+                        bool isChange = true;
+                        this._toolManager.DeleteEmptyParts(ref isChange);
                         this.OnlyColunmNameSave();
                         try
                         {

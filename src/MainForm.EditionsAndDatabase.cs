@@ -443,8 +443,8 @@ namespace EvvoDex.Template
         {
             // Empty parts are removed before anything is backed up, so they are not saved with the
             // documents.
-            bool flag2 = true;
-            _toolManager.DeleteEmptyParts(ref flag2);
+            bool isChange = true;
+            _toolManager.DeleteEmptyParts(ref isChange);
 
             //認証時、クローズが発生するとTrueです。
             bool cardClose = false;

@@ -288,9 +288,9 @@ namespace EvvoDex.Template
 
             #endregion
 
-            bool ck = true;
+            bool isChange = true;
             // Empty parts are removed before the document is cloned, so the copy never holds them.
-            _toolManager.DeleteEmptyParts(ref ck);
+            _toolManager.DeleteEmptyParts(ref isChange);
 
             Document printingDocument = null;
             FrameTable frameTable = null;
@@ -839,8 +839,8 @@ namespace EvvoDex.Template
             }
 
             // 多値印刷のために印刷枚数をリピートという変数の逃げ道を作る必要がある
-            bool ck = true;
-            _toolManager.DeleteEmptyParts(ref ck);
+            bool isChange = true;
+            _toolManager.DeleteEmptyParts(ref isChange);
 
             Document printingDocument = null;
             FrameTable frameTable = null;
