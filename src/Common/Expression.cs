@@ -251,14 +251,14 @@ namespace EvvoDex.Template.Common
         }
 		
         /// <summary>日付の日本語書式を文章に差し替える</summary>
-        /// <param name="str2">変換する文章</param>
+        /// <param name="format">変換する文章</param>
         /// <param name="dt">日時</param>
         /// <param name="serchstr">検索ワード１(MM/不足しているのを０で表示したい場合)</param>
         /// <param name="repstr">検索ワード２(M/フォーマットを入れた場合)</param>
         /// <param name="time">日付</param>
         /// <param name="singlData">１１日等、８日不足は 「０８」にする</param>
         /// <returns>差し替えた文章</returns>
-        public string MakeSentenceDateFormat(string str2, DateTime dt, string serchstr, string repstr, int time, bool singlData)
+        public string MakeSentenceDateFormat(string format, DateTime dt, string serchstr, string repstr, int time, bool singlData)
         {
             System.Globalization.CultureInfo ci =
                 new System.Globalization.CultureInfo("ja-JP", true);
@@ -268,7 +268,7 @@ namespace EvvoDex.Template.Common
             string strReplase;
 
             //８文字の時は０８と出力させる
-            if (str2.IndexOf(serchstr, 0) == 0)
+            if (format.IndexOf(serchstr, 0) == 0)
             {
                 strReplase = string.Format("{0:D2}", time);
             }
@@ -279,21 +279,21 @@ namespace EvvoDex.Template.Common
 
             // This strips every occurrence of the short letter, which also removes the long form.
             // For example, "MM月" becomes "月".
-            str2 = str2.Replace(repstr, "");
+            format = format.Replace(repstr, "");
 
             //作ったデータが空の時はそのまま入れる
             string strData;
-            if (str2 == "")
+            if (format == "")
             {
                 strData = strReplase;
             }
             else if (singlData)
             {
-                strData = strReplase + str2;
+                strData = strReplase + format;
             }
             else
             {
-                strData = strReplase + dt.ToString(str2, ci);
+                strData = strReplase + dt.ToString(format, ci);
             }
 
             return strData;
@@ -302,9 +302,9 @@ namespace EvvoDex.Template.Common
         /// <summary>時間と日付の書式の解析</summary>
         /// <param name="varRtn">戻り値</param>
         /// <param name="bJp">和暦フラグ</param>
-        /// <param name="str2">書式</param>
+        /// <param name="format">書式</param>
         /// <param name="dt">日付</param>
-        public void FormatAnaly(EasyVariant varRtn, bool bJp, string str2, DateTime dt)
+        public void FormatAnaly(EasyVariant varRtn, bool bJp, string format, DateTime dt)
         {
             // A new ja-JP culture is built on each call. The second argument means user overrides
             // are taken from the machine settings.
@@ -324,7 +324,7 @@ namespace EvvoDex.Template.Common
 
             // Any format containing "yy", or any Japanese-era call, goes straight to
             // DateTime.ToString. The single-part rewriting below is not used in that case.
-            if (bJp || str2.IndexOf("yy", 0) != -1)
+            if (bJp || format.IndexOf("yy", 0) != -1)
             {
 				
                 if (bJp)
@@ -332,81 +332,81 @@ namespace EvvoDex.Template.Common
                     // These steps turn slash formats into kanji date formats. For example,
                     // "yy/MM/dd" becomes "yy年MM月dd日", which gives the era year, month and day
                     // under the Japanese calendar.
-                    if (str2.IndexOf("yy") != -1 && str2.IndexOf("yy年") == -1)
+                    if (format.IndexOf("yy") != -1 && format.IndexOf("yy年") == -1)
                     {
-                        str2 = str2.Replace("yy", "yy年");
+                        format = format.Replace("yy", "yy年");
                     }
-                    else if (str2.IndexOf("y年") == -1)
+                    else if (format.IndexOf("y年") == -1)
                     {
-                        str2 = str2.Replace("y", "y年");
+                        format = format.Replace("y", "y年");
                     }
-                    if (str2.IndexOf("/MM") != -1 && str2.IndexOf("MM月") == -1)
+                    if (format.IndexOf("/MM") != -1 && format.IndexOf("MM月") == -1)
                     {
-                        str2 = str2.Replace("/MM", "MM月");
+                        format = format.Replace("/MM", "MM月");
                     }
-                    else if (str2.IndexOf("M月") == -1)
+                    else if (format.IndexOf("M月") == -1)
                     {
-                        str2 = str2.Replace("/M", "M月");
+                        format = format.Replace("/M", "M月");
                     }
-                    if (str2.IndexOf("/dd") != -1 && str2.IndexOf("dd日") == -1)
+                    if (format.IndexOf("/dd") != -1 && format.IndexOf("dd日") == -1)
                     {
-                        str2 = str2.Replace("/dd", "dd日");
+                        format = format.Replace("/dd", "dd日");
                     }
-                    else if (str2.IndexOf("d日") == -1)
+                    else if (format.IndexOf("d日") == -1)
                     {
-                        str2 = str2.Replace("/d", "d日");
+                        format = format.Replace("/d", "d日");
                     }
                 }
 				
-                varRtn.TextValue = dt.ToString(str2, ci);
+                varRtn.TextValue = dt.ToString(format, ci);
                 return;
             }
 			
             String s;
-            String s1;
+            String year;
             // From here on, the format is checked for one date or time part at a time, in this
             // order: y, M, d, H, h, m, s. The first letter found decides which branch runs.
-            if (str2.CompareTo("y年") == 0)
+            if (format.CompareTo("y年") == 0)
             {
                 int i = dt.Year;
                 s = i.ToString();
-                str2 = str2.Replace("y", s);
-                varRtn.TextValue = dt.ToString(str2, ci);
+                format = format.Replace("y", s);
+                varRtn.TextValue = dt.ToString(format, ci);
             }
-            else if(str2.IndexOf("y",0)!=-1)
+            else if(format.IndexOf("y",0)!=-1)
             {
                 // Every "y" is replaced with the four-digit year before formatting. For example,
                 // "y年M月" in 2024 becomes "2024年M月", and the rest is then formatted.
-                s1 = dt.Year.ToString();
-                str2 = str2.Replace("y",s1);
-                varRtn.TextValue = dt.ToString(str2, ci);
+                year = dt.Year.ToString();
+                format = format.Replace("y",year);
+                varRtn.TextValue = dt.ToString(format, ci);
             }
             
-            else if (str2.CompareTo("M月") == 0 || str2.CompareTo("MM月") == 0)
+            else if (format.CompareTo("M月") == 0 || format.CompareTo("MM月") == 0)
             {
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "MM", "M", dt.Month, true);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "MM", "M", dt.Month, true);
             }
-            else if (str2.IndexOf("M",0) != -1)
+            else if (format.IndexOf("M",0) != -1)
             {
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "MM", "M", dt.Month, false);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "MM", "M", dt.Month, false);
             }
-            else if (str2.CompareTo("d日") == 0 || str2.CompareTo("dd日") == 0)
+            else if (format.CompareTo("d日") == 0 || format.CompareTo("dd日") == 0)
             {
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "dd", "d", dt.Day, true);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "dd", "d", dt.Day, true);
             }
-            else if(str2.IndexOf("d",0) != -1)
+            else if(format.IndexOf("d",0) != -1)
             {
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "dd", "d", dt.Day, false);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "dd", "d", dt.Day, false);
             }
-            else if (str2.CompareTo("H時") == 0 || str2.CompareTo("HH時") == 0)
+            else if (format.CompareTo("H時") == 0 || format.CompareTo("HH時") == 0)
             {
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "HH", "H", dt.Hour, true);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "HH", "H", dt.Hour, true);
             }
-            else if(str2.IndexOf("H",0)!=-1)
+            else if(format.IndexOf("H",0)!=-1)
             {
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "HH", "H", dt.Hour, false);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "HH", "H", dt.Hour, false);
             }
-            else if (str2.CompareTo("h時") == 0 || str2.CompareTo("hh時") == 0)
+            else if (format.CompareTo("h時") == 0 || format.CompareTo("hh時") == 0)
             {
                 // This changes 13 to 23 into 1 to 11 for 12-hour output. Hour 12 stays 12, and
                 // hour 0 stays 0.
@@ -414,33 +414,33 @@ namespace EvvoDex.Template.Common
                 {
                     dt = dt.AddHours(-12);
                 }
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "hh", "h", dt.Hour, true);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "hh", "h", dt.Hour, true);
             }
-            else if (str2.IndexOf("h", 0) != -1)
+            else if (format.IndexOf("h", 0) != -1)
             {
                 if (dt.Hour > 12)
                 {
                     dt = dt.AddHours(-12);
                 }
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "hh", "h", dt.Hour, false);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "hh", "h", dt.Hour, false);
             }
-            else if (str2.CompareTo("m分") == 0 || str2.CompareTo("mm分") == 0)
+            else if (format.CompareTo("m分") == 0 || format.CompareTo("mm分") == 0)
             {
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "mm", "m", dt.Minute, true);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "mm", "m", dt.Minute, true);
             }
-            else if (str2.IndexOf("m", 0) != -1)
+            else if (format.IndexOf("m", 0) != -1)
             {
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "mm", "m", dt.Minute, false);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "mm", "m", dt.Minute, false);
             }
-            else if (str2.IndexOf("s", 0) != -1)
+            else if (format.IndexOf("s", 0) != -1)
             {
                 // Seconds are always handled in literal mode, so any text after the seconds is not
                 // formatted as a pattern.
-                varRtn.TextValue = MakeSentenceDateFormat(str2, dt, "ss", "s", dt.Second, true);
+                varRtn.TextValue = MakeSentenceDateFormat(format, dt, "ss", "s", dt.Second, true);
             }
             else
             {
-                varRtn.TextValue = dt.ToString(str2, ci);
+                varRtn.TextValue = dt.ToString(format, ci);
             }
         }
     }
