@@ -890,14 +890,14 @@ namespace EvvoDex.Template.Parts
             ImgParam.Add(strThumb);
         }
 
-        internal void ClearThumbInfo(ref ImageSourceParam strShumb)
+        internal void ClearThumbInfo(ref ImageSourceParam thumbInfo)
         {
-            strShumb.ImagePath = string.Empty;
-            strShumb.FileType = string.Empty;
-            strShumb.AppBaseImage = null;
-            strShumb.PrintImage = null;
-            strShumb.ThumbImage = null;
-            strShumb.ImageChange = false;
+            thumbInfo.ImagePath = string.Empty;
+            thumbInfo.FileType = string.Empty;
+            thumbInfo.AppBaseImage = null;
+            thumbInfo.PrintImage = null;
+            thumbInfo.ThumbImage = null;
+            thumbInfo.ImageChange = false;
         }
         #endregion
     }
