@@ -1263,14 +1263,14 @@ namespace EvvoDex.Template
 		private FieldText GetFieldText(PartsBase parts)
 		{
 			//中身呼び
-			FieldText gokaku = null;
+			FieldText fieldText = null;
 			//gaikakuえのObjectをComvertする
 			if (parts is DataFrame)
 			{
 				DataFrame frame = parts as DataFrame;
 				if (frame.InternalParts is FieldText)
 				{
-					gokaku = frame.InternalParts as FieldText;
+					fieldText = frame.InternalParts as FieldText;
 				}
 			}
 			else if (parts is CftNumberFrame)
@@ -1278,11 +1278,11 @@ namespace EvvoDex.Template
 				CftNumberFrame cFrame = parts as CftNumberFrame;
 				if (cFrame.InternalParts is FieldText)
 				{
-					gokaku = cFrame.InternalParts as FieldText;
+					fieldText = cFrame.InternalParts as FieldText;
 				}
 			}
 
-			return gokaku;
+			return fieldText;
 		}
 
 		/// <summary>
@@ -1292,7 +1292,7 @@ namespace EvvoDex.Template
 		private Pen GetStrokeData(PartsBase parts, ChangeDataEvent changeEvent)
 		{
 			//中身呼び
-			Pen gokaku = null;
+			Pen stroke = null;
 			//gaikakuえのObjectをComvertする
 			//拡張グループ及びNULL排除
 			if (parts != null && parts.Editable)
@@ -1312,14 +1312,14 @@ namespace EvvoDex.Template
 							)
 						{
 							TextBaseAtl bace = frame.InternalParts as TextBaseAtl;
-							gokaku = bace.Frame.Stroke;
+							stroke = bace.Frame.Stroke;
 						}
 						else
 						{
 							FieldText fieldText = frame.InternalParts as FieldText;
 							// "as Pen" gives null when the stroke is not a Pen, and the caller
 							// then leaves the element unchanged.
-							gokaku = fieldText.Font.Stroke as Pen;
+							stroke = fieldText.Font.Stroke as Pen;
 						}
 					}
 					else if (frame.InternalParts is FieldImage)
@@ -1327,7 +1327,7 @@ namespace EvvoDex.Template
 						FieldImage fieldImage = frame.InternalParts as FieldImage;
 						// An image frame offers only its attribute pen, which is why the line tab
 						// is the only one an image frame unlocks.
-						gokaku = fieldImage.Attributes.Stroke as Pen;
+						stroke = fieldImage.Attributes.Stroke as Pen;
 					}
 				}
 				else if (parts is CftNumberFrame)
@@ -1342,52 +1342,52 @@ namespace EvvoDex.Template
 							)
 						{
 							FieldText bace = cFrame.InternalParts as FieldText;
-							gokaku = bace.Frame.Stroke;
+							stroke = bace.Frame.Stroke;
 						}
 						else
 						{
 							FieldText fieldText = cFrame.InternalParts as FieldText;
-							gokaku = fieldText.Font.Stroke as Pen;
+							stroke = fieldText.Font.Stroke as Pen;
 						}
 					}
 				}
 				else if (parts is LineAtl)
 				{
 					LineAtl LineParts = parts as LineAtl;
-					gokaku = LineParts.Stroke as Pen;
+					stroke = LineParts.Stroke as Pen;
 				}
 				else if (parts is EllipseAtl)
 				{
 					EllipseAtl eParts = parts as EllipseAtl;
-					gokaku = eParts.Stroke as Pen;
+					stroke = eParts.Stroke as Pen;
 				}
 				else if (parts is PolyBezierAtl)
 				{
 					PolyBezierAtl pbParts = parts as PolyBezierAtl;
-					gokaku = pbParts.Stroke as Pen;
+					stroke = pbParts.Stroke as Pen;
 				}
 				else if (parts is PolygonAtl)
 				{
 					PolygonAtl pgParts = parts as PolygonAtl;
-					gokaku = pgParts.Stroke as Pen;
+					stroke = pgParts.Stroke as Pen;
 				}
 				else if (parts is PolyLineAtl)
 				{
 					PolyLineAtl plParts = parts as PolyLineAtl;
-					gokaku = plParts.Stroke as Pen;
+					stroke = plParts.Stroke as Pen;
 				}
 				else if (parts is RectangleAtl)
 				{
 					RectangleAtl rParts = parts as RectangleAtl;
-					gokaku = rParts.Stroke as Pen;
+					stroke = rParts.Stroke as Pen;
 				}
 				else if (parts is ArcAtl)
 				{
 					ArcAtl aParts = parts as ArcAtl;
-					gokaku = aParts.Stroke as Pen;
+					stroke = aParts.Stroke as Pen;
 				}
 			}
-			return gokaku;
+			return stroke;
 		}
 		#endregion
 
