@@ -219,7 +219,7 @@ namespace EvvoDex.Template.Printing
             // The value returned by UpdateDrawParam is passed to EndUpdate. The order is begin,
             // change resolution, set printer, update params, end; the draw parameters are computed
             // after the new resolution and printer are in place.
-            bool pp = false;
+            bool raise = false;
             // フレームパーツを更新中にする
             barcodeCft.BeginUpdate();
             // バー解像度変更
@@ -227,8 +227,8 @@ namespace EvvoDex.Template.Printing
             // プリンタ名を設定
             barcodeCft.PrinterName = PrinterName;
             // 描画パラメータを更新
-            pp = barcodeCft.UpdateDrawParam(autoBarAdjustParam);
-            barcodeCft.EndUpdate(pp);
+            raise = barcodeCft.UpdateDrawParam(autoBarAdjustParam);
+            barcodeCft.EndUpdate(raise);
         }
         #endregion
         #region " BarAdのバー幅を変更後解像度に合わせる "
@@ -242,14 +242,14 @@ namespace EvvoDex.Template.Printing
         {
             // Same sequence as the CFT path, but no printer name is set and no manual widths are
             // rebuilt for AD barcodes.
-            bool pp = false;
+            bool raise = false;
             // フレームパーツを更新中にする
             barcodeAd.BeginUpdate();
             // バー解像度変更
             barcodeAd.ChangeResulution(newResulution);
             // 描画パラメータを更新
-            pp = barcodeAd.UpdateDrawParam(autoBarAdjustParam);
-            barcodeAd.EndUpdate(pp);
+            raise = barcodeAd.UpdateDrawParam(autoBarAdjustParam);
+            barcodeAd.EndUpdate(raise);
         }
         #endregion
     }
