@@ -111,8 +111,8 @@ namespace EvvoDex.Template
                 this._dataWindow.SelectRefrectionDBType(UserSettings.Current.ReferenceDBSetting);
             // In management mode without management rights the tab index saved in the document is
             // not restored.
-            bool flag = this.IsOkChangeIndex();
-            if (flag && this.tabControl.TabPages.Count > 0)
+            bool canChangeIndex = this.IsOkChangeIndex();
+            if (canChangeIndex && this.tabControl.TabPages.Count > 0)
             {
                 if (this._document != null)
                     this.tabControl.SelectedIndex = this._document.DocState.FormIndex;
@@ -176,14 +176,14 @@ namespace EvvoDex.Template
         /// </summary>
         public static bool CheckModifiedDataTable(DataTable dt)
         {
-            bool flag = false;
+            bool modified = false;
             foreach (DataRow dataRow in new ArrayList(dt.Rows))
             {
                 switch (dataRow.RowState)
                 {
                     // AcceptChanges on a deleted row removes it from the table.
                     case DataRowState.Deleted:
-                        flag = true;
+                        modified = true;
                         dataRow.AcceptChanges();
                         break;
                     case DataRowState.Modified:
@@ -193,7 +193,7 @@ namespace EvvoDex.Template
                             // print flag or copy count alone does not mark the table modified.
                             if (dt.Columns.IndexOf(column) > 2 && !dataRow[column, DataRowVersion.Original].Equals(dataRow[column, DataRowVersion.Current]))
                             {
-                                flag = true;
+                                modified = true;
                                 // AcceptChanges leaves the row Unchanged, the state SetAdded
                                 // requires.
                                 dataRow.AcceptChanges();
@@ -210,7 +210,7 @@ namespace EvvoDex.Template
                         break;
                 }
             }
-            return flag;
+            return modified;
         }
 
         /// <summary>
@@ -471,7 +471,7 @@ namespace EvvoDex.Template
                 MessageBox.Show("管理モードが設定されています。\r\n読み取り専用で開かれている場合は保存ができません。", "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
-            bool flag = false;
+            bool saved = false;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
@@ -501,8 +501,8 @@ namespace EvvoDex.Template
                     {
                         if (MessageBox.Show(doc.Name + "は読み取り専用です。\r\nコピーを保存するには[OK]をクリックし、[名前を付けて保存]ダイアログ ボックスで新しい名前を付けてください。", "注意", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
                         {
-                            flag = this.OnFileSaveAs(DOC_TYPE.COPY_SE, doc);
-                            return flag;
+                            saved = this.OnFileSaveAs(DOC_TYPE.COPY_SE, doc);
+                            return saved;
                         }
                         else
                             return false;
@@ -568,8 +568,8 @@ namespace EvvoDex.Template
                         doc1.GuideStyle = UserSettings.Current.GuideStyle;
                         doc1.GuideColor = UserSettings.Current.GuideColor;
                         doc1.GuideBars.CloneCopy((CollectionBase<GuideBar>)this._toolManager.GuideBars);
-                        flag = Files.SaveDocumentFile(doc1.PathName, doc1);
-                        if (flag)
+                        saved = Files.SaveDocumentFile(doc1.PathName, doc1);
+                        if (saved)
                         {
                             this.toolManager_EditStateChanged((object)this, EventArgs.Empty);
                             this.InitModified(doc);
@@ -589,10 +589,10 @@ namespace EvvoDex.Template
                     }
                 }
                 else
-                    flag = this.OnFileSaveAs(code, doc);
-                if (flag)
+                    saved = this.OnFileSaveAs(code, doc);
+                if (saved)
                     this.SetTitle();
-                if (flag && File.Exists(doc.PathName))
+                if (saved && File.Exists(doc.PathName))
                     this.SavePrintSetting(doc.PathName);
                 // The recent-file list is updated even when the save failed or was cancelled.
                 this.UpdateRecentFiles(doc.PathName);
@@ -602,7 +602,7 @@ namespace EvvoDex.Template
                 this.SaveLimit(true);
                 Cursor.Current = Cursors.Default;
             }
-            return flag;
+            return saved;
         }
 
         /// <summary>
@@ -618,7 +618,7 @@ namespace EvvoDex.Template
                 MessageBox.Show("管理モードが設定されています。\r\n読み取り専用で開かれている場合は保存ができません。", "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
-            bool flag = false;
+            bool saved = false;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
@@ -646,8 +646,8 @@ namespace EvvoDex.Template
                     {
                         if (MessageBox.Show(this._document.Name + "は読み取り専用です。\r\nコピーを保存するには[OK]をクリックし、[名前を付けて保存]ダイアログ ボックスで新しい名前を付けてください。", "注意", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
                         {
-                            flag = this.OnFileSaveAs(DOC_TYPE.COPY_SE);
-                            return flag;
+                            saved = this.OnFileSaveAs(DOC_TYPE.COPY_SE);
+                            return saved;
                         }
                         else
                             return false;
@@ -717,8 +717,8 @@ namespace EvvoDex.Template
                         Document outputDoc = doc.Clone();
                         if (!UserSettings.Current.ReferenceDBSetting)
                             doc.FrameTable = null;
-                        flag = Files.SaveDocumentFile(doc.PathName, doc);
-                        if (flag)
+                        saved = Files.SaveDocumentFile(doc.PathName, doc);
+                        if (saved)
                         {
                             this.InitModified();
                             // The added document starts unmodified, since it matches the file just
@@ -741,10 +741,10 @@ namespace EvvoDex.Template
                     }
                 }
                 else
-                    flag = this.OnFileSaveAs(code);
-                if (flag)
+                    saved = this.OnFileSaveAs(code);
+                if (saved)
                     this.SetTitle();
-                if (flag && File.Exists(this._document.PathName))
+                if (saved && File.Exists(this._document.PathName))
                     this.SavePrintSetting(this._document.PathName);
                 this.UpdateRecentFiles(this._document.PathName);
             }
@@ -753,7 +753,7 @@ namespace EvvoDex.Template
                 this.SaveLimit(true);
                 Cursor.Current = Cursors.Default;
             }
-            return flag;
+            return saved;
         }
 
         /// <summary>
