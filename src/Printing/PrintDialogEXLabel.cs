@@ -959,8 +959,8 @@ namespace EvvoDex.Template.Printing
             {
                 // A failed paper size check keeps the dialog open, although the settings are
                 // already registered by then.
-                bool flag = this.pdA.PManager.PaperSizeCheck();
-                if (!flag)
+                bool paperSizeOk = this.pdA.PManager.PaperSizeCheck();
+                if (!paperSizeOk)
                 {
                     return;
                 }
@@ -3356,9 +3356,9 @@ namespace EvvoDex.Template.Printing
             List<int> selectedRecord = new List<int>();
             if (this.recordRangeSelectCheckButton.Checked && this.variableRangeTextBox.Text != string.Empty)
             {
-                bool flag = PrintCommonMethod.SentenceToIndexList(this.variableRangeTextBox.Text, selectedRecord);
+                bool rangeParsed = PrintCommonMethod.SentenceToIndexList(this.variableRangeTextBox.Text, selectedRecord);
                 // An unparsable range ends the preview without a message.
-                if (!flag)
+                if (!rangeParsed)
                 {
                     return;
                 }

@@ -174,8 +174,8 @@ namespace EvvoDex.Template.Representation
         /// </summary>
         private void okButton_Click(object sender, EventArgs e)
         {
-            bool flag = InputCheck();
-            if(!flag)
+            bool inputOk = InputCheck();
+            if(!inputOk)
             {
                 MessageBox.Show("対象者が選択されていない、または複数人選択されています。", "警告",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning); 
