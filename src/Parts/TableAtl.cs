@@ -637,9 +637,9 @@ namespace EvvoDex.Template.Parts
                 for (i = 0; i < TableInfo.RowCount + 1; i++)
                 {
                     LineInfo lineInfo = new LineInfo();
-                    double num = ht * i;
-                    lineInfo.StartPoint = new PointD(0, num);
-                    lineInfo.EndPoint = new PointD(dst.Width, num);
+                    double y = ht * i;
+                    lineInfo.StartPoint = new PointD(0, y);
+                    lineInfo.EndPoint = new PointD(dst.Width, y);
                     HorzLineInfos.Add(lineInfo);
                 }
             }
@@ -2317,8 +2317,8 @@ namespace EvvoDex.Template.Parts
                 {
                     // Text wider than the cell is first shrunk by the width ratio. Example: text
                     // 120 wide in a 60 wide cell at size 10 goes to size 5.
-                    double num = rect.Width / size.Width;
-                    double value = text.Font.Size * num;
+                    double widthRatio = rect.Width / size.Width;
+                    double value = text.Font.Size * widthRatio;
                     if (value < EvvoDex.Core.Common.ConfigSettings.TextFont.MinimumSize)
                     {
                         value = EvvoDex.Core.Common.ConfigSettings.TextFont.MinimumSize;
@@ -3525,9 +3525,9 @@ namespace EvvoDex.Template.Parts
                 for (i = 0; i < TableInfo.RowCount + 1; i++)
                 {
                     LineInfo lineInfo = new LineInfo();
-                    double num = ht * i;
-                    lineInfo.StartPoint = new PointD(0, num);
-                    lineInfo.EndPoint = new PointD(tBounds.Width, num);
+                    double y = ht * i;
+                    lineInfo.StartPoint = new PointD(0, y);
+                    lineInfo.EndPoint = new PointD(tBounds.Width, y);
                     after.HorzLineInfos.Add(lineInfo);
                 }
             }
