@@ -224,16 +224,16 @@ namespace EvvoDex.Template
         /// </summary>
         private bool IsCustomPaper(string groupName)
         {
-            bool flag = false;
+            bool found = false;
             ICollection customPapers = _customPapers;
             foreach (Paper paper in customPapers)
             {
                 if (groupName == paper.GroupName)
                 {
-                    flag = true;
+                    found = true;
                 }
             }
-            return flag;
+            return found;
         }
 
         private bool IsUnknownGroup(string groupName)
