@@ -713,7 +713,7 @@ namespace EvvoDex.Template
         private void autoBlackBarWidthNumeric_ValueChanged(object sender, EventArgs e)
         {
             decimal decVal;
-            decVal = (decimal)(double)Resulution.ConvertDotToMM((double)(double)this.autoBlackBarWidthNumeric.Value);
+            decVal = (decimal)Resulution.ConvertDotToMM((double)this.autoBlackBarWidthNumeric.Value);
             // A converted value below the mm minimum is raised to it, keeping the text within the
             // box's range.
             if (decVal < mmBlackBarWidthNumeric.Minimum)
@@ -797,7 +797,7 @@ namespace EvvoDex.Template
             // dots. For example, a typed mm value that converts to 1 dot is shown again as the mm
             // of 1 dot.
             decimal decVal;
-            decVal = (decimal)(double)Resulution.ConvertDotToMM((double)(double)this.autoBlackBarWidthNumeric.Value);
+            decVal = (decimal)Resulution.ConvertDotToMM((double)this.autoBlackBarWidthNumeric.Value);
             if (decVal < mmBlackBarWidthNumeric.Minimum)
             {
                 decVal = mmBlackBarWidthNumeric.Minimum;
@@ -821,7 +821,7 @@ namespace EvvoDex.Template
             {
                 this.autoBlackBarWidthNumeric.Text = GetNumValue(autoBlackBarWidthNumeric, fbc.AutoBarWidthBlack1).ToString();
                 decimal decVal;
-                decVal = (decimal)(double)Resulution.ConvertDotToMM((double)(double)this.autoBlackBarWidthNumeric.Value);
+                decVal = (decimal)Resulution.ConvertDotToMM((double)this.autoBlackBarWidthNumeric.Value);
                 if (decVal < mmBlackBarWidthNumeric.Minimum)
                 {
                     decVal = mmBlackBarWidthNumeric.Minimum;

@@ -203,8 +203,8 @@ namespace EvvoDex.Template {
 			_parts = parts;
 			_columnNames = columnNames;
 			Template.Parts.FieldBarcodeAd barcode = (Template.Parts.FieldBarcodeAd)_parts.InternalParts;
-			FieldDatas = (ArrayList)barcode.FieldDatas;
-			FieldNames = (ArrayList)barcode.FieldNames;
+			FieldDatas = barcode.FieldDatas;
+			FieldNames = barcode.FieldNames;
 
 			this.radioButton1.Checked = false;
 			this.radioButton3.Checked = false;
