@@ -108,7 +108,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       _text = text;
       TextFrame work = null;
       if (frame != null) {
-        work = (TextFrame)frame.Clone();
+        work = frame.Clone();
         EvvoDex.Core.Common.Brush tempErase = null;
         tempErase = work.Fill.Clone();
         ColorTableInsert(ref tempErase, text);
@@ -358,7 +358,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         RectD rectBounds = RectD.Empty;
       DrawTextFrame(g, unit, rect, frame);
       RectangleF rectangle = this.ToRect(unit, rect);
-      FontFamily fontFamily = this.GetFontFamily(font.Name) as FontFamily;
+      FontFamily fontFamily = this.GetFontFamily(font.Name);
       FontStyle fontStyle = this.ToFontStyle(font.Style);
       if (fontFamily == null) {
         return rectBounds;
@@ -461,7 +461,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         RectD rectBounds = RectD.Empty;
       DrawTextFrame(g, unit, rect, frame);
       frame.Wrapping = TextWrapping.None;
-      FontFamily fontFamily = this.GetFontFamily(font.Name) as FontFamily;
+      FontFamily fontFamily = this.GetFontFamily(font.Name);
       FontStyle fontStyle = this.ToFontStyle(font.Style);
       if (fontFamily == null) {
         return rectBounds;
@@ -523,7 +523,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         RectD rectBounds = RectD.Empty;
         DrawTextFrame(g, unit, rect, frame);
         frame.Wrapping = TextWrapping.None;
-        FontFamily fontFamily = this.GetFontFamily(font.Name) as FontFamily;
+        FontFamily fontFamily = this.GetFontFamily(font.Name);
         FontStyle fontStyle = this.ToFontStyle(font.Style);
         if (fontFamily == null) {
             return rectBounds;
@@ -619,7 +619,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         RectD rectBounds = RectD.Empty;
         DrawTextFrame(g, unit, rect, frame);
         frame.Wrapping = TextWrapping.None;
-        FontFamily fontFamily = this.GetFontFamily(font.Name) as FontFamily;
+        FontFamily fontFamily = this.GetFontFamily(font.Name);
         FontStyle fontStyle = this.ToFontStyle(font.Style);
         if (fontFamily == null) {
             return rectBounds;
@@ -738,7 +738,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
 
         DrawTextFrame(g, unit, rect, frame);
         RectangleF rectangle = this.ToRect(unit, rect);
-        FontFamily fontFamily = this.GetFontFamily(font.Name) as FontFamily;
+        FontFamily fontFamily = this.GetFontFamily(font.Name);
         FontStyle fontStyle = this.ToFontStyle(font.Style);
         if (fontFamily == null)
         {
@@ -908,7 +908,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       else {
         resizeRectL -= ((float)ToMergin(frame).Top + (float)ToMergin(frame).Bottom);
       }
-      TextFrame woFrame = (TextFrame)frame.Clone();
+      TextFrame woFrame = frame.Clone();
       woFrame.TextAlignment = TextAlignment.Left;
       float resizeStrL = GetMaxLineLength(g, text, stringFormat, fontFamily, fontStyle, rectangle, woFrame, fontWidth, fontSize, config.FrameSizeToCharaSize);
       float resizeStrLChk = 0f;
@@ -1826,7 +1826,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       }
       if (stroke != null) {
         EvvoDex.Core.Common.Pen tempPen = null;
-        tempPen = (Pen)stroke.Clone();
+        tempPen = stroke.Clone();
         ColorTableInsert(ref tempPen, null, FieldNames, FieldDatas);
         stroke = tempPen;
       }
@@ -1995,7 +1995,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         DrawTextFrameFillLess(g, unit, rect, frame);
       }
       RectangleF rectangle = this.ToRect(unit, rect);
-      FontFamily fontFamily = this.GetFontFamily(font.Name) as FontFamily;
+      FontFamily fontFamily = this.GetFontFamily(font.Name);
       FontStyle fontStyle = this.ToFontStyle(font.Style); //0:normal, 1:bold, 2:italic, 3:Thin
       float stretchX = 1f;
       float stretchY = 1f;
@@ -2065,7 +2065,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       }
       frame.Wrapping = TextWrapping.None;
       RectangleF rectangle = ToRect(unit, rect);
-      FontFamily fontFamily = this.GetFontFamily(font.Name) as FontFamily;
+      FontFamily fontFamily = this.GetFontFamily(font.Name);
       FontStyle fontStyle = ToFontStyle(font.Style);
       StringFormat stringFormat = (StringFormat) StringFormat.GenericTypographic.Clone();
 
@@ -2194,7 +2194,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
 
       IntPtr hDc = g.GetHdc();
       _hFont = OtfSup.CreateFont(hDc, font.Name, workHIG, workWID, charStyle, ang);
-      _hFontOld = (IntPtr)SelectObject(hDc, _hFont);
+      _hFontOld = SelectObject(hDc, _hFont);
 
       SIZE sz;
       sz.cx = 0; sz.cy = 0;
@@ -2364,7 +2364,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           resizeRectL -= ((float)frame._mergin.Top + (float)frame._mergin.Bottom);
       }
 
-      TextFrame woFrame = (TextFrame)frame.Clone();
+      TextFrame woFrame = frame.Clone();
       woFrame.TextAlignment = TextAlignment.Left;
       float resizeStrL = GetMaxLineLengthOtf(g, text, stringFormat, fontFamily, fontStyle, rectangle, woFrame, fontWidth, fontSize, config.FrameSizeToCharaSize, ang, font, unit);
       float resizeStrLChk = 0;
@@ -2549,7 +2549,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
             DrawTextFrameFillLess(g, unit, rect, frame);
         }
         RectangleF rectangle = this.ToRect(unit, rect);
-        FontFamily fontFamily = this.GetFontFamily(font.Name) as FontFamily;
+        FontFamily fontFamily = this.GetFontFamily(font.Name);
         FontStyle fontStyle = this.ToFontStyle(font.Style);
         float stretchX = 1f;
         float stretchY = 1f;
@@ -2647,7 +2647,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       }
       IntPtr hDc = g.GetHdc();
       _hFont = OtfSup.CreateFont(hDc, font.Name, workHIG, workWID, charStyle, 0.0);
-      _hFontOld = (IntPtr)SelectObject(hDc, _hFont);
+      _hFontOld = SelectObject(hDc, _hFont);
 
       int index = targetString.Length;
       int checkIndex;
@@ -2876,7 +2876,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       }
       IntPtr hDc = g.GetHdc();
       _hFont = OtfSup.CreateFont(hDc, font.Name, workHIG, workWID, charStyle, ang);
-      _hFontOld = (IntPtr)SelectObject(hDc, _hFont);
+      _hFontOld = SelectObject(hDc, _hFont);
 
       int oldDC = SaveDC(hDc);
       bool bpathflg = false;
@@ -2906,9 +2906,9 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       // caller's catch then logs the exception.
       br = (SolidBrush)font.Fill;
       byte btR, btG, btB;
-      btR = (byte)(br.Color.R);
-      btG = (byte)(br.Color.G);
-      btB = (byte)(br.Color.B);
+      btR = br.Color.R;
+      btG = br.Color.G;
+      btB = br.Color.B;
       // The COLORREF is built in 0x00BBGGRR order. For example, R 255, G 0, B 0 gives 255.
       int w_color = btR + btG * 256 + btB * 256 * 256;
       int w_col = SetTextColor(hDc, w_color);
@@ -2992,7 +2992,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
 
       IntPtr hDc = g2.GetHdc();
       _hFont = OtfSup.CreateFont(hDc, font.Name, hig, wid, charStyle, ang);
-      _hFontOld = (IntPtr)SelectObject(hDc, _hFont);
+      _hFontOld = SelectObject(hDc, _hFont);
 
       int oldDC = SaveDC(hDc);
       int w_bck = SetBkMode(hDc, TRANSPARENT);
@@ -3081,7 +3081,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
 
       IntPtr hDc = g.GetHdc();
       _hFont = OtfSup.CreateFont(hDc, font.Name, workHIG, workWID, charStyle, 0.0);
-      _hFontOld = (IntPtr)SelectObject(hDc, _hFont);
+      _hFontOld = SelectObject(hDc, _hFont);
 
       SIZE sz;
 
