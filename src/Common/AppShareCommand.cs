@@ -181,7 +181,7 @@ namespace EvvoDex.Template.Common
         {
             if (parts is DataFrame)
             {
-                parts = ((DataFrame)parts).InternalParts as PartsBase;
+                parts = ((DataFrame)parts).InternalParts;
             }
             if (parts is TextBaseAtl)
             {
@@ -206,7 +206,7 @@ namespace EvvoDex.Template.Common
         {
             if (parts is DataFrame)
             {
-                parts = ((DataFrame)parts).InternalParts as PartsBase;
+                parts = ((DataFrame)parts).InternalParts;
             }
             if (parts is TextBaseAtl)
             {
