@@ -124,7 +124,7 @@ namespace EvvoDex.Template.Documents
 		}
 		protected override void InsertItem(int index, Layout item)
 		{
-			Layout layout = (Layout)item;
+			Layout layout = item;
 			layout.Changing += Layout_Changing_EventHandler;
 			layout.ChangingCancel += Layout_ChangingCancel_EventHandler;
 			layout.Changed += Layout_Changed_EventHandler;
@@ -132,7 +132,7 @@ namespace EvvoDex.Template.Documents
 		}
 		protected override void RemoveItem(int index)
 		{
-			Layout layout = (Layout)base[index];
+			Layout layout = base[index];
 			layout.Changing -= Layout_Changing_EventHandler;
 			layout.ChangingCancel -= Layout_ChangingCancel_EventHandler;
 			layout.Changed -= Layout_Changed_EventHandler;

@@ -159,7 +159,7 @@ namespace EvvoDex.Template.Documents
 		/// <param name="item">The value to insert.</param>
 		protected override void InsertItem(int index, Page item)
 		{
-			Page page = item as Page;
+			Page page = item;
 			// Handlers are attached before the base inserts, so the page reports changes as soon
 			// as it is in the collection.
 			page.Changing += Page_Changing_EventHandler;
@@ -207,7 +207,7 @@ namespace EvvoDex.Template.Documents
 			page.SizeChanged -= Page_SizeChanged_EventHandler;
 
 			//Bind the event with the new Page
-			page = item as Page;
+			page = item;
 			page.Changing += Page_Changing_EventHandler;
 			page.ChangingCancel += Page_ChangingCancel_EventHandler;
 			page.Changed += Page_Changed_EventHandler;

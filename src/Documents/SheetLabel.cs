@@ -335,7 +335,7 @@ namespace EvvoDex.Template.Documents
 		}
 		/// <summary>自己のコピーを生成します。</summary>
 		public SheetLabel Clone()
-		{	return new SheetLabel(this as SheetLabel);
+		{	return new SheetLabel(this);
 		}
 
 		/// <summary>自己のバージョンを取得します。</summary>
@@ -481,7 +481,7 @@ namespace EvvoDex.Template.Documents
 			//行数
 			double dLMarB = orgLocations[0].Y, dMarX0 = orgLocations[0].X;	//ラベル左余白
 			for (int i=1; i<orgLocations.Count; i++)
-			{	PointD wkPoint = (PointD)orgLocations[i];
+			{	PointD wkPoint = orgLocations[i];
 				if (dMarX0 < wkPoint.X)
 				{	wSize++;	//行数カウント
 					dMarX0 = wkPoint.X;
@@ -497,13 +497,13 @@ namespace EvvoDex.Template.Documents
 			//Y0（ラベル上端座標）、X0（ラベル左端座標）
 			int nYLineN = 0, nXLineN = 0;
 			double HH = 0, WW = 0;
-			double dLMarT = ((PointD)orgLocations[0]).Y;		//ラベル上部余白
-			double X0 = ((PointD)orgLocations[0]).X;
+			double dLMarT = orgLocations[0].Y;		//ラベル上部余白
+			double X0 = orgLocations[0].X;
 			if (wSize > 0)
 			{	//倍角高さあり段数
 				// Index wSize+1 assumes the list holds at least wSize+2 positions; the gap is
 				// clamped at zero so overlapping labels are laid out edge to edge.
-				HH = ((PointD)orgLocations[wSize+1]).Y - (dLMarT + orgSize.Height);
+				HH = orgLocations[wSize+1].Y - (dLMarT + orgSize.Height);
 				if (HH < 0)
 				{	HH = 0;
 				}
@@ -512,7 +512,7 @@ namespace EvvoDex.Template.Documents
 			{	//倍角幅あり段数
 				// The gap is measured from the second position only, and is clamped at zero in the
 				// same way.
-				WW = ((PointD)orgLocations[1]).X - (X0 + orgSize.Width);
+				WW = orgLocations[1].X - (X0 + orgSize.Width);
 				if (WW < 0)
 				{	WW = 0;
 				}
