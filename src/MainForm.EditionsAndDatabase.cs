@@ -535,8 +535,8 @@ namespace EvvoDex.Template
                 // later edits do not change the backup.
                 this._dataWindow.PrintInfo = this.basePrintSetting;
                 this._printManager.PrintCustomInfo = this.basePrintSetting;
-                this._document.FrameTable = (FrameTable)this._dataWindow.Table.Clone();
-                this._document.PrintInfoTemp = (CustomSettingInfo)this.basePrintSetting.Clone();
+                this._document.FrameTable = this._dataWindow.Table.Clone();
+                this._document.PrintInfoTemp = this.basePrintSetting.Clone();
                 this.SetDBSetting();
                 this._document.DocState.FormIndex = this.tabControl.SelectedIndex;
                 this._document.DocState.RecordIndex = AppShareCommand.realIndex;
