@@ -161,8 +161,7 @@ namespace EvvoDex.Template
         /// </summary>
         private void UpdatePagesPaper()
         {
-            Page page = new Page();
-            page = ((ViewHost)this.ActiveViewHost).Page;
+            Page page = this.ActiveViewHost.Page;
             foreach (Page page1 in (Collection<Page>)this._document.Pages)
             {
                 if ((object)page1 != (object)page)
