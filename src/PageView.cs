@@ -484,7 +484,7 @@ namespace EvvoDex.Template
                     // The scrollbar value is compared with _scrollPosition, the last position this
                     // control recorded, and OnScroll moves the matrix by the difference.
                     int prevValue = (int)_scrollPosition.X;
-                    int nextValue = (int)horizontalScrollProperties.Value;
+                    int nextValue = horizontalScrollProperties.Value;
 
                     OnScroll(new ScrollEventArgs(ScrollEventType.ThumbPosition, prevValue, nextValue, ScrollOrientation.HorizontalScroll));
 
@@ -501,7 +501,7 @@ namespace EvvoDex.Template
                 if (verticalScrollProperties.Visible)
                 {
                     int prevValue = (int)_scrollPosition.Y;
-                    int nextValue = (int)verticalScrollProperties.Value;
+                    int nextValue = verticalScrollProperties.Value;
 
                     OnScroll(new ScrollEventArgs(ScrollEventType.ThumbPosition, prevValue, nextValue, ScrollOrientation.VerticalScroll));
 
