@@ -1164,9 +1164,7 @@ namespace EvvoDex.Template
 		/// </summary>
 		public Graphics GetGraphics()
 		{
-			Graphics p_G = this.CreateGraphics();
-
-			return p_G;
+			return this.CreateGraphics();
 		}
 
 		public void DisposeGraphics(Graphics g)
