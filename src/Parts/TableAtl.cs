@@ -3712,9 +3712,9 @@ namespace EvvoDex.Template.Parts
             {
                 for (int j = 0; j < 8; j++)
                 {
-                    if ((paGroup[i] & (Byte)(0x80 >> ((System.Int32)j % 8))) == 0)
+                    if ((paGroup[i] & (Byte)(0x80 >> (j % 8))) == 0)
                     {
-                        groupIndex = i * 8 + (System.Int32)j + 1;
+                        groupIndex = i * 8 + j + 1;
                         break;
                     }
                 }
@@ -4129,9 +4129,9 @@ namespace EvvoDex.Template.Parts
             {
                 for (int j = 0; j < 8; j++)
                 {
-                    if ((paArea[i] & (Byte)(0x80 >> ((System.Int32)j % 8))) == 0)
+                    if ((paArea[i] & (Byte)(0x80 >> (j % 8))) == 0)
                     {
-                        areaIndex = i * 8 + (System.Int32)j + 1;
+                        areaIndex = i * 8 + j + 1;
                         break;
                     }
                 }
@@ -4169,9 +4169,9 @@ namespace EvvoDex.Template.Parts
             {
                 for (int j = 0; j < 8; j++)
                 {
-                    if ((paArea[i] & (Byte)(0x80 >> ((System.Int32)j % 8))) == 0)
+                    if ((paArea[i] & (Byte)(0x80 >> (j % 8))) == 0)
                     {
-                        areaIndex = i * 8 + (System.Int32)j + 1;
+                        areaIndex = i * 8 + j + 1;
                         break;
                     }
                 }
