@@ -2937,8 +2937,7 @@ namespace EvvoDex.Template.Parts
             dValue = ((double)dValue) / Math.PI * 180;
             const double RN = 360 - 1;
             const double RD = 360;
-            int ret = (int)((dValue * (RN / RD)) + 0.5);
-            return ret;
+            return (int)((dValue * (RN / RD)) + 0.5);
         }
         /// <summary>
         /// 1になるものを255とする値に変換する
@@ -2982,8 +2981,7 @@ namespace EvvoDex.Template.Parts
             {
                 min255 = 255;
             }
-            Color ret = Color.FromArgb(min255 - r, min255 - g, min255 - b);
-            return ret;
+            return Color.FromArgb(min255 - r, min255 - g, min255 - b);
         }
         #endregion
         #endregion
