@@ -731,7 +731,7 @@ namespace EvvoDex.Template.Printing
                 job.Option = printPage.PrintOption;
                 job.PerPageNumberingIndex = count;
                 job.PerSheetNumberingIndex = this.jobPages.Count;
-                job.Copies = collate ? copies : (int)Math.Max(1, printPage.PrintNeedCount);
+                job.Copies = collate ? copies : Math.Max(1, printPage.PrintNeedCount);
                 this.jobPages.Add(job);
             }
         }

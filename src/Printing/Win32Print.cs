@@ -692,7 +692,7 @@ namespace EvvoDex.Template.Printing
 		{
 			// The port name returned here is always empty, so this comparison is never true as the
 			// code stands.
-			string port = GetPrinterPortName(printerName) as string;  // lpi.pPortName;
+			string port = GetPrinterPortName(printerName);  // lpi.pPortName;
 			// The comparison ignores case, so "FILE:" matches as well.
 			if (String.Compare(port, "file:", true) == 0)
 				return true;
