@@ -602,9 +602,8 @@ namespace EvvoDex.Template.Printing
 			// update the given Device Context accourding to the new 
 			// DEVMODE structure - user can change settings, using Pinvoke.PrintProperties, 
 			// PrinterProperties or some other method 
-			IntPtr hOld = Win32ResetDC(pdev, ref dm);
 			// The returned handle is the original DC on success and zero on failure.
-			return hOld;
+			return Win32ResetDC(pdev, ref dm);
 		}
 
 		/// <summary>
@@ -623,9 +622,8 @@ namespace EvvoDex.Template.Printing
 			// update the given Device Context accourding to the new 
 			// DEVMODE structure - user can change settings, using Pinvoke.PrintProperties, 
 			// PrinterProperties or some other method 
-			IntPtr hOld = Win32ResetDC(pdev, ref dm);
 			// Zero here means the reset failed and the DC keeps its earlier settings.
-			return hOld;
+			return Win32ResetDC(pdev, ref dm);
 		}
 
 		/// <summary>
@@ -707,8 +705,7 @@ namespace EvvoDex.Template.Printing
 		/// <returns>port name</returns>
 		private static string GetPrinterPortName(string printerName)
 		{
-			string portName = String.Empty;
-			return portName;
+			return String.Empty;
 		}
 
 		/// <summary>
@@ -719,8 +716,7 @@ namespace EvvoDex.Template.Printing
 		public static IntPtr GetCreateCompatibleDC(IntPtr h)
 		{
 			// The memory DC that comes back must later be released with DeleteDC.
-			IntPtr DcObj = CreateCompatibleDC(h);
-			return DcObj;
+			return CreateCompatibleDC(h);
 		}
 
 		/// <summary>
@@ -733,8 +729,7 @@ namespace EvvoDex.Template.Printing
 		{
 			// The index is usually a DeviceCapsCommands value cast to int; no error is checked or
 			// logged.
-			int nRet = Win32GetDeviceCaps(hdc, nIndex);
-			return nRet;
+			return Win32GetDeviceCaps(hdc, nIndex);
 		}
 
 		/// <summary>
