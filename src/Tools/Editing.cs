@@ -5073,14 +5073,14 @@ namespace EvvoDex.Template.Tools
             // second time restores the pixels underneath. Every caller therefore draws a frame
             // once to show it and once more to erase it, so those calls must stay paired.
             SetROP2(hdc, R2_NOTXORPEN);
-            MoveToEx(hdc, (int)r.Left, (int)r.Top, IntPtr.Zero);
-            LineTo(hdc, (int)r.Right, (int)r.Top);
-            MoveToEx(hdc, (int)r.Right, (int)r.Top, IntPtr.Zero);
-            LineTo(hdc, (int)r.Right, (int)r.Bottom);
-            MoveToEx(hdc, (int)r.Right, (int)r.Bottom, IntPtr.Zero);
-            LineTo(hdc, (int)r.Left, (int)r.Bottom);
-            MoveToEx(hdc, (int)r.Left, (int)r.Bottom, IntPtr.Zero);
-            LineTo(hdc, (int)r.Left, (int)r.Top);
+            MoveToEx(hdc, r.Left, r.Top, IntPtr.Zero);
+            LineTo(hdc, r.Right, r.Top);
+            MoveToEx(hdc, r.Right, r.Top, IntPtr.Zero);
+            LineTo(hdc, r.Right, r.Bottom);
+            MoveToEx(hdc, r.Right, r.Bottom, IntPtr.Zero);
+            LineTo(hdc, r.Left, r.Bottom);
+            MoveToEx(hdc, r.Left, r.Bottom, IntPtr.Zero);
+            LineTo(hdc, r.Left, r.Top);
             
             SelectObject(hdc, hOldPen);
             DeleteObject(hPen);	

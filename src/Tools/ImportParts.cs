@@ -142,7 +142,7 @@ namespace EvvoDex.Template.Tools
 			if (target is Figure)
 			{
 				target.Dispose();
-				target = (_figure as Figure).Clone();
+				target = _figure.Clone();
 				if (target is Line)
 				{
 					Line line = target as Line;

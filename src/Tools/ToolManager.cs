@@ -2066,7 +2066,7 @@ namespace EvvoDex.Template.Tools
                 // false.
                 object pb = selectedList[selectedList.Count - 1];
                 PartsBase lastParts = pb as PartsBase;
-                if ((PartsBase)parts == lastParts)
+                if (parts == lastParts)
                 {
                     result = true;
                 }
