@@ -125,7 +125,7 @@ namespace EvvoDex.Template {
                 _typalText = ((TextBase)parts).Text;
                 _styleIndex = Style2Index(parts.AlignStyle);
                 _charDir = Dir2Index(parts.CharDir);
-                _font = ((TextBase)parts).Font.Clone() as TextFont;
+                _font = ((TextBase)parts).Font.Clone();
             }
 
             textBox1.Text = _typalText;
