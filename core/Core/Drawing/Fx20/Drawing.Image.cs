@@ -259,7 +259,7 @@ namespace EvvoDex.Core.Drawing.Fx20
 			{
 				using (Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb))
 				{
-					bitmap.SetResolution((float)(image.HorizontalResolution * width / image.Width), (float)(image.VerticalResolution * height / image.Height));
+					bitmap.SetResolution(image.HorizontalResolution * width / image.Width, image.VerticalResolution * height / image.Height);
 					using (Graphics g = Graphics.FromImage(bitmap))
 					{
 						g.InterpolationMode = InterpolationMode.HighQualityBicubic;
