@@ -4207,10 +4207,7 @@ namespace EvvoDex.Template.Documents
                 tmpPolyLineAtl = parts as PolyLineAtl;
                 tmpFill1 = tmpPolyLineAtl.Stroke.Brush;
             }
-            bool result1 = false;
-
-            result1 = AppShareCommand.IsColorTableObj(tmpFill1);
-            return result1;
+            return AppShareCommand.IsColorTableObj(tmpFill1);
         }
 
         /// <summary>
@@ -4270,10 +4267,7 @@ namespace EvvoDex.Template.Documents
                 tmpPolyLineAtl = parts as PolyLineAtl;
                 tmpFill1 = tmpPolyLineAtl.Fill;
             }
-            bool result1 = false;
-
-            result1 = AppShareCommand.IsColorTableObj(tmpFill1);
-            return result1;
+            return AppShareCommand.IsColorTableObj(tmpFill1);
         }
 
         /// <summary>
