@@ -176,11 +176,7 @@ namespace EvvoDex.Template.Database
     /// </summary>
     internal virtual DataTable GetTable(FrameDataGridView dataGridView)
     {
-      DataTable table = new DataTable();
-
-      table = dataGridView.Table.Copy();
-
-      return table;
+      return dataGridView.Table.Copy();
     }
     #endregion
   }

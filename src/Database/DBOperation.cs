@@ -336,9 +336,7 @@ namespace EvvoDex.Template.Database {
             } catch {
                 
             }
-            bool ret = false;
-            ret = FromEndSearchUp(item);
-            return ret;
+            return FromEndSearchUp(item);
         }
 
         /// <summary>
@@ -576,10 +574,7 @@ namespace EvvoDex.Template.Database {
                 // by the check at the top of the loop.
                 columnStart = 0;
             }
-            bool ret = false;
-
-            ret = FromStartSearchDown(item);
-            return ret;
+            return FromStartSearchDown(item);
         }
 
         /// <summary>

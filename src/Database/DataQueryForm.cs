@@ -211,13 +211,9 @@ namespace EvvoDex.Template.Database
         /// <returns>Or or Andクラスの値</returns>
         private string AndOrCheck()
         {
-            string andor = string.Empty;
-
             // Index 0 is taken as And and index 1 as Or. QueryReflect reads a kind back as And
             // only when it equals Kind.And.ToString(), so the two must agree.
-            andor = andRadioButton.Checked == true ? QueryDefine.ConditionKind[0] : QueryDefine.ConditionKind[1];
-
-            return andor;
+            return andRadioButton.Checked == true ? QueryDefine.ConditionKind[0] : QueryDefine.ConditionKind[1];
         }
 
         /// <summary>
