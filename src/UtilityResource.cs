@@ -38,11 +38,8 @@ namespace EvvoDex.Template
 		/// <returns></returns>
 		public static System.Drawing.Bitmap GetBarcodeSample()
 		{
-			System.Drawing.Bitmap bmpBarcodeAd = null;
 			// A new Bitmap is built each call; the caller owns it and should dispose it.
-			bmpBarcodeAd	= 
-				new System.Drawing.Bitmap(Properties.Resources.LabelCreateSE_SP);
-			return bmpBarcodeAd;
+			return new System.Drawing.Bitmap(Properties.Resources.LabelCreateSE_SP);
 		}
 
 		/// <summary>
