@@ -521,8 +521,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool CFTGetPrinterParameters(UInt32 dwParameterID, IntPtr lpvData, UInt32 dwDataSize, ref UInt32 lpdwNeeded, ref UInt32 lpdwDataType)
         {
-            bool retVal = CftSdkGetPrinterParameters(_hPrinter, dwParameterID, lpvData, dwDataSize, ref lpdwNeeded, ref lpdwDataType);
-            return retVal;
+            return CftSdkGetPrinterParameters(_hPrinter, dwParameterID, lpvData, dwDataSize, ref lpdwNeeded, ref lpdwDataType);
         }
 
         /// <summary>
@@ -535,8 +534,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool CFTSetPrinterParameters(UInt32 dwParameterID, IntPtr lpvData, UInt32 dwDataSize, ref UInt32 lpdwNeeded)
         {
-            bool retVal = CftSdkSetPrinterParameters(_hPrinter, dwParameterID, lpvData, dwDataSize, ref lpdwNeeded);
-            return retVal;
+            return CftSdkSetPrinterParameters(_hPrinter, dwParameterID, lpvData, dwDataSize, ref lpdwNeeded);
         }
 
         /// <summary>
@@ -547,8 +545,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool CFTDispCCPD(IntPtr hWnd, UInt32 dwPaperSize)
         {
-            bool retVal = CftSdkDispCCPD(_hPrinter, hWnd, dwPaperSize);
-            return retVal;
+            return CftSdkDispCCPD(_hPrinter, hWnd, dwPaperSize);
         }
 
         /// <summary>
@@ -558,8 +555,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool CFTSetPaperInfo([In] ref NileDevDefine.PAPERINFO lpPaperInfo)
         {
-            bool retVal = CftSdkSetPaperInfo(_hPrinter, ref lpPaperInfo);
-            return retVal;
+            return CftSdkSetPaperInfo(_hPrinter, ref lpPaperInfo);
         }
         /// <summary>
         /// 現在設定されている用紙に対応する用紙、ページ、余白サイズ
@@ -573,8 +569,7 @@ namespace EvvoDex.Template.Printing
                                                             ref NileDevDefine.PointL poPageSize,
                                                             ref NileDevDefine.PointL poMarginSize)
         {
-            bool retVal = CftSdkGetPaperSizePixel(_hPrinter, ref poPaperSize, ref poPageSize, ref poMarginSize);
-            return retVal;
+            return CftSdkGetPaperSizePixel(_hPrinter, ref poPaperSize, ref poPageSize, ref poMarginSize);
         }
         /// <summary>
         /// CFTで使用が可能な用紙のIDを配列で返す。
@@ -624,8 +619,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool CFTSetDEVMODE(IntPtr lpvDevmodeIn, UInt32 dwDevmodeSize, ref UInt32 lpdwNeeded)
         {
-            bool retVal = CftSdkSetDEVMODE(_hPrinter, lpvDevmodeIn, dwDevmodeSize, ref lpdwNeeded);
-            return retVal;
+            return CftSdkSetDEVMODE(_hPrinter, lpvDevmodeIn, dwDevmodeSize, ref lpdwNeeded);
         }
         /// <summary>
         /// 
@@ -636,8 +630,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool CFTGetDEVMODE(IntPtr lpvDevmodeOut, UInt32 dwDevmodeSize, ref UInt32 lpdwNeeded)
         {
-            bool retVal = CftSdkGetDEVMODE(_hPrinter, lpvDevmodeOut, dwDevmodeSize, ref lpdwNeeded);
-            return retVal;
+            return CftSdkGetDEVMODE(_hPrinter, lpvDevmodeOut, dwDevmodeSize, ref lpdwNeeded);
         }
 
         /// <summary>
@@ -650,8 +643,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool CFTEscapeRFID(IntPtr hDC, IntPtr lpbyRFIDData, UInt32 dwRFIDDataSize, UInt32 dwStartBlockNo)
         {
-            bool retVal = CftSdkEscapeRFID(_hPrinter, hDC, lpbyRFIDData, dwRFIDDataSize, dwStartBlockNo);
-            return retVal;
+            return CftSdkEscapeRFID(_hPrinter, hDC, lpbyRFIDData, dwRFIDDataSize, dwStartBlockNo);
         }
 
         /// <summary>
@@ -665,8 +657,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool CFTExtEscapeRFID(IntPtr hDC, IntPtr lpbyRFIDData, UInt32 dwRFIDDataSize, UInt32 dwStartBlockNo, IntPtr lpcftExtraArea)
         {
-            bool retVal = CftSdkExtEscapeRFID(_hPrinter, hDC, lpbyRFIDData, dwRFIDDataSize, dwStartBlockNo, lpcftExtraArea);
-            return retVal;
+            return CftSdkExtEscapeRFID(_hPrinter, hDC, lpbyRFIDData, dwRFIDDataSize, dwStartBlockNo, lpcftExtraArea);
         }
 
         /// <summary>
@@ -679,8 +670,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool CFTEscapeBase(IntPtr hDC, UInt32 dwEscapeID, IntPtr lpbyInData, UInt32 dwInDataSize)
         {
-            bool retVal = CftSdkEscapeBase(_hPrinter, hDC, dwEscapeID, lpbyInData, dwInDataSize);
-            return retVal;
+            return CftSdkEscapeBase(_hPrinter, hDC, dwEscapeID, lpbyInData, dwInDataSize);
         }
 
         /// <summary>
@@ -691,8 +681,7 @@ namespace EvvoDex.Template.Printing
         /// <returns></returns>
         public bool ResetDC(IntPtr hDc, IntPtr lpDev)
         {
-            bool retVal = CftSdkResetDC(hDc, lpDev);
-            return retVal;
+            return CftSdkResetDC(hDc, lpDev);
         }
 
         /// <summary>
@@ -716,8 +705,7 @@ namespace EvvoDex.Template.Printing
 
         internal bool CheckSupport(string printerName)
         {
-            bool retval = CftSdkCheckSupportPrinter(printerName);
-            return retval;
+            return CftSdkCheckSupportPrinter(printerName);
         }
 
         /// <summary>
@@ -803,8 +791,7 @@ namespace EvvoDex.Template.Printing
             {
                 return false;
             }
-            bool retVal = CftSdkWriteTestPrint(lptPrinterName, dwTestPattern, dwPrintNum, ref lpPaperInfo);
-            return retVal;
+            return CftSdkWriteTestPrint(lptPrinterName, dwTestPattern, dwPrintNum, ref lpPaperInfo);
         }
 
         #endregion
