@@ -1028,8 +1028,7 @@ namespace EvvoDex.Template
                 {
                     // The ViewHost must be the tab's first control. An empty tab throws, and the
                     // exception is traced and reported as null.
-                    ViewHost viewHost = tabPage.Controls[0] as ViewHost;
-                    return viewHost;
+                    return tabPage.Controls[0] as ViewHost;
                 }
 
                 return null;
