@@ -840,8 +840,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
     /// <returns>描画する矩形領域を定義した RectD。</returns>
     public RectD GetTextBounds(RectD rect, string text, DataKinds dataKind, TextFrame frame, TextFont font, TextShadow shadow, TextConfig config,
       TextDataParameter dataParameter, NameBalanceTable balanceTable) {
-        RectD rectBounds = DrawText(rect, text, dataKind, frame, font, shadow, config, dataParameter, balanceTable, false);
-        return rectBounds;
+        return DrawText(rect, text, dataKind, frame, font, shadow, config, dataParameter, balanceTable, false);
     }
 
     private void DrawTextFrame(Graphics g, UnitType unit, RectD rect, TextFrame frame) {
@@ -1005,9 +1004,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       }
       ClipToRectangle(g, rectangle);
       g.ScaleTransform(stretchX, stretchY);
-      Drawing.LineCollection lines = CreateLineTextE(
+      return CreateLineTextE(
         g, text, rectangle, drawFont, stringFormat, frame, stretchX, stretchY, spaceX, spaceY, config.FrameSizeToCharaSize);
-      return lines;
     }
     private float GetMaxLineLength(Graphics g, string text, StringFormat stringFormat, FontFamily fontFamily, FontStyle fontStyle, RectangleF rectangle, TextFrame frame, double fontWidth, double fontSize, bool FrameSizeToCharaSize) {
       Font drawFont = new Font(fontFamily, Convert.ToSingle(fontSize), fontStyle);
@@ -2447,9 +2445,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         ClipToRectangle(g, rectangle);
       }
       g.ScaleTransform(stretchX, stretchY);
-      Drawing.LineCollection lines = CreateLineTextOtf(
+      return CreateLineTextOtf(
         g, unit, text, rectangle, fontSize, fontWidth, frame, font, spaceXF, spaceYF, ang);
-      return lines;
     }
 
     private float GetMaxLineLengthOtf(Graphics g, string text, StringFormat stringFormat, FontFamily fontFamily, FontStyle fontStyle, RectangleF rectangle, TextFrame frame, double fontWidth, double fontSize, bool FrameSizeToCharaSize, double ang, TextFont font, UnitType unit) {
@@ -3106,9 +3103,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       g.Dispose();
       img.Dispose();
 
-      SizeD retValue = new SizeD(stretchX, stretchY);
-
-      return retValue;
+      return new SizeD(stretchX, stretchY);
     }
 
     /// <summary>
@@ -3118,8 +3113,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
     public int LengthB(string text) {
       // The length is counted in UTF-16 code units, which is what the Auto-charset TextOut and
       // GetTextExtentPoint32 expect.
-      int strSize = text.Length;
-      return strSize;
+      return text.Length;
     }
 
     /// <summary>
