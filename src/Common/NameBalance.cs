@@ -143,8 +143,7 @@ namespace EvvoDex.Template.Common
         /// <returns>オブジェクト複製結果</returns>
         public virtual NameBalance Clone()
         {
-            NameBalance newObj = new NameBalance(this);
-            return newObj;
+            return new NameBalance(this);
         }
         /// <summary>
         /// オブジェクトをコピーする

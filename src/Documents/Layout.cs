@@ -138,8 +138,7 @@ namespace EvvoDex.Template.Documents
 		#region Cloneメソッド
 		public virtual Layout Clone()
 		{
-			Layout clone = new Layout(this);
-			return clone;
+			return new Layout(this);
 		}
 		#endregion
 

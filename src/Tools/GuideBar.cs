@@ -109,8 +109,7 @@ namespace EvvoDex.Template.Tools
 		/// <returns>新しいオブジェクト。</returns>
 		public GuideBar Clone()
 		{
-			GuideBar target = new GuideBar(this);
-			return target;
+			return new GuideBar(this);
 		}
 
 		// 逆シリアル化を行うコンストラクタ
