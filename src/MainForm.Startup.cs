@@ -605,8 +605,7 @@ namespace EvvoDex.Template
         {
             // Copies the list so that inserting the probe value leaves the caller's list
             // untouched.
-            List<int> list = new List<int>();
-            list = repIndex.GetRange(0, repIndex.Count);
+            List<int> list = repIndex.GetRange(0, repIndex.Count);
             // Adds the value only once, so IndexOf returns its sorted position. With list {2,5,9}
             // and value 6 the result is 2; with value 5 the result is 1.
             if (!list.Contains(nowValue)) 
@@ -614,8 +613,7 @@ namespace EvvoDex.Template
                 list.Add(nowValue);
             }
             list.Sort();
-            int index = list.IndexOf(nowValue);
-            return index;
+            return list.IndexOf(nowValue);
         }
 
         /// <summary>

@@ -74,9 +74,7 @@ namespace EvvoDex.Template
 
             // Unlike ConvertMMToDot, this result is not rounded, so converting mm to dots and back
             // can differ by up to half a dot.
-            double result = dot * Resulution.inchMagnification / resulution;
-
-            return result;
+            return dot * Resulution.inchMagnification / resulution;
         }
 
         /// <summary>

@@ -1199,8 +1199,7 @@ namespace EvvoDex.Template.Printing
         private List<uint> GetSheetNumList(ref bool state, PrintOption printOption, int index)
         {
             bool preset = false;
-            List<uint> list = pdA.PManager.FdWindow.GetNumSheetList(index, ref preset);
-            return list;
+            return pdA.PManager.FdWindow.GetNumSheetList(index, ref preset);
         }
 
         /// <summary>

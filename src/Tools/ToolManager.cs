@@ -1137,8 +1137,7 @@ namespace EvvoDex.Template.Tools
             clientRect.Width -= deflate;
             clientRect.Height -= deflate;
 
-            RectangleF rect = this.TransformRectangleToOutputUnit(control, clientRect);
-            return rect;
+            return this.TransformRectangleToOutputUnit(control, clientRect);
         }
 
         protected virtual void ViewControl_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -2983,8 +2982,7 @@ namespace EvvoDex.Template.Tools
             string msg = msgText;
             // The reason comes first, then the question. Only Yes deletes.
             msg += "\nこの部品を削除しますか？";
-            bool val = (DialogResult.Yes == MessageBox.Show(msg, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question));
-            return val;
+            return (DialogResult.Yes == MessageBox.Show(msg, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question));
         }
 
         public void DoLayoutZOrderFront()
