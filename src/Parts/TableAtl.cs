@@ -4584,7 +4584,7 @@ namespace EvvoDex.Template.Parts
                 nMove = -nMove;
             }
 
-            LineInfo lineInfo = (LineInfo)lineInfos[lineIndex].Clone();
+            LineInfo lineInfo = lineInfos[lineIndex].Clone();
             // The line may move only as far as its neighbour in the direction of movement, so
             // lines never cross.
             int nMoveIndex = lineIndex + ((nMove >= 0.0) ? 1 : -1);

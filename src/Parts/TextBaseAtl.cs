@@ -316,7 +316,7 @@ namespace EvvoDex.Template.Parts
 			// The property setters are used here rather than the fields, so change handlers are
 			// moved onto the cloned config and parameter objects. FrameSizeToCharaSize set to true
 			// here also records the center again.
-			Config = (TextConfig)source.Config.Clone();
+			Config = source.Config.Clone();
 			DataKind = source.DataKind;
 			DataParameter = source.DataParameter.Clone();
 			// The name balance table is shared by reference between the copy and the source, not
@@ -360,7 +360,7 @@ namespace EvvoDex.Template.Parts
             BeginUpdate();
             base.Copy(source);
 
-            Config = (TextConfig)source.Config.Clone();
+            Config = source.Config.Clone();
             DataKind = source.DataKind;
             DataParameter = source.DataParameter.Clone();
             NameBalanceTable = source.NameBalanceTable;

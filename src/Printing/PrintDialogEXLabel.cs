@@ -1060,7 +1060,7 @@ namespace EvvoDex.Template.Printing
                 (this.sheetNumRecordSelectComboBox.SelectedIndex != -1 || this.sheetNumRecordSelectComboBox.Text != string.Empty))
             {
                 // The column is looked up by the combo text.
-                int index = (int)this.pdA.PManager.FdWindow.GetSelectedCulmnIndex(this.sheetNumRecordSelectComboBox.Text);
+                int index = this.pdA.PManager.FdWindow.GetSelectedCulmnIndex(this.sheetNumRecordSelectComboBox.Text);
                 this.pdA.PManager.SheetNumList = GetSheetNumList(ref rst, pOption, index);
             }
             else
