@@ -2207,8 +2207,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         sz.cy = tmp;
       }
       //描画オブジェクトの設定 END
-      double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
-      double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
+      double stretchX = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio;
+      double stretchY = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio;
 
       float left = rectangle.Left;
       float top = rectangle.Top;
@@ -2291,8 +2291,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           }
 
           //描画オブジェクトの設定 END
-          stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
-          stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
+          stretchX = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio;
+          stretchY = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio;
 
           RectangleF regionBounds;
           regionBounds = new RectangleF(PointF.Empty, new SizeF((float) stretchX, (float) stretchY));
@@ -2747,8 +2747,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         }
 
         //描画オブジェクトの設定 END
-        double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
-        double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
+        double stretchX = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio;
+        double stretchY = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio;
 
         RectangleF regionBounds;
         regionBounds = new RectangleF(PointF.Empty, new SizeF((float)stretchX, (float)stretchY));
@@ -2801,8 +2801,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
           sz.cy = tmp;
         }
 
-        double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
-        double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
+        double stretchX = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio;
+        double stretchY = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio;
 
         RectangleF regionBounds;
         regionBounds = new RectangleF(PointF.Empty, new SizeF((float) stretchX, (float) stretchY));
@@ -3097,8 +3097,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       SelectObject(hDc, _hFontOld);
       g.ReleaseHdc(hDc);
 
-      double stretchX = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio);
-      double stretchY = (double)(UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio);
+      double stretchX = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio;
+      double stretchY = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cy * (Resulution.inchMagnification / dpiY)) / viewRatio;
 
       g.Dispose();
       img.Dispose();
