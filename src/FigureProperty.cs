@@ -744,8 +744,8 @@ namespace EvvoDex.Template
                 double textHieght;   // 高さをmmに変換
 
                 RectD pr = this._parts.Bounds;
-                width = (double)this._parts.Bounds.Width / 2;
-                hieght = (double)this._parts.Bounds.Height / 2;
+                width = this._parts.Bounds.Width / 2;
+                hieght = this._parts.Bounds.Height / 2;
                 textWidth = (double)this.horizontallyNumericUpDown.Value;
                 textHieght = (double)this.verticallyNumericUpDown.Value;
                 #region パーセントの計算
@@ -753,8 +753,8 @@ namespace EvvoDex.Template
                 // width of 40 gives 25 %. When a half side is zero, the division yields Infinity
                 // or NaN. The decimal cast of that result then throws, and the catch skips that
                 // assignment and any after it.
-                double W = textWidth / (double)(width) * 100;
-                double H = textHieght / (double)(hieght) * 100;
+                double W = textWidth / width * 100;
+                double H = textHieght / hieght * 100;
                 #endregion
 
                 // Setting Value raises shapeRectangle_ValueChanged. That recomputes the mm fields

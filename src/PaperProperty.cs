@@ -523,8 +523,8 @@ namespace EvvoDex.Template
             // the LandscapeCCW setting.
             if (this.Page.Landscape)
             {
-                double x = UnitTypeConverter.ToValue(UnitType.Mm, unit, (double) (Page.Paper.SheetWidth / 2.0));
-                double y = UnitTypeConverter.ToValue(UnitType.Mm, unit, (double) (Page.Paper.SheetLength / 2.0));
+                double x = UnitTypeConverter.ToValue(UnitType.Mm, unit, Page.Paper.SheetWidth / 2.0);
+                double y = UnitTypeConverter.ToValue(UnitType.Mm, unit, Page.Paper.SheetLength / 2.0);
                 float angle = UserSettings.Current.LandscapeCCW ? 270f : 90f;
                 matrix.RotateAt(angle, new PointF(Convert.ToSingle(x), Convert.ToSingle(y)));
             }

@@ -216,9 +216,9 @@ namespace EvvoDex.Template.Documents {
                                 tmpPosX.Add(Convert.ToDouble(paperInfo[i].Replace(".", decimalSeparator)));
                             }
                             foreach (double y in tmpPosY) {
-                                double tmpY = (double)y;
+                                double tmpY = y;
                                 foreach (double x in tmpPosX) {
-                                    double tmpX = (double)x;
+                                    double tmpX = x;
                                     PointD pp = new PointD(tmpX, tmpY);
                                     sl.Locations.Add(pp);
                                 }
@@ -239,9 +239,9 @@ namespace EvvoDex.Template.Documents {
                                 tmpPosVert.Add(Convert.ToDouble(paperInfo[i].Replace(".", decimalSeparator)));
                             }
                             foreach (double y in tmpPosVert) {
-                                double tmpY = (double)y;
+                                double tmpY = y;
                                 foreach (double x in tmpPosY) {
-                                    double tmpX = (double)x;
+                                    double tmpX = x;
                                     PointD pp = new PointD(tmpX, tmpY);
                                     sl.Locations.Add(pp);
                                 }

@@ -2934,7 +2934,7 @@ namespace EvvoDex.Template.Parts
             }
             // Radians are turned into degrees and then scaled by 359/360, so 2π maps to 359 and π
             // to 180 after rounding (179.5 + 0.5).
-            dValue = ((double)dValue) / Math.PI * 180;
+            dValue = dValue / Math.PI * 180;
             const double RN = 360 - 1;
             const double RD = 360;
             return (int)((dValue * (RN / RD)) + 0.5);
@@ -3477,7 +3477,7 @@ namespace EvvoDex.Template.Parts
                 double wrate;
                 // Vertical lines in the resized part are scaled from the base part's positions, so
                 // repeated moves during one resize do not compound.
-                wrate = (double)tBounds.Width / dBounds.Width;
+                wrate = tBounds.Width / dBounds.Width;
                 for (i = 0; i < before.VertLineInfos.Count; i++)
                 {
                     PointD ptVT = before.VertLineInfos[i].StartPoint;
@@ -3507,7 +3507,7 @@ namespace EvvoDex.Template.Parts
             if (dBounds.Height != 0)
             {
                 double h_rate;
-                h_rate = (double)(tBounds.Height) / (dBounds.Height);
+                h_rate = tBounds.Height / dBounds.Height;
                 for (i = 0; i < before.HorzLineInfos.Count; i++)
                 {
                     PointD ptHL = before.HorzLineInfos[i].StartPoint;
