@@ -150,8 +150,8 @@ namespace EvvoDex.Template
 					fImage.FixImagePath = pathNames[i];//保存用「ファイル名」
 
 					//画像解像度(画像の実サイズ計算に使用)
-					double dotDpix = (double)fImage.Source.DpiX / Resulution.inchMagnification;//dpi
-					double dotDpiy = (double)fImage.Source.DpiY / Resulution.inchMagnification;//dpi
+					double dotDpix = fImage.Source.DpiX / Resulution.inchMagnification;//dpi
+					double dotDpiy = fImage.Source.DpiY / Resulution.inchMagnification;//dpi
 
 					Control c = sender as Control;
 					// DragEventArgs X and Y are screen coordinates. They are converted to the

@@ -24,7 +24,7 @@ namespace EvvoDex.Template.PropertyControls
                 // 10, 8, then the old items. Duplicates are not checked on this path.
                 foreach (double addvalue in addList)
                 {
-                    double num = (double)addvalue;
+                    double num = addvalue;
                     addComboBox.Items.Insert(0, num);
                 }
             }
@@ -34,13 +34,13 @@ namespace EvvoDex.Template.PropertyControls
         {
             foreach (double addFontvalue in addfontlist)
             {
-                double addFontSize = (double)addFontvalue;
+                double addFontSize = addFontvalue;
                 try
                 {
                     bool isSame = false;
                     foreach (double fontSizeValue in addComboBox.FontSizes)
                     {
-                        double fontsize = (double)fontSizeValue;
+                        double fontsize = fontSizeValue;
                         // Exact double equality, so 10.5 and 10.5000001 both count as new.
                         if (addFontSize.Equals(fontsize))
                         {

@@ -1798,7 +1798,7 @@ namespace EvvoDex.Template.Tools
             bool hit = UserSettings.Current.GridSnap;
             if (hit)
             {
-                double interval = (double)UserSettings.Current.GridInterval;
+                double interval = UserSettings.Current.GridInterval;
                 if (orientation == Orientation.Horizontal)
                 {
                     // Snap to the nearer of two grid lines. Casting to int truncates toward zero,
@@ -1836,7 +1836,7 @@ namespace EvvoDex.Template.Tools
             bool hit = UserSettings.Current.GridSnap;
             if (hit)
             {
-                double interval = (double)UserSettings.Current.GridInterval;
+                double interval = UserSettings.Current.GridInterval;
                 if (orientation == Orientation.Horizontal)
                 {
                     // Arrow-key grid stepping. "distance" always points left or up and
