@@ -1489,11 +1489,7 @@ namespace EvvoDex.Template.Database
                 this.wrapperDataGridView.Rows[index].Cells[unDo.columnIndex].Value = unDo.data;
                 try
                 {
-                    object restored = this.wrapperDataGridView.Rows[index].Cells[unDo.columnIndex].Value;
-                    dtBackUp.Rows[index][unDo.columnIndex] = restored;
-                    FrameTable newTable = this._table.Clone();
-                    newTable.DataTable.Rows[index][unDo.columnIndex] = restored;
-                    this._table = newTable;
+                    StoreWrapperCell(index, unDo.columnIndex);
                 }
                 catch { }
             }
@@ -1508,6 +1504,19 @@ namespace EvvoDex.Template.Database
             catch
             {
             }
+        }
+
+        /// <summary>
+        /// An undone or redone cell value goes to dtBackUp and to a clone of the table, as an edit
+        /// does in wrapperDataGridView_CellEndEdit.
+        /// </summary>
+        private void StoreWrapperCell(int rowIndex, int columnIndex)
+        {
+            object value = this.wrapperDataGridView.Rows[rowIndex].Cells[columnIndex].Value;
+            dtBackUp.Rows[rowIndex][columnIndex] = value;
+            FrameTable newTable = this._table.Clone();
+            newTable.DataTable.Rows[rowIndex][columnIndex] = value;
+            this._table = newTable;
         }
 
         /// <summary>
@@ -1617,11 +1626,7 @@ namespace EvvoDex.Template.Database
                     if (res)
                     {
                         this.wrapperDataGridView.Rows[index].Cells[reDo.columnIndex].Value = reDo.data;
-                        object restored = this.wrapperDataGridView.Rows[index].Cells[reDo.columnIndex].Value;
-                        dtBackUp.Rows[index][reDo.columnIndex] = restored;
-                        FrameTable newTable = this._table.Clone();
-                        newTable.DataTable.Rows[index][reDo.columnIndex] = restored;
-                        this._table = newTable;
+                        StoreWrapperCell(index, reDo.columnIndex);
                     }
 
                     System.Windows.Forms.DataGridViewCellEventArgs e2 = new DataGridViewCellEventArgs(reDo.columnIndex, index);
