@@ -5,6 +5,7 @@ using System.Security.AccessControl;
 using System.Drawing.Imaging;
 using System.Diagnostics;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Windows.Forms;
@@ -215,6 +216,7 @@ namespace EvvoDex.Template.Documents
             try
             {
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new DocumentBinder();
                 chainDoc = (Document)bf.Deserialize(fs);
             }
             catch
@@ -225,6 +227,7 @@ namespace EvvoDex.Template.Documents
                     if (fs2 != null && fs2.CanRead)
                     {
                         SoapFormatter soapf = new SoapFormatter();
+                        soapf.Binder = new DocumentBinder();
                         chainDoc = (Document)soapf.Deserialize(fs2);
                     }
                 }
@@ -273,6 +276,7 @@ namespace EvvoDex.Template.Documents
                 else
                 {
                     SoapFormatter soapFm = new SoapFormatter();
+                    soapFm.Binder = new DocumentBinder();
                     document = (Document)soapFm.Deserialize(fs);
                 }
             }
@@ -767,6 +771,41 @@ namespace EvvoDex.Template.Documents
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// 文書ファイルと用紙ファイルに書かれる型だけを読み込みます。ほかの型を含むファイルは読み込みません。
+        /// </summary>
+        internal sealed class DocumentBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsDocumentType(type))
+                {
+                    throw new SerializationException(typeName);
+                }
+                return type;
+            }
+
+            private static bool IsDocumentType(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsDocumentType(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    foreach (Type argument in type.GetGenericArguments())
+                    {
+                        if (!IsDocumentType(argument)) return false;
+                    }
+                }
+                string nameSpace = type.Namespace ?? string.Empty;
+                return (nameSpace == "System" && (type.IsValueType || type == typeof(string) || type == typeof(object) || type == typeof(Version)))
+                    || type == typeof(System.Data.DataTable)
+                    || nameSpace.StartsWith("EvvoDex.") || nameSpace.StartsWith("System.Drawing") || nameSpace.StartsWith("System.Collections");
+            }
         }
     }
 }

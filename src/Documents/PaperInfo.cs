@@ -35,6 +35,7 @@ namespace EvvoDex.Template.Documents {
                     FileMode.Open)) {    //FileMode.Open：ファイルが存在しない場合はエラー
                     try {
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new Files.DocumentBinder();
                         fileType = (string)bf.Deserialize(fs);
                         tmpList = (List<Paper>)bf.Deserialize(fs);
                         foreach (Paper p in tmpList) {
