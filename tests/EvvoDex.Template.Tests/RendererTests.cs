@@ -5,6 +5,7 @@ using System.IO;
 using EvvoDex.Core.Common;
 using EvvoDex.Core.Parts.Images;
 using EvvoDex.Template.Common;
+using EvvoDex.Template.CftDrawing.Fx20;
 using EvvoDex.Template.Parts;
 using Xunit;
 
@@ -175,6 +176,55 @@ namespace EvvoDex.Template.Tests
             AssertNear(200, ink.Right);
             AssertNear(100, ink.Top);
             AssertNear(200, ink.Bottom);
+        }
+
+        [Fact]
+        public void GradientStopsFromColourTablesKeepTheirOwnPlaceAndTable()
+        {
+            // Red from table 0 at the left edge, blue from table 1 at the right.
+            RectangleAtl part = BlackRectangle(new RectD(10, 10, 40, 10));
+            part.Fill = new GradientBrush(new GradientColor[] { new GradientColor(Colors.Black, 0, true, 0), new GradientColor(Colors.Black, 100, true, 1) });
+            InsertColorTable tables = ProgramDrawing.InsertColortable;
+            ProgramDrawing.InsertColortable = new InsertColorTable();
+            ProgramDrawing.InsertColortable.ColorTable[0].DefaultColor.RowColor = System.Drawing.Color.Red;
+            ProgramDrawing.InsertColortable.ColorTable[1].DefaultColor.RowColor = System.Drawing.Color.Blue;
+            try
+            {
+                using (Bitmap bitmap = NewBitmap(300, 150, 96f))
+                {
+                    using (Graphics g = Graphics.FromImage(bitmap))
+                    {
+                        part.Render(g);
+                    }
+                    System.Drawing.Color left = bitmap.GetPixel(45, 57), right = bitmap.GetPixel(182, 57);
+                    Assert.True(left.R > 200 && left.B < 50, "left " + left);
+                    Assert.True(right.B > 200 && right.R < 50, "right " + right);
+                }
+            }
+            finally
+            {
+                ProgramDrawing.InsertColortable = tables;
+            }
+        }
+
+        [Fact]
+        public void HatchBackgroundFromAColourTable_KeepsTheTablesDefaultForAnEmptyField()
+        {
+            // The table's unused rows have empty names; an empty field must not match them.
+            EvvoDex.Core.Common.Brush brush = new HatchBrush { BackIsTable = true };
+            InsertColorTable tables = ProgramDrawing.InsertColortable;
+            ProgramDrawing.InsertColortable = new InsertColorTable();
+            ProgramDrawing.InsertColortable.ColorTable[0].Field = "色";
+            ProgramDrawing.InsertColortable.ColorTable[0].DefaultColor.RowColor = System.Drawing.Color.Red;
+            try
+            {
+                ((ProgramDrawing)CoreDrawing.Instance).ColorTableInsert(ref brush, string.Empty, new System.Collections.ArrayList { "色" }, new System.Collections.ArrayList { string.Empty });
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((HatchBrush)brush).BackgroundColor.ToArgb());
+            }
+            finally
+            {
+                ProgramDrawing.InsertColortable = tables;
+            }
         }
 
         private static TextBaseAtl TextPart(RectD bounds, string text, TextDirection direction)

@@ -28,7 +28,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
   /// </summary>
   public class Drawing : EvvoDex.Core.Drawing.Fx20.Drawing {
     private static double _viewRatio = 1.0;
-    private static Transform _transform = null;
+    private static Transform _transform = new Transform();
     public static InsertColorTable InsertColortable = new InsertColorTable();
     public static OtfSup OtfSup = new OtfSup();
     #region private メンバ変数
@@ -297,8 +297,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
                 else 
                 {
                     // Outline rendering is forced when the object is rotated, skewed or flipped,
-                    // as well as when the application asks for it. This relies on _transform
-                    // having been set by the overload that takes a transform.
+                    // as well as when the application asks for it. _transform is the one last passed
+                    // to the overload that takes a transform, or no transform before that.
                     bool beOutline = (_transform.RotationAngle != 0) || (_transform.SkewAngleX != 0) || (_transform.SkewAngleY != 0) 
                         || (_transform.FlipType != FlipType.None);
                     beOutline |= AppShareCommand.bOutlineText;
@@ -1606,7 +1606,7 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
                   break;
                 }
               }
-              colors[i] = new GradientColor(EvvoDex.Core.Common.Color.FromArgb(insertColorTableColor.ToArgb()), gradientColor.Offset, gradientColor.IsColorTable, gradientColor.ColorTableSet);
+              colors[i] = new GradientColor(EvvoDex.Core.Common.Color.FromArgb(insertColorTableColor.ToArgb()), work.Colors[i].Offset, work.Colors[i].IsColorTable, work.Colors[i].ColorTableSet);
               work.Colors = colors;
             }
           }
@@ -2226,8 +2226,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       // returning an empty collection. Every exit path must release the HDC, or later GDI+ calls
       // on g will fail.
       if ((right - left) <= 0 || (bottom - top) <= 0) {
-        DeleteObject(_hFont);
         SelectObject(hDc, _hFontOld);
+        DeleteObject(_hFont);
         g.ReleaseHdc(hDc);
         return lines;
       }
@@ -2339,9 +2339,9 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       }
       lines.SetLineAlignment(rectangle, 1, 1, frame.Mergin);
       // The font created here is selected into the DC until SelectObject restores the old one.
-      // DeleteObject is called on it before that restore.
-      DeleteObject(_hFont);
+      // DeleteObject is called on it after that restore.
       SelectObject(hDc, _hFontOld);      
+      DeleteObject(_hFont);
       g.ReleaseHdc(hDc);
       return lines;
     }
@@ -2828,9 +2828,9 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       lines.Add(line);
       lines.SetLineAlignment(rectangle, 1, 1, frame.Mergin);
 
-      DeleteObject(_hFont);
-
       SelectObject(hDc, _hFontOld);      
+
+      DeleteObject(_hFont);
       g.ReleaseHdc(hDc);
 
       return lines;
@@ -2939,9 +2939,9 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
         AbortPath(hDc);            // クリッピング領域を取ったあとの片付け
       }
       RestoreDC(hDc, oldDC);
-      DeleteObject(_hFont);
-
       SelectObject(hDc, _hFontOld);      
+
+      DeleteObject(_hFont);
       g.ReleaseHdc(hDc);
     }
 
@@ -3023,9 +3023,9 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
 
       SetBkMode(hDc, w_bck);
       RestoreDC(hDc, oldDC);
-      DeleteObject(_hFont);
-
       SelectObject(hDc, _hFontOld);
+
+      DeleteObject(_hFont);
       g2.ReleaseHdc(hDc);
       g2.Dispose();
       bmp.Dispose();
@@ -3093,8 +3093,8 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
       }
 
       // _hFontの破棄
-      DeleteObject(_hFont);
       SelectObject(hDc, _hFontOld);
+      DeleteObject(_hFont);
       g.ReleaseHdc(hDc);
 
       double stretchX = UnitTypeConverter.ToValue(unit, UnitType.Document, sz.cx * (Resulution.inchMagnification / dpiX)) / viewRatio;
@@ -3166,10 +3166,9 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
             }
 
             Marshal.Copy(ptrToByte, types, 0, j2);
-            // The loop starts at 1, so the first point keeps its raw Windows type byte, which is
-            // 0x06 for a move-to. That byte is not remapped to PathPointType.Start like the later
-            // points are.
-            for (int i = 1; i < j2; ++i) {
+            // Every point's Windows type byte, the first move-to (0x06) included, is remapped to
+            // its PathPointType.
+            for (int i = 0; i < j2; ++i) {
               // Windows path type bit 0x01 marks a point that closes its figure. It is read before
               // masking, so it can be carried over as CloseSubpath after the base type is
               // remapped.
@@ -3438,10 +3437,12 @@ namespace EvvoDex.Template.CftDrawing.Fx20 {
                 break;
               }
             }
-            foreach (ColorRows row in colorTable.Table) {
-              if (inputText == row.Name) {
-                hatchBrush.BackgroundColor = EvvoDex.Core.Common.Color.FromArgb(row.RowColor.ToArgb());
-                break;
+            if (inputText.Length > 0) {
+              foreach (ColorRows row in colorTable.Table) {
+                if (inputText == row.Name) {
+                  hatchBrush.BackgroundColor = EvvoDex.Core.Common.Color.FromArgb(row.RowColor.ToArgb());
+                  break;
+                }
               }
             }
           }
