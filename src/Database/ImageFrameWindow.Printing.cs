@@ -1218,9 +1218,10 @@ namespace EvvoDex.Template.Database
             for (int i = 0; i < dt.Columns.Count; i++)
             {
                 dt.Columns[i].Caption = PrintCommonMethod.RejectColmunHeader(dt.Columns[i].Caption);
-                // DataTable column names must be unique. Two headers cut down to the same text
-                // make this throw DuplicateNameException.
-                dt.Columns[i].ColumnName = DefaultHeader(dt.Columns[i].ColumnName);
+                // DataTable column names must be unique, so a name whose cut-down text another
+                // column already has is kept whole.
+                if (!dt.Columns.Contains(DefaultHeader(dt.Columns[i].ColumnName)))
+                    dt.Columns[i].ColumnName = DefaultHeader(dt.Columns[i].ColumnName);
             }
         }
 

@@ -380,8 +380,8 @@ namespace EvvoDex.Template.Database
         /// </summary>
         private void HitQueryAdder(List<int> queryRowIndex, int index)
         {
-            // An index past gridView.Rows, or a null gridView, throws inside this block and the
-            // hit is dropped with no log.
+            // An index past gridView.Rows throws inside this block and the hit is dropped with no
+            // log. Without a gridView, every row counts as visible.
             try
             {
                 // In AND mode, hits go only to andIndexList for QueryStart to intersect. In OR
@@ -389,14 +389,14 @@ namespace EvvoDex.Template.Database
                 // are never counted.
                 if (this.query.Condition[0].ConditionKindIndex == 0)
                 {
-                    if (this.gridView.Rows[index].Visible)
+                    if (this.gridView == null || this.gridView.Rows[index].Visible)
                     {
                         // Not deduplicated, so a row matched through two columns can appear here
                         // twice.
                         this.andIndexList.Add(index);
                     }
                 }
-                else if (this.gridView.Rows[index].Visible && !queryRowIndex.Contains(index))
+                else if ((this.gridView == null || this.gridView.Rows[index].Visible) && !queryRowIndex.Contains(index))
                 {
                     queryRowIndex.Add(index);
                 }

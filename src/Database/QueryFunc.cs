@@ -106,6 +106,8 @@ namespace EvvoDex.Template.Database
         /// </summary>
         internal DataTable QueryStart()
         {
+            // Rows an AND condition took out of the working set, kept for a later OR.
+            DataTable dropped = this.dataTable.Clone();
             //and and orの切り替え処理用
             for (int queryCount = 0; queryCount < this.query.Condition.Count; queryCount++)//クエリ条件回分実施
             {
@@ -119,16 +121,23 @@ namespace EvvoDex.Template.Database
                 {
                     // The first condition's kind is never read. For AND, the rows kept so far
                     // become the new working set and the result is emptied, so this condition
-                    // narrows them. For OR, the working set holds only rows not yet matched and
-                    // the result grows.
+                    // narrows them, and the unmatched rows go to dropped. For OR, the working set
+                    // takes dropped back, so it holds every row not yet matched and the result
+                    // grows.
                     if (this.query.Condition[queryCount].ConditionKindIndex == 0)//AND条件の場合
                     {
+                        dropped.Merge(this.MakeDataTable);
                         this.MakeDataTable = this.ReturnDataTable.Copy();
                         this.ReturnDataTable.Rows.Clear();
                         //詳しくは↓
                         //http://www.atmarkit.co.jp/fdotnet/dotnettips/321copyshallowdeep/copyshallowdeep.html
                         //Clone は Master/Details 構造の DataSet にある、子テーブルのリレーション構造を含 む、すべての構成をコピーするのに対し、
                         //Copy は子テーブルがあっても、リレーション構成はコピー対象にならない。
+                    }
+                    else
+                    {
+                        this.MakeDataTable.Merge(dropped);
+                        dropped.Rows.Clear();
                     }
                 }
                 //ここで、大文字のみでデータベースを検索するようにする。

@@ -407,6 +407,45 @@ namespace EvvoDex.Template.Tests
             }
         }
 
+        /// <summary>Record number in column 1, 名前 and 番号 after the control columns.</summary>
+        private static DataTable QueryTable()
+        {
+            DataTable table = new DataTable();
+            for (int i = 0; i < 5; i++) table.Columns.Add();
+            table.Columns[3].Caption = "名前";
+            table.Columns[4].Caption = "番号";
+            table.Rows.Add("", "1", "", "a", "1");
+            table.Rows.Add("", "2", "", "a", "2");
+            table.Rows.Add("", "3", "", "b", "1");
+            table.Rows.Add("", "4", "", "b", "2");
+            return table;
+        }
+
+        [Fact]
+        public void Query_AndThenOr_AddsTheOrHitsFromTheWholeTable()
+        {
+            // 名前 = a And 番号 = 1 Or 番号 = 2
+            Query query = new Query();
+            query.Condition.Add(new QueryCondition() { TargetColumns = "名前", Word = "a" });
+            query.Condition.Add(new QueryCondition() { TargetColumns = "番号", Word = "1" });
+            query.Condition.Add(new QueryCondition() { TargetColumns = "番号", Word = "2", ConditionKindIndex = 1 });
+            QueryFunc func = new QueryFunc(query, QueryTable());
+            func.QueryColumCount = 5;
+            List<string> hits = new List<string>();
+            foreach (DataRow row in func.QueryStart().Rows) hits.Add(row[1].ToString());
+            Assert.Equal(new[] { "1", "2", "4" }, hits.ToArray());
+        }
+
+        [Fact]
+        public void ImageQuery_OnATableWithoutAGrid_FindsTheMatchingRows()
+        {
+            Query query = new Query();
+            query.Condition.Add(new QueryCondition() { TargetColumns = "名前", Word = "a" });
+            List<int> rows = null;
+            new ImageQueryFunc(query, QueryTable()).QueryStart(ref rows);
+            Assert.Equal(new[] { 0, 1 }, rows.ToArray());
+        }
+
         /// <summary>A CFT barcode frame on the data table, as the Insert menu leaves it.</summary>
         private static DataFrame BarcodeFrame(FrameTable table)
         {
