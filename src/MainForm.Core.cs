@@ -963,11 +963,11 @@ namespace EvvoDex.Template
             RectD paperRect = RectD.Empty;
 
             //ラベルのサイズを取得
-            if (ActiveViewHost.Page.Paper.SurfacesType == SurfacesType.Plain) //ラベルかどうか
+            if (ActiveViewHost.Page.PaperUnit != EvvoDex.Core.Common.UnitType.Inch && ActiveViewHost.Page.Paper.SurfacesType == SurfacesType.Plain) //ラベルかどうか
             {
                 List<SheetLabel> labelList = ActiveViewHost.Page.Paper.LabelList;
-                // For label sheets the size is taken from the first label as stored, replacing the
-                // value set above.
+                // For millimetre label sheets the size is taken from the first label as stored;
+                // inch sheets keep the size converted above.
                 size.Width = labelList[0].Size.Width;
                 size.Height = labelList[0].Size.Height;
             }

@@ -220,12 +220,12 @@ namespace EvvoDex.Template.Common
                 return false;//項目取得に失敗した場合
             }
 
-            //バージョンの数値化
-            string valtificationVersion = subject.VertifiCationVersion.Replace(".", string.Empty);//"."を除いたバージョン情報
+            //バージョンをVersionに変換
+            string valtificationVersion = subject.VertifiCationVersion;//"."で区切ったバージョン情報
 
-            int vertificationVersion = 0;
-            Int32.TryParse(valtificationVersion, out vertificationVersion);
-            int checkVersion = 0;
+            Version vertificationVersion = null;
+            Version.TryParse(valtificationVersion, out vertificationVersion);
+            Version checkVersion = null;
 			string version = string.Empty;
 
 			bool result = false;
@@ -234,12 +234,12 @@ namespace EvvoDex.Template.Common
 	        {
 		        case ExaminationTarget.DocVersion:
 
-					version = string.Format("{0}{1}{2}{3}", doc.ReadingVersion.Major
+					version = string.Format("{0}.{1}.{2}.{3}", doc.ReadingVersion.Major
 						, doc.ReadingVersion.Minor
-						, doc.ReadingVersion.Build
-						, doc.ReadingVersion.Revision);
+						, Math.Max(doc.ReadingVersion.Build, 0)
+						, Math.Max(doc.ReadingVersion.Revision, 0));
 
-					Int32.TryParse(version, out checkVersion);
+					Version.TryParse(version, out checkVersion);
 					result = CompareVersion(vertificationVersion, checkVersion, subject);
 
 					break;
@@ -247,34 +247,34 @@ namespace EvvoDex.Template.Common
 				case ExaminationTarget.ModuleVersion:
 
 					Version thisApersion = new Version("1.3.3.0");
-					version = string.Format("{0}{1}{2}{3}", thisApersion.Major
+					version = string.Format("{0}.{1}.{2}.{3}", thisApersion.Major
 						, thisApersion.Minor
 						, thisApersion.Build
 						, thisApersion.Revision);
-					Int32.TryParse(version, out checkVersion);
+					Version.TryParse(version, out checkVersion);
 
 					result = CompareVersion(vertificationVersion, checkVersion, subject);
 					break;
 
 				case ExaminationTarget.BothVersion:
 
-					version = string.Format("{0}{1}{2}{3}", doc.ReadingVersion.Major
+					version = string.Format("{0}.{1}.{2}.{3}", doc.ReadingVersion.Major
 						, doc.ReadingVersion.Minor
-						, doc.ReadingVersion.Build
-						, doc.ReadingVersion.Revision);
+						, Math.Max(doc.ReadingVersion.Build, 0)
+						, Math.Max(doc.ReadingVersion.Revision, 0));
 
-					Int32.TryParse(version, out checkVersion);
+					Version.TryParse(version, out checkVersion);
 
-					int documenVersion = checkVersion;
+					Version documenVersion = checkVersion;
 
 					Version module = new Version("1.3.3.0");
-					version = string.Format("{0}{1}{2}{3}", module.Major
+					version = string.Format("{0}.{1}.{2}.{3}", module.Major
 						, module.Minor
 						, module.Build
 						, module.Revision);
-					Int32.TryParse(version, out checkVersion);
+					Version.TryParse(version, out checkVersion);
 
-					int moduleVersion = checkVersion;
+					Version moduleVersion = checkVersion;
 
 					result = CompareVersion(vertificationVersion, documenVersion, moduleVersion, subject);
 
@@ -294,7 +294,7 @@ namespace EvvoDex.Template.Common
 		/// <param name="checkVersion"></param>
 		/// <param name="checkSubject"></param>
 		/// <returns></returns>
-		private static bool CompareVersion(int vertificationVersion, int checkVersion, SubjectInfo checkSubject)
+		private static bool CompareVersion(Version vertificationVersion, Version checkVersion, SubjectInfo checkSubject)
 		{
 			switch (checkSubject.CheckCondition)
 			{
@@ -333,7 +333,7 @@ namespace EvvoDex.Template.Common
 			return false;
 		}
 
-		private static bool CompareVersion(int VertifVersion, int DocumeVersion, int ModuleVersion, SubjectInfo checkSubject)
+		private static bool CompareVersion(Version VertifVersion, Version DocumeVersion, Version ModuleVersion, SubjectInfo checkSubject)
 		{
 			switch (checkSubject.CheckCondition)
 			{

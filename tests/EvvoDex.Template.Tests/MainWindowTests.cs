@@ -309,6 +309,57 @@ namespace EvvoDex.Template.Tests
         }
 
         [Fact]
+        public void LayoutCenterXY_OnAnInchLabelSheet_CentresThePartOnTheLabel()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                // A custom label sheet switched to inches as the sheet editor does: 8.5 x 11 with 4 x 2 inch labels.
+                Paper paper = new Paper();
+                paper.SurfacesType = SurfacesType.Plain;
+                paper.Width = 215.9;
+                paper.Length = 279.4;
+                SheetLabel label = new SheetLabel();
+                label.Width = 101.6;
+                label.Length = 50.8;
+                label.Locations.Add(new PointD(6.35, 12.7));
+                paper.LabelList.Add(label);
+                paper.Unit = UnitType.Inch;
+                paper.ChangeUnit(UnitType.Inch, UnitType.Mm);
+                ActiveView(form).Page.Paper = paper;
+                DataFrame frame = InsertText(form, "ABC");
+                Field<ToolManager>(form, "_toolManager").SetTool(ToolEvent.Editing, null);
+
+                Click(form, "menuLayout_ItemClicked", "menuLayoutCenterXY");
+
+                PointD centre = UnitTypeConverter.ToRect(UnitType.Mm, frame.Unit, frame.Bounds).Center;
+                Assert.Equal(2 * 25.4, centre.X, 6);
+                Assert.Equal(25.4, centre.Y, 6);
+            }
+        }
+
+        [Fact]
+        public void CompatibilityCheck_ComparesTheDocumentsVersionPartByPart()
+        {
+            using (MainForm form = StartMainForm())
+            {
+                FieldText text = (FieldText)InsertText(form, "A" + Environment.NewLine).InternalParts;
+                Document document = Field<Document>(form, "_document");
+                CompatibilityManager manager = new CompatibilityManager();
+                manager.AddSubject(new Common.TextNewLineSubject());
+
+                // Saved as 1.3, after 1.2.0.0: the final new line is kept.
+                document.ReadingVersion = new Version(1, 3);
+                Common.ManagingVersion.CompatibilityCheck(document, manager);
+                Assert.Equal("A" + Environment.NewLine, text.FixText);
+
+                // Saved as 1.1.10.0, before 1.2.0.0: the final new line is dropped.
+                document.ReadingVersion = new Version(1, 1, 10, 0);
+                Common.ManagingVersion.CompatibilityCheck(document, manager);
+                Assert.Equal("A", text.FixText);
+            }
+        }
+
+        [Fact]
         public void ViewZoom_SetsTheRatioOrTheFit()
         {
             using (MainForm form = StartMainForm())
